@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using EnterpriseDT.Net.Ftp;
+using EnterpriseDT.Net.Ftp.Ssh;
+using SecureRENVOFENSystemTool.src;
+
+namespace App
+{
+    internal class FtpTransfer
+    {
+        public static bool UploadFile(RenvofenDevice device, byte[] data, string remoteFile)
+        {
+            bool result = true;
+            SecureFTPConnection secureFTPConnection = new SecureFTPConnection();
+            secureFTPConnection.LicenseOwner = Assets.ResourceKeys.hX();
+            secureFTPConnection.LicenseKey = Assets.ResourceKeys.hx();
+            secureFTPConnection.ServerAddress = device.Address;
+            secureFTPConnection.ServerPort = device.Port;
+            secureFTPConnection.UserName = device.UserName;
+            secureFTPConnection.Password = Encoding.ASCII.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
+            secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
+            secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
+            secureFTPConnection.Connect();
+            secureFTPConnection.UploadByteArray(data, remoteFile);
+            secureFTPConnection.Close();
+            secureFTPConnection.Dispose();
+            return result;
+        }
+        public static AppConstants.ConnectionStatus DownloadFile2(RenvofenDevice device, string remoteFile, string localPath)
+        {
+            AppConstants.ConnectionStatus result = AppConstants.ConnectionStatus.Success;
+            SecureFTPConnection secureFTPConnection = new SecureFTPConnection();
+            secureFTPConnection.LicenseOwner = Assets.ResourceKeys.hX();
+            secureFTPConnection.LicenseKey = Assets.ResourceKeys.hx();
+            secureFTPConnection.ServerAddress = device.Address;
+            secureFTPConnection.ServerPort = device.Port;
+            secureFTPConnection.UserName = device.UserName;
+            secureFTPConnection.Password = Encoding.ASCII.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
+            secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
+            secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
+            SecureFTPConnection secureFTPConnection2 = secureFTPConnection;
+            try
+            {
+                secureFTPConnection2.Connect();
+                secureFTPConnection2.DownloadFile(localPath, remoteFile);
+                secureFTPConnection2.Close();
+                secureFTPConnection2.Dispose();
+            }
+            catch (SFTPAuthenticationException)
+            {
+                secureFTPConnection2.Dispose();
+                result = AppConstants.ConnectionStatus.IncorrectCredentials;
+            }
+            catch (SFTPException ex)
+            {
+                secureFTPConnection2.Dispose();
+                if (ex.Message.Contains(Assets.ResourceKeys.hY(), StringComparison.OrdinalIgnoreCase))
+                {
+                    result = AppConstants.ConnectionStatus.IncorrectCredentials;
+                }
+                else
+                {
+                    result = AppConstants.ConnectionStatus.Unknown;
+                }
+            }
+            catch (FTPAuthenticationException)
+            {
+                secureFTPConnection2.Dispose();
+                result = AppConstants.ConnectionStatus.IncorrectCredentials;
+            }
+            catch (FTPException)
+            {
+                secureFTPConnection2.Dispose();
+                result = AppConstants.ConnectionStatus.Unknown;
+            }
+            catch (IOException)
+            {
+                secureFTPConnection2.Dispose();
+                result = AppConstants.ConnectionStatus.CouldNotConnect;
+            }
+            catch (SocketException)
+            {
+                secureFTPConnection2.Dispose();
+                result = AppConstants.ConnectionStatus.Unknown;
+            }
+            catch (NotSupportedException ex2)
+            {
+                if (ex2.Message.Contains(Assets.ResourceKeys.hy(), StringComparison.OrdinalIgnoreCase))
+                {
+                    result = AppConstants.ConnectionStatus.ResumeNotSupported;
+                }
+                else
+                {
+                    result = AppConstants.ConnectionStatus.FileNotFound;
+                }
+                secureFTPConnection2.Dispose();
+            }
+            catch (FormatException)
+            {
+                result = AppConstants.ConnectionStatus.InvalidHost;
+            }
+            return result;
+        }
+        public static AppConstants.ConnectionStatus DownloadBytes(RenvofenDevice device, string remoteFile, ref byte[] data)
+        {
+            AppConstants.ConnectionStatus result = AppConstants.ConnectionStatus.Success;
+            SecureFTPConnection secureFTPConnection = new SecureFTPConnection();
+            secureFTPConnection.LicenseOwner = Assets.ResourceKeys.hX();
+            secureFTPConnection.LicenseKey = Assets.ResourceKeys.hx();
+            secureFTPConnection.ServerAddress = device.Address;
+            secureFTPConnection.ServerPort = device.Port;
+            secureFTPConnection.UserName = device.UserName;
+            secureFTPConnection.Password = Encoding.ASCII.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
+            secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
+            secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
+            SecureFTPConnection secureFTPConnection2 = secureFTPConnection;
+            try
+            {
+                secureFTPConnection2.Connect();
+                data = secureFTPConnection2.DownloadByteArray(remoteFile);
+            }
+            catch (SFTPAuthenticationException)
+            {
+                result = AppConstants.ConnectionStatus.IncorrectCredentials;
+            }
+            catch (SFTPException ex)
+            {
+                if (ex.Message.Contains(Assets.ResourceKeys.hY(), StringComparison.OrdinalIgnoreCase))
+                {
+                    result = AppConstants.ConnectionStatus.IncorrectCredentials;
+                }
+                else
+                {
+                    result = AppConstants.ConnectionStatus.Unknown;
+                }
+            }
+            catch (FTPAuthenticationException)
+            {
+                result = AppConstants.ConnectionStatus.IncorrectCredentials;
+            }
+            catch (FTPException)
+            {
+                result = AppConstants.ConnectionStatus.Unknown;
+            }
+            catch (IOException ex2)
+            {
+                if (ex2.Message.Contains(Assets.ResourceKeys.hZ(), StringComparison.Ordinal))
+                {
+                    result = AppConstants.ConnectionStatus.FileNotFound;
+                }
+                else
+                {
+                    result = AppConstants.ConnectionStatus.CouldNotConnect;
+                }
+            }
+            catch (SocketException)
+            {
+                result = AppConstants.ConnectionStatus.Unknown;
+            }
+            catch (NotSupportedException ex3)
+            {
+                if (ex3.Message.Contains(Assets.ResourceKeys.hy(), StringComparison.OrdinalIgnoreCase))
+                {
+                    result = AppConstants.ConnectionStatus.ResumeNotSupported;
+                }
+                else
+                {
+                    result = AppConstants.ConnectionStatus.FileNotFound;
+                }
+            }
+            catch (FormatException)
+            {
+                result = AppConstants.ConnectionStatus.InvalidHost;
+            }
+            secureFTPConnection2.Close();
+            secureFTPConnection2.Dispose();
+            return result;
+        }
+    }
+}

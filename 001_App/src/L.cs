@@ -1,0 +1,879 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Assets;
+
+namespace App
+{
+	public class ConfirmDialog : Form
+	{
+		private IContainer components;
+		private Button noButton;
+
+		private Button yesButton;
+		private Label titleLabel;
+		private Label messageLabel;
+
+		public ConfirmDialog()
+		{
+			InitializeComponent();
+		}
+
+		public ConfirmDialog(int count)
+		{
+			InitializeComponent();
+			if (count > 1)
+			{
+				titleLabel.Text = Strings.Text114();
+				messageLabel.Text = string.Format(CultureInfo.CurrentCulture, Strings.Text115(), (object)count);
+			}
+			else
+			{
+				titleLabel.Text = Strings.Text114();
+				messageLabel.Text = Strings.Text113();
+			}
+		}
+
+		private void yesButton_Click(object sender, EventArgs e)
+		{
+			base.DialogResult = DialogResult.Yes;
+			Close();
+		}
+
+		private void noButton_Click(object sender, EventArgs e)
+		{
+			base.DialogResult = DialogResult.No;
+			Close();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			noButton = new Button();
+			yesButton = new Button();
+			titleLabel = new Label();
+			messageLabel = new Label();
+			SuspendLayout();
+			noButton.FlatAppearance.BorderColor = Color.FromArgb(66, 180, 230);
+			noButton.FlatAppearance.BorderSize = 2;
+			noButton.FlatStyle = FlatStyle.Flat;
+			noButton.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			noButton.ForeColor = Color.FromArgb(66, 180, 230);
+			noButton.Location = new Point(315, 162);
+			noButton.Name = ResourceKeys.NoButtonName();
+			noButton.Size = new Size(96, 42);
+			noButton.TabIndex = 14;
+			noButton.Text = ResourceKeys.NoButtonText();
+			noButton.UseVisualStyleBackColor = true;
+			noButton.Click += noButton_Click;
+			yesButton.BackColor = Color.FromArgb(61, 205, 88);
+			yesButton.FlatAppearance.BorderColor = Color.FromArgb(61, 205, 88);
+			yesButton.FlatStyle = FlatStyle.Flat;
+			yesButton.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			yesButton.ForeColor = Color.White;
+			yesButton.Location = new Point(422, 163);
+			yesButton.Name = ResourceKeys.YesButtonName();
+			yesButton.Size = new Size(108, 41);
+			yesButton.TabIndex = 13;
+			yesButton.Text = ResourceKeys.YesButtonText();
+			yesButton.UseVisualStyleBackColor = false;
+			yesButton.Click += yesButton_Click;
+			titleLabel.BackColor = Color.FromArgb(255, 209, 0);
+			titleLabel.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Bold, GraphicsUnit.Point);
+			titleLabel.ForeColor = Color.Black;
+			titleLabel.Location = new Point(-2, 0);
+			titleLabel.Name = ResourceKeys.TitleLabelName();
+			titleLabel.Padding = new Padding(4, 0, 0, 0);
+			titleLabel.Size = new Size(545, 48);
+			titleLabel.TabIndex = 15;
+			titleLabel.Text = ResourceKeys.ConfirmTitleText();
+			titleLabel.TextAlign = ContentAlignment.MiddleLeft;
+			messageLabel.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			messageLabel.Location = new Point(23, 75);
+			messageLabel.Name = ResourceKeys.MessageLabelName();
+			messageLabel.Size = new Size(498, 57);
+			messageLabel.TabIndex = 16;
+			messageLabel.Text = ResourceKeys.ConfirmMessageText();
+			base.AutoScaleDimensions = new SizeF(7f, 15f);
+			base.AutoScaleMode = AutoScaleMode.Font;
+			BackColor = Color.White;
+			base.ClientSize = new Size(542, 216);
+			base.Controls.Add(messageLabel);
+			base.Controls.Add(titleLabel);
+			base.Controls.Add(noButton);
+			base.Controls.Add(yesButton);
+			base.FormBorderStyle = FormBorderStyle.FixedSingle;
+			base.MaximizeBox = false;
+			base.MinimizeBox = false;
+			base.Name = ResourceKeys.ConfirmDialogName();
+			base.ShowIcon = false;
+			base.StartPosition = FormStartPosition.CenterParent;
+			ResumeLayout(false);
+		}
+	}
+	public class FirmwareResultDialog : Form
+	{
+		private MainForm mainForm;
+
+		private IContainer components;
+
+		private Button closeButton;
+
+		private Label titleLabel;
+
+		private Label messageLabel;
+
+		private Button scanButton;
+
+		public FirmwareResultDialog()
+		{
+			InitializeComponent();
+		}
+
+		public FirmwareResultDialog(MainForm owner, AppConstants.FirmwareUpdateResult result, int firstValue, int secondValue)
+		{
+			InitializeComponent();
+			mainForm = owner;
+			switch (result)
+			{
+			case AppConstants.FirmwareUpdateResult.UserCancelled:
+				titleLabel.BackColor = ThemeColors.Color12;
+				titleLabel.ForeColor = ThemeColors.Color13;
+				titleLabel.Text = Strings.Text129();
+				messageLabel.Text = Strings.Text148();
+				break;
+			case AppConstants.FirmwareUpdateResult.ErrorOccurred:
+				titleLabel.BackColor = ThemeColors.Color12;
+				titleLabel.ForeColor = ThemeColors.Color13;
+				titleLabel.Text = Strings.Text130();
+				messageLabel.Text = string.Format(CultureInfo.CurrentCulture, Strings.Text002(), (object)firstValue, (object)secondValue);
+				break;
+			case AppConstants.FirmwareUpdateResult.Success:
+				titleLabel.BackColor = ThemeColors.Color04;
+				titleLabel.ForeColor = ThemeColors.Color26;
+				titleLabel.Text = Strings.Text147();
+				messageLabel.Text = Strings.Text146();
+				break;
+			}
+		}
+
+		private void scanButton_Click(object sender, EventArgs e)
+		{
+			base.DialogResult = DialogResult.No;
+			mainForm?.ShowScanView();
+			Close();
+		}
+
+		private void closeButton_Click(object sender, EventArgs e)
+		{
+			base.DialogResult = DialogResult.Yes;
+			Close();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			closeButton = new Button();
+			titleLabel = new Label();
+			messageLabel = new Label();
+			scanButton = new Button();
+			SuspendLayout();
+			closeButton.BackColor = Color.FromArgb(61, 205, 88);
+			closeButton.FlatAppearance.BorderColor = Color.FromArgb(61, 205, 88);
+			closeButton.FlatStyle = FlatStyle.Flat;
+			closeButton.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			closeButton.ForeColor = Color.White;
+			closeButton.Location = new Point(435, 181);
+			closeButton.Name = ResourceKeys.CloseButtonName();
+			closeButton.Size = new Size(95, 41);
+			closeButton.TabIndex = 13;
+			closeButton.Text = ResourceKeys.CloseButtonText();
+			closeButton.UseVisualStyleBackColor = false;
+			closeButton.Click += closeButton_Click;
+			titleLabel.BackColor = Color.FromArgb(61, 205, 88);
+			titleLabel.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Bold, GraphicsUnit.Point);
+			titleLabel.ForeColor = Color.White;
+			titleLabel.Location = new Point(-2, 0);
+			titleLabel.Name = ResourceKeys.TitleLabelName();
+			titleLabel.Padding = new Padding(10, 0, 0, 0);
+			titleLabel.Size = new Size(544, 48);
+			titleLabel.TabIndex = 15;
+			titleLabel.Text = ResourceKeys.FirmwareTitleText();
+			titleLabel.TextAlign = ContentAlignment.MiddleLeft;
+			messageLabel.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			messageLabel.Location = new Point(21, 75);
+			messageLabel.Name = ResourceKeys.DetailLabelName();
+			messageLabel.Size = new Size(498, 77);
+			messageLabel.TabIndex = 16;
+			scanButton.FlatAppearance.BorderColor = Color.FromArgb(66, 180, 230);
+			scanButton.FlatAppearance.BorderSize = 2;
+			scanButton.FlatStyle = FlatStyle.Flat;
+			scanButton.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			scanButton.ForeColor = Color.FromArgb(66, 180, 230);
+			scanButton.Location = new Point(261, 180);
+			scanButton.Name = ResourceKeys.ScanButtonName();
+			scanButton.Size = new Size(168, 42);
+			scanButton.TabIndex = 14;
+			scanButton.Text = ResourceKeys.ScanButtonText();
+			scanButton.UseVisualStyleBackColor = true;
+			scanButton.Click += scanButton_Click;
+			base.AutoScaleDimensions = new SizeF(7f, 15f);
+			base.AutoScaleMode = AutoScaleMode.Font;
+			BackColor = Color.White;
+			base.ClientSize = new Size(542, 233);
+			base.Controls.Add(messageLabel);
+			base.Controls.Add(titleLabel);
+			base.Controls.Add(scanButton);
+			base.Controls.Add(closeButton);
+			base.FormBorderStyle = FormBorderStyle.FixedSingle;
+			base.MaximizeBox = false;
+			base.MinimizeBox = false;
+			base.Name = ResourceKeys.FirmwareDialogName();
+			base.ShowIcon = false;
+			base.StartPosition = FormStartPosition.CenterParent;
+			ResumeLayout(false);
+		}
+	}
+	public class SummaryDialog : Form
+	{
+		private IContainer components;
+
+		private Button noButton;
+
+		private Button continueButton;
+
+		private Label titleLabel;
+
+		private Label messageLabel;
+
+		public SummaryDialog()
+		{
+			InitializeComponent();
+		}
+
+		public SummaryDialog(int lastCount, int firstCount, int secondCount, int thirdCount)
+		{
+			InitializeComponent();
+			if (firstCount > 0)
+			{
+				if (firstCount == 1)
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text136(), (object)firstCount);
+				}
+				else
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text135(), (object)firstCount);
+				}
+			}
+			if (secondCount > 0)
+			{
+				if (messageLabel.Text.Length > 0)
+				{
+					Control control = messageLabel;
+					control.Text = control.Text + Environment.NewLine + Environment.NewLine;
+					if (secondCount == 1)
+					{
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text138(), (object)secondCount);
+					}
+					else
+					{
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text137(), (object)secondCount);
+					}
+				}
+				else if (secondCount == 1)
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text140(), (object)secondCount);
+				}
+				else
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text139(), (object)secondCount);
+				}
+			}
+			if (thirdCount > 0)
+			{
+				if (messageLabel.Text.Length > 0)
+				{
+					Control control2 = messageLabel;
+					control2.Text = control2.Text + Environment.NewLine + Environment.NewLine;
+					if (thirdCount == 1)
+					{
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text132(), (object)thirdCount);
+					}
+					else
+					{
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text131(), (object)thirdCount);
+					}
+				}
+				else if (thirdCount == 1)
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text134(), (object)thirdCount);
+				}
+				else
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text133(), (object)thirdCount);
+				}
+			}
+			if (lastCount > 0)
+			{
+				if (messageLabel.Text.Length > 0)
+				{
+					Control control3 = messageLabel;
+					control3.Text = control3.Text + Environment.NewLine + Environment.NewLine;
+					if (lastCount == 1)
+					{
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text143(), (object)lastCount);
+					}
+					else
+					{
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text142(), (object)lastCount);
+					}
+				}
+				else if (lastCount == 1)
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text145(), (object)lastCount);
+				}
+				else
+				{
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text144(), (object)lastCount);
+				}
+			}
+			Control control4 = messageLabel;
+			control4.Text = control4.Text + Environment.NewLine + Environment.NewLine;
+			messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text141());
+		}
+
+		private void noButton_Click(object sender, EventArgs e)
+		{
+			base.DialogResult = DialogResult.No;
+			Close();
+		}
+
+		private void continueButton_Click(object sender, EventArgs e)
+		{
+			base.DialogResult = DialogResult.Yes;
+			Close();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			noButton = new Button();
+			continueButton = new Button();
+			titleLabel = new Label();
+			messageLabel = new Label();
+			SuspendLayout();
+			noButton.FlatAppearance.BorderColor = Color.FromArgb(66, 180, 230);
+			noButton.FlatAppearance.BorderSize = 2;
+			noButton.FlatStyle = FlatStyle.Flat;
+			noButton.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			noButton.ForeColor = Color.FromArgb(66, 180, 230);
+			noButton.Location = new Point(264, 409);
+			noButton.Name = ResourceKeys.NoButtonName();
+			noButton.Size = new Size(96, 42);
+			noButton.TabIndex = 14;
+			noButton.Text = ResourceKeys.NoButtonText();
+			noButton.UseVisualStyleBackColor = true;
+			noButton.Click += noButton_Click;
+			continueButton.BackColor = Color.FromArgb(61, 205, 88);
+			continueButton.FlatAppearance.BorderColor = Color.FromArgb(61, 205, 88);
+			continueButton.FlatStyle = FlatStyle.Flat;
+			continueButton.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			continueButton.ForeColor = Color.White;
+			continueButton.Location = new Point(366, 409);
+			continueButton.Name = ResourceKeys.ContinueButtonName();
+			continueButton.Size = new Size(164, 41);
+			continueButton.TabIndex = 13;
+			continueButton.Text = ResourceKeys.ContinueButtonText();
+			continueButton.UseVisualStyleBackColor = false;
+			continueButton.Click += continueButton_Click;
+			titleLabel.BackColor = Color.FromArgb(255, 209, 0);
+			titleLabel.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Bold, GraphicsUnit.Point);
+			titleLabel.ForeColor = Color.Black;
+			titleLabel.Location = new Point(-2, 0);
+			titleLabel.Name = ResourceKeys.TitleLabelName();
+			titleLabel.Size = new Size(544, 48);
+			titleLabel.TabIndex = 15;
+			titleLabel.Text = ResourceKeys.SummaryTitleText();
+			titleLabel.TextAlign = ContentAlignment.MiddleLeft;
+			messageLabel.Font = new Font(ResourceKeys.FontName(), 12f, FontStyle.Regular, GraphicsUnit.Point);
+			messageLabel.Location = new Point(21, 75);
+			messageLabel.Name = ResourceKeys.DetailLabelName();
+			messageLabel.Size = new Size(498, 304);
+			messageLabel.TabIndex = 16;
+			base.AutoScaleDimensions = new SizeF(7f, 15f);
+			base.AutoScaleMode = AutoScaleMode.Font;
+			BackColor = Color.White;
+			base.ClientSize = new Size(542, 462);
+			base.Controls.Add(messageLabel);
+			base.Controls.Add(titleLabel);
+			base.Controls.Add(noButton);
+			base.Controls.Add(continueButton);
+			base.FormBorderStyle = FormBorderStyle.FixedSingle;
+			base.MaximizeBox = false;
+			base.MinimizeBox = false;
+			base.Name = ResourceKeys.SummaryDialogName();
+			base.ShowIcon = false;
+			base.StartPosition = FormStartPosition.CenterParent;
+			ResumeLayout(false);
+		}
+	}
+}
+namespace SecureRENVOFENSystemTool
+{
+	[Serializable]
+	[GeneratedCode("xsd", "2.0.50727.3038")]
+	[DebuggerStepThrough]
+	[DesignerCategory("code")]
+	[XmlType(AnonymousType = true)]
+	[XmlRoot(Namespace = "", IsNullable = false)]
+	public class renvofen_info
+	{
+		private string platform_descField;
+
+		private string mac_addressField;
+
+		private string model_numberField;
+
+		private string serial_numberField;
+
+		private string hardware_revisionField;
+
+		private string manufacture_dateField;
+
+		private string board_idField;
+
+		private string processor_idField;
+
+		private renvofen_infoAos[] aosField;
+
+		private renvofen_infoApp[] appField;
+
+		private renvofen_infoBoot[] bootField;
+
+		private renvofen_infoA1006[] a1006Field;
+
+		private string versionField;
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string platform_desc
+		{
+			get
+			{
+				return platform_descField;
+			}
+			set
+			{
+				platform_descField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string mac_address
+		{
+			get
+			{
+				return mac_addressField;
+			}
+			set
+			{
+				mac_addressField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string model_number
+		{
+			get
+			{
+				return model_numberField;
+			}
+			set
+			{
+				model_numberField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string serial_number
+		{
+			get
+			{
+				return serial_numberField;
+			}
+			set
+			{
+				serial_numberField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string hardware_revision
+		{
+			get
+			{
+				return hardware_revisionField;
+			}
+			set
+			{
+				hardware_revisionField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string manufacture_date
+		{
+			get
+			{
+				return manufacture_dateField;
+			}
+			set
+			{
+				manufacture_dateField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string board_id
+		{
+			get
+			{
+				return board_idField;
+			}
+			set
+			{
+				board_idField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string processor_id
+		{
+			get
+			{
+				return processor_idField;
+			}
+			set
+			{
+				processor_idField = value;
+			}
+		}
+
+		[XmlElement("aos", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public renvofen_infoAos[] aos
+		{
+			get
+			{
+				return aosField;
+			}
+			set
+			{
+				aosField = value;
+			}
+		}
+
+		[XmlElement("app", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public renvofen_infoApp[] app
+		{
+			get
+			{
+				return appField;
+			}
+			set
+			{
+				appField = value;
+			}
+		}
+
+		[XmlElement("boot", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public renvofen_infoBoot[] boot
+		{
+			get
+			{
+				return bootField;
+			}
+			set
+			{
+				bootField = value;
+			}
+		}
+
+		[XmlElement("a1006", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public renvofen_infoA1006[] a1006
+		{
+			get
+			{
+				return a1006Field;
+			}
+			set
+			{
+				a1006Field = value;
+			}
+		}
+
+		[XmlAttribute]
+		public string version
+		{
+			get
+			{
+				return versionField;
+			}
+			set
+			{
+				versionField = value;
+			}
+		}
+	}
+	[Serializable]
+	[GeneratedCode("xsd", "2.0.50727.3038")]
+	[DebuggerStepThrough]
+	[DesignerCategory("code")]
+	[XmlType(AnonymousType = true)]
+	public class renvofen_infoAos
+	{
+		private string cookieField;
+
+		private string hwField;
+
+		private string nameField;
+
+		private string versionField;
+
+		private string descriptionField;
+
+		private string dateField;
+
+		private string timeField;
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string cookie
+		{
+			get
+			{
+				return cookieField;
+			}
+			set
+			{
+				cookieField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string hw
+		{
+			get
+			{
+				return hwField;
+			}
+			set
+			{
+				hwField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string name
+		{
+			get
+			{
+				return nameField;
+			}
+			set
+			{
+				nameField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string version
+		{
+			get
+			{
+				return versionField;
+			}
+			set
+			{
+				versionField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string description
+		{
+			get
+			{
+				return descriptionField;
+			}
+			set
+			{
+				descriptionField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string date
+		{
+			get
+			{
+				return dateField;
+			}
+			set
+			{
+				dateField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string time
+		{
+			get
+			{
+				return timeField;
+			}
+			set
+			{
+				timeField = value;
+			}
+		}
+	}
+	[Serializable]
+	[GeneratedCode("xsd", "2.0.50727.3038")]
+	[DebuggerStepThrough]
+	[DesignerCategory("code")]
+	[XmlType(AnonymousType = true)]
+	public class renvofen_infoApp
+	{
+		private string cookieField;
+
+		private string hwField;
+
+		private string nameField;
+
+		private string versionField;
+
+		private string descriptionField;
+
+		private string dateField;
+
+		private string timeField;
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string cookie
+		{
+			get
+			{
+				return cookieField;
+			}
+			set
+			{
+				cookieField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string hw
+		{
+			get
+			{
+				return hwField;
+			}
+			set
+			{
+				hwField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string name
+		{
+			get
+			{
+				return nameField;
+			}
+			set
+			{
+				nameField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string version
+		{
+			get
+			{
+				return versionField;
+			}
+			set
+			{
+				versionField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string description
+		{
+			get
+			{
+				return descriptionField;
+			}
+			set
+			{
+				descriptionField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string date
+		{
+			get
+			{
+				return dateField;
+			}
+			set
+			{
+				dateField = value;
+			}
+		}
+
+		[XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+		public string time
+		{
+			get
+			{
+				return timeField;
+			}
+			set
+			{
+				timeField = value;
+			}
+		}
+	}
+}

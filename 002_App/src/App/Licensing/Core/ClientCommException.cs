@@ -1,0 +1,9 @@
+namespace App.Licensing.Core
+{
+    internal sealed class ClientCommException : VelriVia.CommException
+    {
+        internal ClientCommException()
+        {
+        }
+    }
+}

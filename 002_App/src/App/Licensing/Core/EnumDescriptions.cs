@@ -1,0 +1,45 @@
+using System;
+using System.Reflection;
+
+namespace App.Licensing.Core
+{
+	internal static class EnumDescriptions
+	{
+		internal static string GetDescription(Enum value)
+		{
+			// A combined flags value or an undefined number has no matching field, so it gets the
+			// localized "Unknown" label.
+			FieldInfo field = value.GetType().GetField(value.ToString());
+			if (field == null)
+			{
+				return ResourceStrings2.Localize("Unknown");
+			}
+			DescriptionAttribute[] array = (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
+			if (array == null || array.Length == 0)
+			{
+				// Values without the attribute show their raw name, unlocalized.
+				return value.ToString();
+			}
+			return ResourceStrings2.Localize(array[0].Description);
+		}
+
+		/// <summary>
+		/// Compares against the localized label, exact and case-sensitive; returns the first match,
+		/// or null when nothing matches or the text is empty.
+		/// </summary>
+		internal static Enum FindByDescription(Type enumType, string description)
+		{
+			if (!string.IsNullOrEmpty(description))
+			{
+				foreach (Enum @enum in Enum.GetValues(enumType))
+				{
+					if (description.Equals(EnumDescriptions.GetDescription(@enum)))
+					{
+						return @enum;
+					}
+				}
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using App.Licensing.Core;
+using VelriVia;
+using System;
+
+namespace App.Licensing
+{
+    /// <summary>
+    /// Plain managed option holder; Clone copies the single flag, so clones are independent.
+    /// </summary>
+    internal sealed class RightsIdOptions : IRightsIdOptions, ICloneable
+    {
+        private Boolean _PartialFulfillment;
+
+        internal RightsIdOptions()
+        {
+        }
+
+        public Boolean PartialFulfillment
+        {
+            get => _PartialFulfillment;
+
+            set => _PartialFulfillment = value;
+        }
+
+        public object Clone() => new RightsIdOptions { PartialFulfillment = PartialFulfillment };
+
+        public override String ToString()
+        {
+            // An unset flag renders as an empty string, so only a set option shows text.
+            if (!_PartialFulfillment) { return String.Empty; }
+
+            return ResourceStrings2.Localize("Partial fulfillment");
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using App.Licensing.Core;
+using System;
+
+namespace App.Licensing
+{
+    /// <summary>
+    /// Owns a native rights-id options handle created in the constructor and released through
+    /// RightsIdHandle when disposed.
+    /// </summary>
+    internal sealed class RightsIdWrapper : LicenseContextBase
+    {
+        internal RightsIdWrapper(IProductContext context) : base(context)
+        {
+            Initialize();
+        }
+
+        private void Initialize()
+        {
+            SetHandle(new RightsIdHandle(GetContext()));
+        }
+
+        protected override void DisposeCore(bool disposing)
+        {
+            base.DisposeCore(disposing);
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        public new Boolean GetConfiguration()
+        {
+            return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(PartialFulfillmentStatusInternal), this);
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        public void SetEnabled(Boolean value)
+        {
+            // The native result is discarded; failure surfaces only through the dispatcher.
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return RightsIdOptionsInternal(value); }), this);
+        }
+
+        private Boolean PartialFulfillmentStatusInternal()
+        {
+            return GetStore().IsRightsIdEnabled((IntPtr)GetHandle());
+        }
+
+        private Boolean RightsIdOptionsInternal(Boolean value)
+        {
+            return GetStore().SetRightsIdEnabled((IntPtr)GetHandle(), value, (IntPtr)GetDispatcher().GetErrorReport());
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelriVia {
+    /// <summary>
+    /// Indicates Configuration class
+    /// </summary>
+    public sealed class Configuration {
+    }
+}

@@ -1,0 +1,16 @@
+namespace VelriVia
+{
+    /// <summary>
+    /// Minimal feature identity, which IFeature extends and AvailableAcquisitionCount returns.
+    /// </summary>
+    public interface IFeatureInformation
+    {
+        string Name { get; }
+
+        string Version { get; }
+
+        long Count { get; }
+
+        bool IsUncounted { get; }
+    }
+}
