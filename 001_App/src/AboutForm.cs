@@ -46,7 +46,7 @@ namespace App
             this.labelDescription.TabIndex = 0;
             this.labelDescription.Text = resources.GetString(Assets.ResourceKeys.X());
 
-            this.pictureBoxLogo.Image = Resources2.GetImageFive();
+            this.pictureBoxLogo.Image = new ImageResources().Image05;
             this.pictureBoxLogo.Location = new System.Drawing.Point(24, -1);
             this.pictureBoxLogo.Name = Assets.ResourceKeys.x();
             this.pictureBoxLogo.Size = new System.Drawing.Size(145, 56);

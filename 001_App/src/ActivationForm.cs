@@ -437,7 +437,7 @@ namespace App
             this.syncButton.UseVisualStyleBackColor = false;
             this.syncButton.Click += new System.EventHandler(this.SyncButton_Click);
 
-            this.infoPictureBox.Image = Resources2.GetImageOne();
+            this.infoPictureBox.Image = new ImageResources().Image01;
             this.infoPictureBox.Location = new System.Drawing.Point(12, 176);
             this.infoPictureBox.Name = Assets.ResourceKeys.BD();
             this.infoPictureBox.Size = new System.Drawing.Size(25, 25);
@@ -445,7 +445,7 @@ namespace App
             this.infoPictureBox.TabStop = false;
 
             this.activateSpinner.BackColor = System.Drawing.Color.Transparent;
-            this.activateSpinner.Image = Resources2.GetImageFour();
+            this.activateSpinner.Image = new ImageResources().Image04;
             this.activateSpinner.Location = new System.Drawing.Point(367, 225);
             this.activateSpinner.Name = Assets.ResourceKeys.Bt();
             this.activateSpinner.Size = new System.Drawing.Size(48, 48);
@@ -458,7 +458,7 @@ namespace App
             this.activateWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.ActivateWorker_RunWorkerCompleted);
 
             this.syncSpinner.BackColor = System.Drawing.Color.Transparent;
-            this.syncSpinner.Image = Resources2.GetImageFour();
+            this.syncSpinner.Image = new ImageResources().Image04;
             this.syncSpinner.Location = new System.Drawing.Point(53, 225);
             this.syncSpinner.Name = Assets.ResourceKeys.BU();
             this.syncSpinner.Size = new System.Drawing.Size(48, 48);

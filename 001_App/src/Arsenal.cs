@@ -32,7 +32,7 @@ namespace App
 
 		public override int GetHashCode()
 		{
-			return this.FileName.GetHashCode(StringComparison.Ordinal);
+			return StringComparer.Ordinal.GetHashCode(this.FileName);
 		}
 
 	}

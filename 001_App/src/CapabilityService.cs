@@ -54,26 +54,26 @@ namespace App
                     {
                         case MessageStatusCode.ClockWindbackDetected:
                         {
-                            logger.Log(logger.GetEntries().A()[32], device.Address);
+                            logger.Log(logger.GetEntries().Checks()[32], device.Address);
 
                             break;
                         }
                         case MessageStatusCode.ActivationIDExpired:
                         {
-                            logger.Log(logger.GetEntries().A()[33], device.Address);
+                            logger.Log(logger.GetEntries().Checks()[33], device.Address);
 
                             break;
                         }
                         case MessageStatusCode.BadActivationID:
                         {
-                            logger.Log(logger.GetEntries().A()[34], device.Address);
+                            logger.Log(logger.GetEntries().Checks()[34], device.Address);
 
                             break;
                         }
 
                         default:
                         {
-                            logger.Log(logger.GetEntries().A()[35], device.Address);
+                            logger.Log(logger.GetEntries().Checks()[35], device.Address);
                             break;
                         }
                     }

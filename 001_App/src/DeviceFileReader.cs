@@ -22,18 +22,7 @@ namespace App
             streamWriter2.WriteLine(text + now.ToString());
             streamWriter.WriteLine(Assets.ResourceKeys.N());
             streamWriter.WriteLine(Assets.ResourceKeys.hs());
-            DefaultInterpolatedStringHandler defaultInterpolatedStringHandler = new DefaultInterpolatedStringHandler(6, 5);
-            defaultInterpolatedStringHandler.AppendLiteral(Assets.ResourceKeys.hT());
-            defaultInterpolatedStringHandler.AppendFormatted(Assets.ResourceKeys.bb());
-            defaultInterpolatedStringHandler.AppendLiteral(Assets.ResourceKeys.ht());
-            defaultInterpolatedStringHandler.AppendFormatted(Assets.ResourceKeys.v());
-            defaultInterpolatedStringHandler.AppendLiteral(Assets.ResourceKeys.ht());
-            defaultInterpolatedStringHandler.AppendFormatted(22);
-            defaultInterpolatedStringHandler.AppendLiteral(Assets.ResourceKeys.ht());
-            defaultInterpolatedStringHandler.AppendFormatted(Assets.ResourceKeys.hU());
-            defaultInterpolatedStringHandler.AppendLiteral(Assets.ResourceKeys.ht());
-            defaultInterpolatedStringHandler.AppendFormatted(Assets.ResourceKeys.hU());
-            streamWriter.WriteLine(defaultInterpolatedStringHandler.ToStringAndClear());
+            streamWriter.WriteLine(Assets.ResourceKeys.hT() + Assets.ResourceKeys.bb() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.v() + Assets.ResourceKeys.ht() + 22 + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU());
             streamWriter.Close();
         }
         public bool HasFailed()

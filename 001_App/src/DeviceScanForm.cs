@@ -93,7 +93,7 @@ namespace App
         /// <summary>
         /// confirmation dialog shown before the check
         /// </summary>
-        private ConfirmDialog2? confirmDialog;
+        private ConfirmDialog? confirmDialog;
         // ReSharper disable once SuggestVarOrType_SimpleTypes
         private ImageResources images = new();
         /// <summary>
@@ -222,12 +222,12 @@ namespace App
                     // it. Any other status is plain text.
                     if (e.SubItem?.Text == Strings.Text108())
                     {
-                        e.Graphics.DrawImage(images.C(), e.Bounds.Left, e.Bounds.Top + 10, 24, 24);
+                        e.Graphics.DrawImage(images.Image02, e.Bounds.Left, e.Bounds.Top + 10, 24, 24);
                         e.Graphics.DrawString(e.SubItem?.Text, itemFont, fontBrush, new M.Point(e.Bounds.Left + 24, e.Bounds.Top + 12), M.StringFormat.GenericDefault);
                     }
                     else if (e.SubItem?.Text == Strings.Text107())
                     {
-                        e.Graphics.DrawImage(images.F(), e.Bounds.Left, e.Bounds.Top + 10, 24, 24);
+                        e.Graphics.DrawImage(images.Image03, e.Bounds.Left, e.Bounds.Top + 10, 24, 24);
                         e.Graphics.DrawString(e.SubItem?.Text, itemFont, fontBrush, new M.Point(e.Bounds.Left + 24, e.Bounds.Top + 12), M.StringFormat.GenericDefault);
                     }
                     else
@@ -356,14 +356,14 @@ namespace App
                         case AppConstants.DeviceCommitError.Success:
                             {
                                 fix_Success_No++;
-                                owner.GetStatusLogger().Log(owner.GetMessages().GetAll()[5],
+                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[5],
                                     new object[] { ((RenvofenDevice)deviceListView.Items[i].Tag).Address });
                                 break;
                             }
                         case AppConstants.DeviceCommitError.DuplicateDevice:
                             {
                                 fix_Failed_DuplicateIP_No++;
-                                owner.GetStatusLogger().Log(owner.GetMessages().GetAll()[41], new object[]
+                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[41], new object[]
                                 {
                                 ((RenvofenDevice)deviceListView.Items[i].Tag).Address
                                 });
@@ -372,7 +372,7 @@ namespace App
                         case AppConstants.DeviceCommitError.IncorrectPlatform:
                             {
                                 fix_Failed_IncorrectPlatform_No++;
-                                owner.GetStatusLogger().Log(owner.GetMessages().GetAll()[46], new object[] {((RenvofenDevice)deviceListView.Items[i].Tag).Address});
+                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[46], new object[] {((RenvofenDevice)deviceListView.Items[i].Tag).Address});
                                 break;
                             }
                     }
@@ -418,7 +418,7 @@ namespace App
             }
             resultLabel.Visible = true;
             // Logs the success count even when it is zero.
-            owner.GetStatusLogger().Log(owner.GetMessages().GetAll()[3],
+            owner.GetStatusLogger().Log(owner.GetMessages().Checks()[3],
                 new object[] { fix_Success_No });
             fixDisabled = true;
             fixButton.BackColor = ThemeColors.Color01;
@@ -533,7 +533,7 @@ namespace App
             resultLabel.TabIndex = 37;
             resultLabel.TextAlign = M.ContentAlignment.MiddleLeft;
             resultLabel.Visible = false;
-            infoPictureBox.Image = Resources2.GetImageOne();
+            infoPictureBox.Image = new ImageResources().Image01;
             infoPictureBox.Location = new M.Point(432, 15);
             infoPictureBox.Name = ResourceKeys.BD();
             infoPictureBox.Size = new M.Size(25, 25);

@@ -58,7 +58,7 @@ namespace App
             catch (SFTPException ex)
             {
                 secureFTPConnection2.Dispose();
-                if (ex.Message.Contains(Assets.ResourceKeys.hY(), StringComparison.OrdinalIgnoreCase))
+                if (ex.Message.IndexOf(Assets.ResourceKeys.hY(), StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     result = AppConstants.ConnectionStatus.IncorrectCredentials;
                 }
@@ -89,7 +89,7 @@ namespace App
             }
             catch (NotSupportedException ex2)
             {
-                if (ex2.Message.Contains(Assets.ResourceKeys.hy(), StringComparison.OrdinalIgnoreCase))
+                if (ex2.Message.IndexOf(Assets.ResourceKeys.hy(), StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     result = AppConstants.ConnectionStatus.ResumeNotSupported;
                 }
@@ -129,7 +129,7 @@ namespace App
             }
             catch (SFTPException ex)
             {
-                if (ex.Message.Contains(Assets.ResourceKeys.hY(), StringComparison.OrdinalIgnoreCase))
+                if (ex.Message.IndexOf(Assets.ResourceKeys.hY(), StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     result = AppConstants.ConnectionStatus.IncorrectCredentials;
                 }
@@ -148,7 +148,7 @@ namespace App
             }
             catch (IOException ex2)
             {
-                if (ex2.Message.Contains(Assets.ResourceKeys.hZ(), StringComparison.Ordinal))
+                if (ex2.Message.IndexOf(Assets.ResourceKeys.hZ(), StringComparison.Ordinal) >= 0)
                 {
                     result = AppConstants.ConnectionStatus.FileNotFound;
                 }
@@ -163,7 +163,7 @@ namespace App
             }
             catch (NotSupportedException ex3)
             {
-                if (ex3.Message.Contains(Assets.ResourceKeys.hy(), StringComparison.OrdinalIgnoreCase))
+                if (ex3.Message.IndexOf(Assets.ResourceKeys.hy(), StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     result = AppConstants.ConnectionStatus.ResumeNotSupported;
                 }

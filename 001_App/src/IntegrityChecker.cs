@@ -52,7 +52,7 @@ namespace App
                     // collection returned through GetEntries().A() is passed to Log with the file
                     // name as its argument, and the method returns without checking the remaining
                     // entries.
-                    LynxApiResultModel.Log(LynxApiResultModel.GetEntries().A()[48], new object[] { fileNeedCheck.FileName });
+                    LynxApiResultModel.Log(LynxApiResultModel.GetEntries().Checks()[48], new object[] { fileNeedCheck.FileName });
                     return true;
                 }
 
@@ -63,7 +63,7 @@ namespace App
                                    Cv() + fileNeedCheck.FileName).Equals(fileNeedCheck.Hash,
                         StringComparison.Ordinal))
                 {
-                    LynxApiResultModel.Log(LynxApiResultModel.GetEntries().A()[48], new object[] { fileNeedCheck.FileName });
+                    LynxApiResultModel.Log(LynxApiResultModel.GetEntries().Checks()[48], new object[] { fileNeedCheck.FileName });
                     return true;
                 }
             }

@@ -68,7 +68,7 @@ namespace App
                 String identity = TokenStore.PrimaryToken;
                 if (identity == null)
                 {
-                    logger.Log(logger.GetEntries().A()[26]);
+                    logger.Log(logger.GetEntries().Checks()[26]);
                     return null;
                 }
 
@@ -88,7 +88,7 @@ namespace App
                 manager.EnableClockWindbackDetection(21600, 120);
                 if (manager.I())
                 {
-                    logger.Log(logger.GetEntries().A()[40], device.Address);
+                    logger.Log(logger.GetEntries().Checks()[40], device.Address);
                 }
 
                 licensings.Add(macAddress, licensing);
@@ -97,7 +97,7 @@ namespace App
             {
                 // A missing native library is logged and rethrown, so ActivateAll and the public
                 // methods stop at the first card instead of skipping it.
-                logger.Log(logger.GetEntries().A()[24]);
+                logger.Log(logger.GetEntries().Checks()[24]);
                 throw e;
             }
             return licensing;
@@ -125,7 +125,7 @@ namespace App
             ILicensing licensing = GetLicensing(device);
             if (licensing == null)
             {
-                logger.Log(logger.GetEntries().A()[25], device.Address);
+                logger.Log(logger.GetEntries().Checks()[25], device.Address);
                 return;
             }
 
@@ -133,7 +133,7 @@ namespace App
             {
                 ICapabilityRequestData request = CapabilityService.BuildCapabilityRequest(licensing, activationId);
 
-                logger.Log(logger.GetEntries().A()[37], device.Address);
+                logger.Log(logger.GetEntries().Checks()[37], device.Address);
 
                 byte[] responseData = CapabilityService.SendCapabilityRequest(request);
                 ICapabilityResponse response = CapabilityService.ApplyCapabilityResponse(licensing, device, responseData, logger);
@@ -144,25 +144,25 @@ namespace App
                 }
                 else if (!(device.IsLicensed()) && (response.S().Count == 0) && (response.Y().Count == 0))
                 {
-                    logger.Log(logger.GetEntries().A()[34], device.Address);
+                    logger.Log(logger.GetEntries().Checks()[34], device.Address);
                 }
 
                 LogActivatedFeatures(device, response);
                 UpdateExpiration(device);
                 if (device.HasMismatchedLicense)
                 {
-                    logger.Log(logger.GetEntries().A()[27], device.Address);
+                    logger.Log(logger.GetEntries().Checks()[27], device.Address);
                 }
             }
             catch (ServerResponseException)
             {
                 // Server errors are logged and swallowed. Any other exception is logged against
                 // the card and rethrown, whereas SyncLicense swallows both kinds.
-                logger.Log(logger.GetEntries().A()[36]);
+                logger.Log(logger.GetEntries().Checks()[36]);
             }
             catch (System.Exception)
             {
-                logger.Log(logger.GetEntries().A()[35], device.Address);
+                logger.Log(logger.GetEntries().Checks()[35], device.Address);
                 throw;
             }
         }
@@ -175,11 +175,11 @@ namespace App
         /// </summary>
         public void SyncLicense(RenvofenDevice device)
         {
-            logger.Log(logger.GetEntries().A()[28], device.Address);
+            logger.Log(logger.GetEntries().Checks()[28], device.Address);
             ILicensing licensing = GetLicensing(device);
             if (licensing == null)
             {
-                logger.Log(logger.GetEntries().A()[25], device.Address);
+                logger.Log(logger.GetEntries().Checks()[25], device.Address);
                 return;
             }
             DateTime? previousExpiration = GetExpirationDate(licensing);
@@ -195,33 +195,33 @@ namespace App
                 // date first and the old one second.
                 if (currentExpiration.HasValue && previousExpiration.HasValue && currentExpiration != previousExpiration)
                 {
-                    logger.Log(logger.GetEntries().A()[44], device.Address, currentExpiration, previousExpiration);
+                    logger.Log(logger.GetEntries().Checks()[44], device.Address, currentExpiration, previousExpiration);
                 }
                 else if (currentExpiration.HasValue && !(previousExpiration.HasValue))
                 {
-                    logger.Log(logger.GetEntries().A()[43], device.Address, currentExpiration);
+                    logger.Log(logger.GetEntries().Checks()[43], device.Address, currentExpiration);
                 }
                 else if (previousExpiration.HasValue && (previousExpiration == currentExpiration))
                 {
-                    logger.Log(logger.GetEntries().A()[38], device.Address);
+                    logger.Log(logger.GetEntries().Checks()[38], device.Address);
                 }
                 else if (!previousExpiration.HasValue && !(currentExpiration.HasValue))
                 {
-                    logger.Log(logger.GetEntries().A()[39], device.Address);
+                    logger.Log(logger.GetEntries().Checks()[39], device.Address);
                 }
                 UpdateExpiration(device);
                 if (device.HasMismatchedLicense)
                 {
-                    logger.Log(logger.GetEntries().A()[27], device.Address);
+                    logger.Log(logger.GetEntries().Checks()[27], device.Address);
                 }
             }
             catch (ServerResponseException e)
             {
-                logger.Log(logger.GetEntries().A()[36]);
+                logger.Log(logger.GetEntries().Checks()[36]);
             }
             catch (System.Exception)
             {
-                logger.Log(logger.GetEntries().A()[35], device.Address);
+                logger.Log(logger.GetEntries().Checks()[35], device.Address);
             }
         }
 
@@ -308,7 +308,7 @@ namespace App
                 {
                     if (feature.C() != null)
                     {
-                        logger.Log(logger.GetEntries().A()[31], ((IFeatureInformation) feature).A(), device.Address, feature.C());
+                        logger.Log(logger.GetEntries().Checks()[31], ((IFeatureInformation) feature).A(), device.Address, feature.C());
                     }
                 }
             }
