@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace App
 {
-    public class MainForm : Form
+    public partial class MainForm : Form
     {
         /// <summary>
         /// The information file every card serves at the root of its FTP or SFTP folder.
