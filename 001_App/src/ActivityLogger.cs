@@ -1,7 +1,7 @@
 /*
  * Writes the program's log. Each entry is one of the HardeningChecklist's checks, whose
  * description is a format string filled with the arguments. Every line goes to the log file in
- * the application data folder, and to the status list when the logger was given one.
+ * the application data folder while that folder exists, and to the status list when the logger was given one.
  */
 using System;
 using System.Globalization;
@@ -40,12 +40,12 @@ namespace App
             {
                 lock (fileLock)
                 {
-                    Directory.CreateDirectory(AppConstants.AppDataDirectory);
                     File.AppendAllText(AppConstants.AppDataDirectory + "activity.log", line + Environment.NewLine);
                 }
             }
             catch (IOException)
             {
+                // No log file while the application data folder is missing, as after a clean.
             }
             catch (UnauthorizedAccessException)
             {
