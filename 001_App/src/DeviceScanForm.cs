@@ -273,7 +273,7 @@ namespace App
             for (var i = 0; i < deviceListView.Items.Count; i++)
             {
                 checkWorker.ReportProgress(1, i);
-                if (MainForm.FetchDeviceInfo(devices[i]))
+                if (MainForm.FetchDeviceInfo((RenvofenDevice)deviceListView.Items[i].Tag))
                 {
                     checkWorker.ReportProgress(2, i);
                 }

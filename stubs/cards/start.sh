@@ -1,7 +1,8 @@
 #!/bin/bash
 # Stand-in for a network management card: a real FTP server (vsftpd) and a real SFTP server
 # (OpenSSH sshd on its own config) on 127.0.0.1, user "card" / password "card", whose home
-# folder holds the card's information file renvofen_info.xml.
+# folder holds the card's information file renvofen_info.xml. The SFTP server is a second card: it
+# starts in the folder sftp/, whose renvofen_info.xml has another MAC address.
 #   FTP:  127.0.0.1:2121 (passive, uploads allowed)    SFTP: 127.0.0.1:2222
 # Needs root and Debian's vsftpd and openssh-server. Safe to run twice; stop.sh stops both.
 set -euo pipefail
@@ -24,6 +25,10 @@ HOME_DIR="$(getent passwd "$CARD_USER" | cut -d: -f6)"
 mkdir -p "$HOME_DIR"
 chown "$CARD_USER:" "$HOME_DIR"
 install -m 644 -o "$CARD_USER" -g "$(id -gn "$CARD_USER")" "$HERE/renvofen_info.xml" "$HOME_DIR/renvofen_info.xml"
+# The SFTP server stands in for a second card: it starts in sftp/, whose file has another MAC.
+install -d -o "$CARD_USER" -g "$(id -gn "$CARD_USER")" "$HOME_DIR/sftp"
+sed 's/00:C0:B7:12:34:56/00:C0:B7:65:43:21/' "$HERE/renvofen_info.xml" > "$HOME_DIR/sftp/renvofen_info.xml"
+chown "$CARD_USER:" "$HOME_DIR/sftp/renvofen_info.xml"
 
 mkdir -p "$STATE" /var/run/vsftpd/empty /run/sshd
 chmod 700 "$STATE"
@@ -75,7 +80,7 @@ KbdInteractiveAuthentication no
 PubkeyAuthentication no
 UsePAM no
 PermitRootLogin no
-Subsystem sftp internal-sftp
+Subsystem sftp internal-sftp -d %d/sftp
 CONF
 /usr/sbin/sshd -t -f "$STATE/sshd_config"
 start-stop-daemon --start --quiet --oknodo --pidfile "$STATE/sshd.pid" \
