@@ -53,6 +53,7 @@ namespace App
 
             AddButton(Strings.Text004(), (x, e) => ShowOwnedDialog(new DeviceSetupForm()));
             AddButton(Strings.Text012(), (x, e) => RemoveSelectedDevices());
+            AddButton(Strings.Text083(), (x, e) => UpdateFirmware());
             AddButton(Strings.Text013(), (x, e) => ShowChecklistView());
             AddButton(Strings.Text014(), (x, e) => ShowScanView());
             AddButton(Strings.Text015(), (x, e) => ShowOwnedDialog(new AboutForm()));
