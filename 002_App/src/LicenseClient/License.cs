@@ -14,6 +14,8 @@ namespace LicenseClient
 	// A null parameter means that no value was acquired from the specific attribute.
 	internal sealed class License : LicenseContextBase, global::LicenseSources.ILicenseSource, ILicense, IExtendedLicensingAttributes, IDisposable
 	{
+		public DateTime? C() => Expiration;
+
       // constant for comma & space
       const string m_comma = ", ";
 
@@ -62,7 +64,7 @@ namespace LicenseClient
 			// so there is no real reason for it to be stored.
 			SetHandle(new MeteredLicenseHandle(base.GetContext(), name, expDate, count, strVersion, strVendor));
 
-         base.GetContext().GetSettings().A(this);
+         base.GetContext().GetSettings().AddLicense(this);
 		}
 
 		void Initialize(IntPtr licenseHandle)
@@ -250,7 +252,7 @@ namespace LicenseClient
 				{
                // A successful return disposes the native handle, and the license is then removed
                // from the context settings.
-               base.GetContext().GetSettings().a(this);
+               base.GetContext().GetSettings().RemoveLicense(this);
 					return true;
 				}
 			}
@@ -278,7 +280,7 @@ namespace LicenseClient
          {
             if (!IsHandleInvalid() && ((MeteredLicenseHandle)(object)GetHandle()).ReleaseHandle2())
             {
-               base.GetContext().GetSettings().a(this);
+               base.GetContext().GetSettings().RemoveLicense(this);
                return true;
             }
          }
@@ -418,12 +420,12 @@ namespace LicenseClient
 
       DateTime? QueryIssued()
       {
-         return GetStore().A(GetStore().f(GetHandle()));
+         return GetStore().ParseDateFromHandle(GetStore().f(GetHandle()));
       }
 
       bool QueryIsPerpetual()
       {
-         DateTime? expiration = GetStore().A(GetStore().M(GetHandle()));
+         DateTime? expiration = GetStore().ParseDateFromHandle(GetStore().M(GetHandle()));
 
          // A perpetual license is stored with an expiration equal to
          // ActivationChannel.MinimumDate.
@@ -432,7 +434,7 @@ namespace LicenseClient
 
       DateTime? QueryExpiration()
       {
-         return GetStore().A(GetStore().M(GetHandle()));
+         return GetStore().ParseDateFromHandle(GetStore().M(GetHandle()));
       }
 
       string QueryVendorString()
@@ -457,7 +459,7 @@ namespace LicenseClient
 
       DateTime? QueryStartDate()
       {
-         return GetStore().A(GetStore().h(GetHandle()));
+         return GetStore().ParseDateFromHandle(GetStore().h(GetHandle()));
       }
 
       string QueryRequestorId()

@@ -13,6 +13,11 @@ namespace LicenseClient
 {
     class LicenseManager : ILicenseManager, ILicenseAcquisition, ILicenseSourceCollection, IWindbackDetection, ITrialLicenses, ICapabilities, IFeatures, ILicenseSourceProperties, IServerUpdateInformation, IDeviceInformation, IHostInformation, IHostIdCollection, IVirtualMachineInformation, IShortCode, IDisposable
     {
+        public void y() => AddTrustedStorageLicenseSource();
+        public void B(string hostName) { HostName = hostName; }
+        public void b(string hostType) { HostType = hostType; }
+        public bool I() => ClockWindbackDetected;
+
         static readonly string InvalidNameMessage = ResourceStrings2.Localize("License name and version must not be null or empty.");
         readonly LicenseList licenses = new LicenseList();
         readonly IProductContext context;
@@ -51,7 +56,7 @@ namespace LicenseClient
 
         public IFeatureInformation AvailableAcquisitionCount(string name, string version)
         {
-            return context.GetHostContext().GetAvailableAcquisitionCount(name, version);
+            return context.GetHostContext().GetFeatureInformation(name, version);
         }
         public ILicense Acquire(string licenseName, string version, long count)
         {
@@ -358,11 +363,11 @@ namespace LicenseClient
         {
             get
             {
-                return context.GetHostContext().GetWindbackDetection().GetTolerance();
+                return context.GetHostContext().GetLicenseContext().GetExpirationSeconds();
             }
             set
             {
-                context.GetHostContext().GetWindbackDetection().SetTolerance(value);
+                context.GetHostContext().GetLicenseContext().SetExpirationSeconds(value);
             }
         }
 
@@ -370,11 +375,11 @@ namespace LicenseClient
         {
             get
             {
-                return context.GetHostContext().GetWindbackDetection().GetFrequency();
+                return context.GetHostContext().GetLicenseContext().GetValidationSeconds();
             }
             set
             {
-                context.GetHostContext().GetWindbackDetection().SetFrequency(value);
+                context.GetHostContext().GetLicenseContext().SetValidationSeconds(value);
             }
         }
 
@@ -382,11 +387,11 @@ namespace LicenseClient
         {
             get
             {
-                return context.GetHostContext().GetWindbackDetection().IsEnabled();
+                return context.GetHostContext().GetLicenseContext().IsValidated();
             }
             set
             {
-                context.GetHostContext().GetWindbackDetection().SetEnabled(value);
+                context.GetHostContext().GetLicenseContext().SetValidated(value);
             }
         }
 
@@ -394,18 +399,18 @@ namespace LicenseClient
         {
             get
             {
-                return context.GetHostContext().GetWindbackDetection().IsDetected();
+                return context.GetHostContext().GetLicenseContext().ReadValidated();
             }
         }
 
         public bool EnableClockWindbackDetection(uint tolerance, uint frequency)
         {
-            return context.GetHostContext().GetWindbackDetection().Enable(tolerance, frequency);
+            return context.GetHostContext().GetLicenseContext().Configure(tolerance, frequency);
         }
 
         public bool TrialIsLoaded(byte[] trialBuffer, out DateTime expirationDate)
         {
-            return context.GetHostContext().IsTrialLoaded(trialBuffer, out expirationDate);
+            return context.GetHostContext().LoadTrial(trialBuffer, out expirationDate);
         }
 
         /// <summary>
@@ -872,13 +877,13 @@ namespace LicenseClient
             LicenseSource source;
             if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
-                return context.GetHostContext().GetLastServerUpdate(source);
+                return context.GetHostContext().GetExpirationTime(source);
             }
             ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
             source = serverSource;
             using (serverSource)
             {
-                return context.GetHostContext().GetLastServerUpdate(source);
+                return context.GetHostContext().GetExpirationTime(source);
             }
         }
 
@@ -900,13 +905,13 @@ namespace LicenseClient
             LicenseSource source;
             if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
-                return context.GetHostContext().GetNextServerUpdate(source);
+                return context.GetHostContext().GetRelativeExpiry(source);
             }
             ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
             source = serverSource;
             using (serverSource)
             {
-                return context.GetHostContext().GetNextServerUpdate(source);
+                return context.GetHostContext().GetRelativeExpiry(source);
             }
         }
 
@@ -921,7 +926,7 @@ namespace LicenseClient
                 Dictionary<int, List<string>> result = new Dictionary<int, List<string>>();
                 context.GetState().Invoke(new ErrorDispatcher.BoolCall(delegate
                 {
-                    return context.GetCache().GetHostIds(ref result, context.GetState().GetErrorReport());
+                    return context.GetCache().FetchFeatureTable(ref result, context.GetState().GetErrorReport());
                 }), this);
 
                 Dictionary<HostIdEnum, List<string>> retValue = new Dictionary<HostIdEnum, List<string>>();
@@ -1055,7 +1060,7 @@ namespace LicenseClient
         {
             get
             {
-                return context.GetHostContext().GetUuid();
+                return context.GetHostContext().GetServices();
             }
         }
 
@@ -1066,7 +1071,7 @@ namespace LicenseClient
                 throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "GetServerInstanceUuid"));
             }
 
-            return context.GetHostContext().GetServerInstanceUuid(serverInstance);
+            return context.GetHostContext().RequestServerResponse(serverInstance);
         }
 
         /// <summary>
@@ -1282,7 +1287,7 @@ namespace LicenseClient
                 hostIdString = hostId;
                 requestHostIdType = hostIdType;
             }
-            else if ( string.IsNullOrEmpty(context.GetSettings().GetHostName()) )
+            else if ( string.IsNullOrEmpty(context.GetSettings().GetHostNameValue()) )
             {
                 requestHostIdType = HostIdEnum.ELVAVEL_HOSTID_TYPE_ETHERNET;
             }
@@ -1437,7 +1442,7 @@ namespace LicenseClient
 
                 }
             }
-            else if (!string.IsNullOrEmpty(context.GetSettings().GetHostName()))
+            else if (!string.IsNullOrEmpty(context.GetSettings().GetHostNameValue()))
             {
                 return context.GetState().Invoke(new ErrorDispatcher.BoolCall(delegate
                 {

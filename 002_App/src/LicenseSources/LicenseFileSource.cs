@@ -54,7 +54,7 @@ namespace LicenseSources
 
       public void ActivateFromBytes(byte[] pData)
       {
-         using (LicenseResponse eData = new LicenseResponse(((LicenseContextBase)this).GetContext(), (global::App.Licensing.Q)(object)((LicenseContextBase)this).GetContext().GetTransport().e(), pData))
+         using (LicenseResponse eData = new LicenseResponse(((LicenseContextBase)this).GetContext(), (global::App.Licensing.TransportHandle)(object)((LicenseContextBase)this).GetContext().GetTransport().e(), pData))
          {
             ActivateFromRequest(eData);
          }
@@ -67,12 +67,12 @@ namespace LicenseSources
          // reset below must run as one step.
          lock (GetRawValue())
          {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(((LicenseContextBase)this).GetContext().GetHostContext().e(), ((LicenseContextBase)this).GetContext().GetTransport().e(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(((LicenseContextBase)this).GetContext().GetHostContext().GetHandle(), ((LicenseContextBase)this).GetContext().GetTransport().e(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
             // Setting true then false clears the cached host id and expiry, then leaves the source
             // valid so the next getter queries again.
             SetIsInvalidated(true);    // state not yet valid
             SetIsInvalidated(false);
-            ((LicenseContextBase)this).GetContext().GetSettings().d();  // remove the licenses
+            ((LicenseContextBase)this).GetContext().GetSettings().ReturnInvalidLicenses();  // remove the licenses
          }
       }
 

@@ -58,6 +58,11 @@ namespace RenneTia
             return GetDispatcher().Invoke(new ErrorDispatcher.IntCall(SubCodeInternal), this);
         }
 
+        /// <summary>
+        /// The native error object carries no status list.
+        /// </summary>
+        public System.Collections.Generic.List<IStatusInformation> GetStatusInformation() => null;
+
         [System.Runtime.CompilerServices.SpecialName]
         public string GetDetail()
         {

@@ -28,6 +28,11 @@ namespace VelriVia
     {
         TrustedStorage,
 
+        /// <summary>
+        /// Another name of TrustedStorage.
+        /// </summary>
+        SHOW_SERVERS = TrustedStorage,
+
         Trials,
 
         ShortCode

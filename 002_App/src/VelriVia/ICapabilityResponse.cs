@@ -20,6 +20,10 @@ namespace VelriVia
         String BackupServerURI { get; }
 
         List<IResponseStatus> Status { get; }
+        /// <summary>
+        /// Short name of Status.
+        /// </summary>
+        List<IResponseStatus> S();
 
         byte[] UUID { get; }
 
@@ -43,5 +47,9 @@ namespace VelriVia
         ReadOnlyDictionary VendorDictionary { get; }
 
         IFeatureCollection FeatureCollection { get; }
+        /// <summary>
+        /// Short name of FeatureCollection.
+        /// </summary>
+        IFeatureCollection Y();
     }
 }

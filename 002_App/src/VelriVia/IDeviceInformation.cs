@@ -11,6 +11,11 @@ namespace VelriVia
         String HostName { get; set; }
 
         String HostType { get; set; }
+        /// <summary>
+        /// Short names of the HostName and HostType setters.
+        /// </summary>
+        void B(String hostName);
+        void b(String hostType);
 
         byte[] UUID { get; }
 

@@ -13,6 +13,10 @@ namespace VelriVia
         DateTime? Issued { get; }
 
         DateTime? Expiration { get; }
+        /// <summary>
+        /// Short name of Expiration.
+        /// </summary>
+        DateTime? C();
 
         DateTime? StartDate { get; }
 

@@ -6,6 +6,10 @@ namespace VelriVia
     public interface IFeatureInformation
     {
         string Name { get; }
+        /// <summary>
+        /// Short name of Name.
+        /// </summary>
+        string A();
 
         string Version { get; }
 

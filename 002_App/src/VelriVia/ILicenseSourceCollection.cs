@@ -19,6 +19,10 @@ namespace VelriVia
         void AddTrialLicenseSource(String trialLicensePath);
 
         void AddTrustedStorageLicenseSource();
+        /// <summary>
+        /// Short name of AddTrustedStorageLicenseSource().
+        /// </summary>
+        void y();
 
         void AddTrustedStorageLicenseSource(LicenseServerInstance serverInstance);
 

@@ -6,6 +6,10 @@ namespace VelriVia
     public interface ILicensing : System.IDisposable
     {
         ILicenseManager LicenseManager { get; }
+        /// <summary>
+        /// Short name of LicenseManager.
+        /// </summary>
+        ILicenseManager A();
 
         IPrivateDataSource PrivateDataSource { get; }
 

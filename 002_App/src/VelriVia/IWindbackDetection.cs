@@ -9,6 +9,10 @@ namespace VelriVia
         bool ClockWindbackDetectionEnabled { get; set; }
         
         bool ClockWindbackDetected { get; }
+        /// <summary>
+        /// Short name of ClockWindbackDetected.
+        /// </summary>
+        bool I();
         
         /// <summary>
         /// Sets tolerance and frequency in the same call that enables detection, instead of three

@@ -10,6 +10,12 @@ namespace VelriVia
         [Description("Unknown")]
         Unknown = 0,
 
+        [Description("Unknown")]
+        Invalid = Unknown,
+
+        [Description("Unknown")]
+        ELVAVEL_LICENSE_SERVER_TYPE_UNKNOWN = Unknown,
+
         [Description("Default license server")]
         Default = 1,
         [Description("Second license server")]

@@ -9,6 +9,8 @@ namespace App.Licensing;
 /// </summary>
 internal sealed class FeatureInformationBase : IFeatureInformation
 {
+	public string A() => Name;
+
 	private readonly string name;
 
 	private readonly string version;

@@ -65,7 +65,7 @@ namespace App.Licensing
                 if (options.PartialFulfillment) id.SetEnabled(options.PartialFulfillment);
                 return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() =>
                 {
-                    GetStore().SetLicenseCount(licenseCount);
+                    GetStore().ValidateCount(licenseCount);
                     return GetStore().CheckOp298(
                         GetHandle(),
                         productIdName,
@@ -90,7 +90,7 @@ namespace App.Licensing
             {
                 return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() =>
                 {
-                    GetStore().SetLicenseCount(licenseCount);
+                    GetStore().ValidateCount(licenseCount);
 
                     return GetStore().
                         CheckOp113(
@@ -107,7 +107,7 @@ namespace App.Licensing
                 if (options.PartialFulfillment) id.SetEnabled(options.PartialFulfillment);
                 return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() =>
                 {
-                    GetStore().SetLicenseCount(licenseCount);
+                    GetStore().ValidateCount(licenseCount);
 
                     // The options path needs the store to be a RemoteHandleClient. Any other store
                     // type throws InvalidCastException here.

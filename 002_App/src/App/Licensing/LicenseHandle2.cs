@@ -15,7 +15,7 @@ namespace App.Licensing
         /// <param name="hConfig">The product context.</param>
         /// <param name="pRsp">The native client response.</param>
         /// <param name="secureData">The secure data to attach.</param>
-        internal LicenseHandle2(IProductContext hConfig, ClientResponseHandle pRsp, byte[] secureData)
+        internal LicenseHandle2(IProductContext hConfig, TransportHandle pRsp, byte[] secureData)
             : base(hConfig)
         {
             // The native handle is created in the constructor, so a failure throws before the
@@ -28,7 +28,7 @@ namespace App.Licensing
         /// </summary>
         /// <param name="pRsp">The client response.</param>
         /// <param name="secureData">The secure data to attach.</param>
-        private void CreateRspHandle(ClientResponseHandle pRsp, byte[] secureData)
+        private void CreateRspHandle(TransportHandle pRsp, byte[] secureData)
         {
             // The status list lives only for this call and collects native status details for any
             // error raised.

@@ -14,7 +14,7 @@ namespace App.Licensing
             // constructing.
             this.dispatcher = new ErrorDispatcher(this);
             this.activationChannel = new ActivationChannel();
-            this.identity = new IdentityProvider(this, identityData);
+            this.identity = new LicenseTransport(this, identityData);
             this.publisher = new Storage.LicenseManager(this);
             this.publisher.GetConfiguration();
             this.privateDataLock = new object();
@@ -123,7 +123,7 @@ namespace App.Licensing
 			return this.publisher;
 		}
 
-		public IdentityProvider GetTransport()
+		public LicenseTransport GetTransport()
 		{
 			this.ThrowIfDisposed("Identity");
 			return this.identity;
@@ -169,7 +169,7 @@ namespace App.Licensing
 
 		private Storage.LicenseManager publisher;
 
-		private IdentityProvider identity;
+		private LicenseTransport identity;
 
 		private object privateDataLock;
 

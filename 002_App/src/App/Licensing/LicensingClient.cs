@@ -8,6 +8,8 @@ namespace App.Licensing
 {
 	internal sealed class LicensingClient : ILicensing, IDisposable
 	{
+		public ILicenseManager A() => LicenseManager;
+
 		internal void AddDisposing(DisposingHandler handler)
 		{
 			this.disposing += handler;
@@ -125,7 +127,7 @@ namespace App.Licensing
 			return this.session;
 		}
 
-		internal IdentityProvider GetInternalIdentity()
+		internal LicenseTransport GetInternalIdentity()
 		{
 			this.ThrowIfDisposed();
 			return this.session.GetTransport();

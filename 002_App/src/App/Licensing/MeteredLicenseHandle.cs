@@ -68,11 +68,11 @@ namespace App.Licensing
       {
          base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() =>
             { 
-               ((SafeContextHandle)this).GetStore().A(count);
+               ((SafeContextHandle)this).GetStore().ValidateCount(count);
 
                // Count is truncated to int for the native call; a null or empty version or vendor
                // string is sent as String.Empty.
-               return ((SafeContextHandle)this).GetStore().A(((SafeContextHandle)this).GetEngine().e(), out handle, ((SafeContextHandle)this).GetLicenseContext().e(), name, expDate, (int)count,
+               return ((SafeContextHandle)this).GetStore().A(((SafeContextHandle)this).GetEngine().GetHandle(), out handle, ((SafeContextHandle)this).GetLicenseContext().GetHandle(), name, expDate, (int)count,
                   String.IsNullOrEmpty(versionModel) ? String.Empty : versionModel,
                   String.IsNullOrEmpty(vendorString) ? String.Empty : vendorString, 
                   ((SafeContextHandle)this).GetDispatcher().GetErrorReport()); 
@@ -138,11 +138,11 @@ namespace App.Licensing
          // fewer uses the single return call.
          if (this.GetDispatcher() > global::LicenseClient.License.DefaultCount)
          {
-            retval = ((SafeContextHandle)this).GetStore().a(((SafeContextHandle)this).GetEngine().e(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
+            retval = ((SafeContextHandle)this).GetStore().a(((SafeContextHandle)this).GetEngine().GetHandle(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
          }
          else
          {
-            retval = ((SafeContextHandle)this).GetStore().A(((SafeContextHandle)this).GetEngine().e(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
+            retval = ((SafeContextHandle)this).GetStore().A(((SafeContextHandle)this).GetEngine().GetHandle(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
          }
 
 			// The handle is disposed only after a successful return; a failed return keeps it for
@@ -156,7 +156,7 @@ namespace App.Licensing
 
 		Boolean ReleaseHandleCore()
 		{
-			Boolean retval = ((SafeContextHandle)this).GetStore().c(((SafeContextHandle)this).GetEngine().e(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
+			Boolean retval = ((SafeContextHandle)this).GetStore().c(((SafeContextHandle)this).GetEngine().GetHandle(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
 
 			// As with return, the handle is disposed only when the release succeeds.
 			if (retval)

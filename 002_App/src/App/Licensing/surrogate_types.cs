@@ -15,6 +15,8 @@ namespace App.Licensing
 	/// </summary>
 	internal sealed class LicenseSourceCollection : LicenseContextBase, ILicenseSourceCollection, IEnumerable<LicenseSource>, System.Collections.IEnumerable
 	{
+		public void y() => AddTrustedStorageLicenseSource();
+
 		private readonly LicenseSourceList sources = new LicenseSourceList();
 		
 		public LicenseSourceCollection(IProductContext context) : base(context)
@@ -129,7 +131,7 @@ namespace App.Licensing
 			{
 				if (trialLicenseData != null && trialLicenseData.Length != 0)
 				{
-					base.GetContext().GetHostContext().A(trialLicenseData);
+					base.GetContext().GetHostContext().ProcessTrial(trialLicenseData);
 				}
 			}
 		}
@@ -143,7 +145,7 @@ namespace App.Licensing
 					long num = trialLicenseData.Length;
 					byte[] bytes = new byte[num];
 					trialLicenseData.Read(bytes, 0, (int)num);
-					base.GetContext().GetHostContext().A(bytes);
+					base.GetContext().GetHostContext().ProcessTrial(bytes);
 				}
 			}
 		}
@@ -155,7 +157,7 @@ namespace App.Licensing
 				if (!string.IsNullOrEmpty(trialLicensePath))
 				{
 					this.EnsureFileExists(trialLicensePath, "AddTrialLicenseSource");
-					base.GetContext().GetHostContext().A(System.IO.File.ReadAllBytes(trialLicensePath));
+					base.GetContext().GetHostContext().ProcessTrial(System.IO.File.ReadAllBytes(trialLicensePath));
 				}
 			}
 		}
@@ -228,7 +230,7 @@ namespace App.Licensing
 					}
 					finally
 					{
-						base.GetContext().GetSettings().d();
+						base.GetContext().GetSettings().ReturnInvalidLicenses();
 					}
 				}
 			}

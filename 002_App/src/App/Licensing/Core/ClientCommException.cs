@@ -5,5 +5,9 @@ namespace App.Licensing.Core
         internal ClientCommException()
         {
         }
+
+        internal ClientCommException(string message, System.Exception innerException) : base(message, innerException)
+        {
+        }
     }
 }

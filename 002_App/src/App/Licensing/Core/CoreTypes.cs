@@ -86,7 +86,8 @@ namespace App.Licensing.Core
         string GetErrorMessage();
         ErrorCategory GetCategory();
         int GetSubCode();
-        string GetAction();
+        string GetDetail();
+        List<IStatusInformation> GetStatusInformation();
         int GetLineNumber();
         ushort GetCode16();
         ushort GetSubCode16();

@@ -46,7 +46,7 @@ internal static class FeatureCollectionFactory
 		}
 		// A source already held by the identity is used without a using block, so the identity
 		// keeps ownership and it is not disposed here.
-		LicenseSource source = context.GetIdentity().B(option);
+		LicenseSource source = context.GetIdentity().FindSource(option);
 		if (source != null)
 		{
 			return source.GetFeatures();
@@ -72,7 +72,7 @@ internal static class FeatureCollectionFactory
 		LicenseSource source = null;
 		if (!isBorrow)
 		{
-			source = context.GetIdentity().a(LicenseSourceOption.TrustedStorage, instance);
+			source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, instance);
 		}
 		if (source != null)
 		{
@@ -88,7 +88,7 @@ internal static class FeatureCollectionFactory
 	/// </summary>
 	internal static IFeatureCollection GetFeatureCollectionByName(IProductContext context, string name)
 	{
-		LicenseSource source = context.GetIdentity().C(name);
+		LicenseSource source = context.GetIdentity().FindSourceByName(name);
 		if (source == null)
 		{
 			return new FeatureList(new List<IFeature>());
@@ -98,7 +98,7 @@ internal static class FeatureCollectionFactory
 
 	internal static IFeatureCollection GetFeatureCollectionByHostId(IProductContext context, KeyValuePair<HostIdEnum, string> hostId)
 	{
-		LicenseSource source = context.GetIdentity().A(hostId);
+		LicenseSource source = context.GetIdentity().FindHostSource(hostId);
 		if (source == null)
 		{
 			return new FeatureList(new List<IFeature>());
@@ -140,7 +140,7 @@ internal static class FeatureCollectionFactory
 			case MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_CAPABILITY_RESPONSE:
 			case MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_SERVED_CAPABILITY_RESPONSE:
 			{
-				using LicenseResponse response = new LicenseResponse(context, (Q)context.GetTransport().e(), buffer);
+				using LicenseResponse response = new LicenseResponse(context, (TransportHandle)context.GetTransport().e(), buffer);
 				// A response without features still yields an empty collection, so callers never
 				// see null.
 				return response.FeatureCollection ?? new FeatureList(new List<IFeature>());

@@ -21,12 +21,12 @@ namespace App.Licensing.Core {
             this.context = context;
         }
 
-        protected IProductContext GetContext() => context;
-        protected global::LicenseClient.LicenseManager GetConfiguration() => GetContext().GetSettings();
-        protected LicenseSourceCollection GetLicenseContext() => GetConfiguration().GetSourceRegistry();
-        protected global::App.Licensing.Storage.ActivationChannel GetStore() => GetContext().GetCache();
-        protected LicenseTransport GetServices() => GetContext().GetTransport();
-        protected ErrorDispatcher GetDispatcher() => GetContext().GetState();
+        protected internal IProductContext GetContext() => context;
+        protected internal global::LicenseClient.LicenseManager GetConfiguration() => GetContext().GetSettings();
+        protected internal LicenseSourceCollection GetLicenseContext() => GetConfiguration().GetSourceRegistry();
+        protected internal global::App.Licensing.Storage.ActivationChannel GetStore() => GetContext().GetCache();
+        protected internal LicenseTransport GetServices() => GetContext().GetTransport();
+        protected internal ErrorDispatcher GetDispatcher() => GetContext().GetState();
 
         /// <summary>
         /// Treats null, zero, -1, invalid or closed handles as unusable, so callers can test this

@@ -209,7 +209,7 @@ namespace App.Licensing.Core {
                     context.GetCache().GenerateInformationMessage(
                         context.GetHostContext().GetHandle(),
                         context.GetTransport().GetHandle(),
-                        message.GetHandle(),
+                        message.GetConnection(),
                         out buffer,
                         context.GetState().GetErrorReport()
                     )),

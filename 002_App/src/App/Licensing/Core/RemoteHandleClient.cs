@@ -6,14 +6,14 @@ namespace App.Licensing.Core
 {
 	/// <summary>
 	/// Base for the client calls. Each method builds one request: a UInt16 opcode first, then its
-	/// arguments in a fixed order. It sends the request through transport.A and reads the reply
+	/// arguments in a fixed order. It sends the request through transport.SendRequest and reads the reply
 	/// fields in a fixed order. Writing fields in a different order or with a different width
 	/// changes the bytes sent, so each method's write sequence is part of the contract.
 	/// </summary>
 	internal abstract class RemoteHandleClient
 	{
 		/// <summary>
-		/// Starts at 0 and is passed by reference to every A call, so whatever A leaves in it
+		/// Starts at 0 and is passed by reference to every SendRequest call, so whatever SendRequest leaves in it
 		/// carries over into the next request made on this instance. All methods on one instance
 		/// share this single field.
 		/// </summary>
@@ -37,7 +37,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( value );
 				// The response is disposed when this block ends, so every field has to be read
 				// inside it. The return statements below read their value before disposal.
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					// Convert.ToBoolean on a byte treats any nonzero value as true, so 1 and 2
 					// both count as success and only 0 counts as failure.
@@ -69,7 +69,7 @@ namespace App.Licensing.Core
 				// fit in 32 bits. In the default unchecked context the cast to uint wraps negative
 				// values, so -1 is sent as 4294967295.
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -93,7 +93,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 3 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -109,7 +109,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 4 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -125,7 +125,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 5 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -141,7 +141,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 6 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -158,7 +158,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 7 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadBytes();
 				}
@@ -175,7 +175,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 8 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -192,7 +192,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 9 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt16();
 				}
@@ -208,7 +208,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 10 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt16();
 				}
@@ -224,7 +224,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 11 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -244,7 +244,7 @@ namespace App.Licensing.Core
 				// data goes to WriteBytes unchanged, so an empty or null array is passed on as is.
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -267,7 +267,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 13 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -288,7 +288,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 14 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -304,7 +304,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 15 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -321,7 +321,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 16 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -344,7 +344,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 17 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -368,7 +368,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -385,7 +385,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 19 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -401,7 +401,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 20 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -417,7 +417,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 21 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -433,7 +433,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 22 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -449,7 +449,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 23 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -465,7 +465,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 24 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -481,7 +481,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 25 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -498,7 +498,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 26 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -522,7 +522,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 27 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -547,7 +547,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -569,7 +569,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 29 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -591,7 +591,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 30 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -618,7 +618,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteString( text2 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -648,7 +648,7 @@ namespace App.Licensing.Core
 				request.WriteString( text3 );
 				request.WriteString( text4 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -672,7 +672,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)target.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -695,7 +695,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)target.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -718,7 +718,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -736,7 +736,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -757,7 +757,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -782,7 +782,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt32( (uint)handle4.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -803,7 +803,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( value );
 				request.WriteUInt32( value2 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -820,7 +820,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 41 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -840,7 +840,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 42 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -865,7 +865,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -892,7 +892,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -925,7 +925,7 @@ namespace App.Licensing.Core
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -943,7 +943,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -961,7 +961,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -978,7 +978,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 49 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -997,7 +997,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 50 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1024,7 +1024,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteString( text2 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1049,7 +1049,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1074,7 +1074,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1095,7 +1095,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 54 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1111,7 +1111,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 55 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1130,7 +1130,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1154,7 +1154,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1178,7 +1178,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1201,7 +1201,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 59 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1223,7 +1223,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 60 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1246,7 +1246,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 61 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1269,7 +1269,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 62 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1290,7 +1290,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 63 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -1308,7 +1308,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 64 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1331,7 +1331,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 65 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1356,7 +1356,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 66 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1384,7 +1384,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 67 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1407,7 +1407,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 68 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1431,7 +1431,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1452,7 +1452,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 70 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1468,7 +1468,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 71 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1484,7 +1484,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 72 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1500,7 +1500,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 73 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -1516,7 +1516,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 74 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -1537,7 +1537,7 @@ namespace App.Licensing.Core
 				request.WriteInt32( number );
 				request.WriteUInt16( code2 );
 				// The reply is disposed without being read, so any content it has is discarded.
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -1558,7 +1558,7 @@ namespace App.Licensing.Core
 				request.WriteInt32( number2 );
 				request.WriteUInt16( code );
 				request.WriteUInt16( code2 );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -1578,7 +1578,7 @@ namespace App.Licensing.Core
 				request.WriteInt32( number );
 				request.WriteUInt16( code2 );
 				request.WriteBytes( data );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -1599,7 +1599,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( code );
 				request.WriteUInt16( code2 );
 				request.WriteBytes( data );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -1616,7 +1616,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 79 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1639,7 +1639,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 80 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1663,7 +1663,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1686,7 +1686,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 82 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1709,7 +1709,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 83 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1730,7 +1730,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 84 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1746,7 +1746,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 85 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1762,7 +1762,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 86 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1778,7 +1778,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 87 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1794,7 +1794,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 88 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1810,7 +1810,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 89 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -1826,7 +1826,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 90 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -1842,7 +1842,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 91 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -1858,7 +1858,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 92 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -1874,7 +1874,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 93 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -1891,7 +1891,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 94 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1915,7 +1915,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1942,7 +1942,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -1973,7 +1973,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 97 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -1991,7 +1991,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 98 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2012,7 +2012,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 99 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -2028,7 +2028,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 100 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2044,7 +2044,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 101 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2060,7 +2060,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 102 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -2079,7 +2079,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 103 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2106,7 +2106,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 104 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2129,7 +2129,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 105 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -2147,7 +2147,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2164,7 +2164,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 107 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2186,7 +2186,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 108 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2210,7 +2210,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2228,7 +2228,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2245,7 +2245,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 111 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -2263,7 +2263,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2283,7 +2283,7 @@ namespace App.Licensing.Core
 				request.WriteString( text2 );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2301,7 +2301,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2319,7 +2319,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2339,7 +2339,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2368,7 +2368,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2396,7 +2396,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2419,7 +2419,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 119 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2441,7 +2441,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 120 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2465,7 +2465,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2484,7 +2484,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteString( text2 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2501,7 +2501,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 123 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2525,7 +2525,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2549,7 +2549,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2573,7 +2573,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2592,7 +2592,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteString( text2 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2611,7 +2611,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2634,7 +2634,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2652,7 +2652,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2672,7 +2672,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2695,7 +2695,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 132 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2716,7 +2716,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 133 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2732,7 +2732,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 134 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2748,7 +2748,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 135 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2764,7 +2764,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 136 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2780,7 +2780,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 137 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2796,7 +2796,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 138 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2812,7 +2812,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 139 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2828,7 +2828,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 140 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2844,7 +2844,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 141 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2860,7 +2860,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 142 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -2876,7 +2876,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 143 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2894,7 +2894,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 144 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2916,7 +2916,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 145 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -2940,7 +2940,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( value );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2959,7 +2959,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( value );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -2978,7 +2978,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 148 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3006,7 +3006,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3029,7 +3029,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3048,7 +3048,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3071,7 +3071,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 153 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3094,7 +3094,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 154 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3115,7 +3115,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 155 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -3131,7 +3131,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 156 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -3148,7 +3148,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 157 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3172,7 +3172,7 @@ namespace App.Licensing.Core
 				request.WriteInt32( number );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3195,7 +3195,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3212,7 +3212,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 160 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3234,7 +3234,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 162 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3256,7 +3256,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 163 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -3274,7 +3274,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3292,7 +3292,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3310,7 +3310,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 167 );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3333,7 +3333,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 169 );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3355,7 +3355,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 170 );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3372,7 +3372,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 171 );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3388,7 +3388,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 172 );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -3406,7 +3406,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 173 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3427,7 +3427,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 174 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -3445,7 +3445,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 175 );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3465,7 +3465,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 177 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -3480,7 +3480,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 178 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -3495,7 +3495,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 179 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -3511,7 +3511,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 180 );
 				request.WriteString( text );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -3535,7 +3535,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 181 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					// The reads follow the declared out order. Every out value is overwritten here
 					// whatever the engine returns.
@@ -3558,7 +3558,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 182 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -3573,7 +3573,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 183 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -3595,7 +3595,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 184 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					// The strings sit between the third and the last Int32, so their position in
 					// this sequence is fixed.
@@ -3620,7 +3620,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 185 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
@@ -3636,7 +3636,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 186 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -3652,7 +3652,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 187 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -3669,7 +3669,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 188 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3691,7 +3691,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 189 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3714,7 +3714,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3732,7 +3732,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3750,7 +3750,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3769,7 +3769,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3791,7 +3791,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 194 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3816,7 +3816,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( value );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3840,7 +3840,7 @@ namespace App.Licensing.Core
 				request.WriteString( text );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3862,7 +3862,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 197 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3885,7 +3885,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -3904,7 +3904,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3929,7 +3929,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( value );
 				request.WriteString( text2 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3953,7 +3953,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3975,7 +3975,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 202 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -3996,7 +3996,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 203 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt16();
 				}
@@ -4012,7 +4012,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 204 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -4028,7 +4028,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 205 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -4044,7 +4044,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 206 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -4060,7 +4060,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 207 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -4080,7 +4080,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt16( code );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4105,7 +4105,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( code );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4130,7 +4130,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( code );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4153,7 +4153,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4172,7 +4172,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4194,7 +4194,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 213 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4218,7 +4218,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4240,7 +4240,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 215 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4261,7 +4261,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 216 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt16();
 				}
@@ -4279,7 +4279,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 217 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4305,7 +4305,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle4.ToInt32() );
 				request.WriteUInt32( (uint)handle5.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4327,7 +4327,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle5.ToInt32() );
 				request.WriteUInt32( (uint)handle6.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4350,7 +4350,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle4.ToInt32() );
 				request.WriteUInt32( (uint)handle5.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4368,7 +4368,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4386,7 +4386,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 222 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4410,7 +4410,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4433,7 +4433,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 224 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4457,7 +4457,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4481,7 +4481,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4505,7 +4505,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4528,7 +4528,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4546,7 +4546,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4562,7 +4562,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 230 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -4578,7 +4578,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 231 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -4596,7 +4596,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 232 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4620,7 +4620,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4643,7 +4643,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 234 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4666,7 +4666,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4684,7 +4684,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4702,7 +4702,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4720,7 +4720,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteString( text );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4738,7 +4738,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4754,7 +4754,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 240 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadString();
 				}
@@ -4772,7 +4772,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 241 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4793,7 +4793,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 242 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4809,7 +4809,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 243 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4825,7 +4825,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 244 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4841,7 +4841,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 245 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4859,7 +4859,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4876,7 +4876,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 247 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -4895,7 +4895,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4916,7 +4916,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 249 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -4934,7 +4934,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 250 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4955,7 +4955,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 251 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadUInt32();
 				}
@@ -4973,7 +4973,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 252 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -4996,7 +4996,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5014,7 +5014,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)target.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5035,7 +5035,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 255 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5055,7 +5055,7 @@ namespace App.Licensing.Core
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5077,7 +5077,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 257 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5099,7 +5099,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 258 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5122,7 +5122,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 259 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5149,7 +5149,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5182,7 +5182,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt16( code );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5200,7 +5200,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5219,7 +5219,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5243,7 +5243,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteBytes( data );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5266,7 +5266,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 265 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5290,7 +5290,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 266 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5317,7 +5317,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 267 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5341,7 +5341,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 268 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5366,7 +5366,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 269 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5384,7 +5384,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5402,7 +5402,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5419,7 +5419,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 272 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5441,7 +5441,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 273 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5464,7 +5464,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5480,7 +5480,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 275 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5501,7 +5501,7 @@ namespace App.Licensing.Core
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5519,7 +5519,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5535,7 +5535,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 278 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -5553,7 +5553,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5572,7 +5572,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5596,7 +5596,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5619,7 +5619,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 282 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5645,7 +5645,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle3.ToInt32() );
 				request.WriteUInt32( (uint)handle4.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5670,7 +5670,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5693,7 +5693,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5711,7 +5711,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5727,7 +5727,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 287 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -5745,7 +5745,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5761,7 +5761,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 289 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5779,7 +5779,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5795,7 +5795,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 291 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5811,7 +5811,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 292 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5827,7 +5827,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 293 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadInt32();
 				}
@@ -5844,7 +5844,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 294 );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5866,7 +5866,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 295 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5889,7 +5889,7 @@ namespace App.Licensing.Core
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteByte( (byte)( flag ? 1 : 0 ) );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5905,7 +5905,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 297 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5925,7 +5925,7 @@ namespace App.Licensing.Core
 				request.WriteInt32( number );
 				request.WriteUInt32( (uint)handle2.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -5941,7 +5941,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 299 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -5957,7 +5957,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 300 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return new IntPtr( response.ReadUInt32() );
 				}
@@ -5975,7 +5975,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 301 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -5996,7 +5996,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 302 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -6012,7 +6012,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 303 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -6028,7 +6028,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 304 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -6043,7 +6043,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 305 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return Convert.ToBoolean( response.ReadByte() );
 				}
@@ -6061,7 +6061,7 @@ namespace App.Licensing.Core
 				request.WriteUInt16( 306 );
 				request.WriteUInt32( value );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					bool success = Convert.ToBoolean( response.ReadByte() );
 					if ( success )
@@ -6088,7 +6088,7 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 307 );
 				request.WriteUInt32( (uint)handle.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					result = response.ReadUInt32();
 					result2 = response.ReadUInt32();
@@ -6143,7 +6143,7 @@ namespace App.Licensing.Core
 				// reach the wire.
 				request.WriteByte( mode );
 				request.WriteUInt32( (uint)context.ToInt32() );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					// When this is false none of the 48 fields is read, and every output keeps its
 					// default.
@@ -6216,7 +6216,7 @@ namespace App.Licensing.Core
 			using ( var request = new TlvWriter() )
 			{
 				request.WriteUInt16( 310 );
-				using ( var response = this.transport.A( ref channelId, request.ToArray() ) )
+				using ( var response = this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return response.ReadByte();
 				}
@@ -6232,12 +6232,209 @@ namespace App.Licensing.Core
 			{
 				request.WriteUInt16( 311 );
 				request.WriteString( text );
-				using ( this.transport.A( ref channelId, request.ToArray() ) )
+				using ( this.transport.SendRequest( ref channelId, request.ToArray() ) )
 				{
 					return;
 				}
 			}
 		}
+
+		#region Store names
+		// The names the wrappers call, each forwarding to the one opcode method it stands for
+		// (the opcode table is shared with the native stand-in).
+		internal bool CreateTimeMonitor( IntPtr handle, IntPtr handle2, uint value, uint value2, IntPtr context ) => CheckOp40( handle, handle2, value, value2, context );
+		internal bool FreeTimeMonitor( IntPtr handle, IntPtr context ) => CheckOp41( handle, context );
+		internal bool QueryTimeMonitor( IntPtr handle, out bool result, IntPtr context ) => TryOp42Bool( handle, out result, context );
+		internal bool GenerateInformationMessage( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context ) => TryOp38Bytes( handle, handle2, handle3, out result, context );
+		internal bool GenerateCapabilityRequest( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, out byte[] result, IntPtr context ) => TryOp283Bytes( handle, handle2, handle3, handle4, out result, context );
+		internal bool GenerateCapabilityRequest( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context ) => TryOp44Bytes( handle, handle2, handle3, out result, context );
+		internal bool ProcessCapabilityResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context ) => CheckOp39( handle, handle2, handle3, handle4, context );
+		internal bool CreateDictionary( out IntPtr result, IntPtr context ) => TryOp107Handle( out result, context );
+		internal bool ReleaseDictionary( ref IntPtr handle, IntPtr context ) => TryOp13Handle( ref handle, context );
+		internal bool DictionaryContainsKey( IntPtr handle, string text, out bool result, IntPtr context ) => TryOp131Bool( handle, text, out result, context );
+		internal bool DictionaryRemoveKey( IntPtr handle, string text, IntPtr context ) => CheckOp130( handle, text, context );
+		internal bool DictionaryRemoveIndex( IntPtr handle, uint value, IntPtr context ) => CheckOp114( handle, value, context );
+		internal bool DictionaryAddString( IntPtr handle, string text, string text2, IntPtr context ) => CheckOp122( handle, text, text2, context );
+		internal bool DictionaryAddInt( IntPtr handle, string text, int number, IntPtr context ) => CheckOp109( handle, text, number, context );
+		internal bool DictionaryLength( IntPtr handle, out uint result, IntPtr context ) => TryOp64UInt( handle, out result, context );
+		internal bool DictionaryGetInt( IntPtr handle, uint value, out string result, out int result2, IntPtr context ) => TryOp116( handle, value, out result, out result2, context );
+		internal bool DictionaryGetString( IntPtr handle, uint value, out string result, out string result2, IntPtr context ) => TryOp117( handle, value, out result, out result2, context );
+		internal bool DictionaryGetValueType( IntPtr handle, uint value, out uint result, IntPtr context ) => TryOp118UInt( handle, value, out result, context );
+		internal bool CreateFeatureOptions( out IntPtr result, IntPtr context ) => TryOp162Handle( out result, context );
+		internal bool ReleaseFeatureOptions( ref IntPtr handle, IntPtr context ) => TryOp79Handle( ref handle, context );
+		internal bool IsFeatureEnabled( IntPtr handle ) => GetOp133Bool( handle );
+		internal bool SetFeatureEnabled( IntPtr handle, bool flag, IntPtr context ) => CheckOp190( handle, flag, context );
+		internal bool b( IntPtr handle, out uint result, IntPtr context ) => TryOp27UInt( handle, out result, context );
+		internal bool B( IntPtr handle, out IntPtr result, uint value, IntPtr context ) => TryOp28Handle( handle, out result, value, context );
+		internal string aa( IntPtr handle ) => GetOp156String( handle );
+		internal uint aA( IntPtr handle ) => GetOp155UInt( handle );
+		internal bool DeletePrivateData( IntPtr handle, IntPtr context ) => CheckOp49( handle, context );
+		internal bool DeleteShortCode( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp48( handle, handle2, context );
+		internal bool DeleteTrials( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp106( handle, handle2, context );
+		internal bool CreateRequestResponseHandle( out IntPtr result, IntPtr handle, byte[] data, IntPtr handle2, IntPtr context ) => TryOp256Handle( out result, handle, data, handle2, context );
+		internal bool FreeRequestResponseHandle( ref IntPtr handle, IntPtr context ) => TryOp258Handle( ref handle, context );
+		internal bool d( ref IntPtr handle, IntPtr context ) => TryOp26Handle( ref handle, context );
+		internal uint GetBuild() => GetOp179UInt();
+		internal uint GetRevision() => GetOp182UInt();
+		internal uint GetFlags() => GetOp183UInt();
+		internal uint GetMajor() => GetOp177UInt();
+		internal uint GetMinor() => GetOp178UInt();
+		internal bool SetHostId( string text, IntPtr context ) => CheckOp170( text, context );
+		internal bool SetStoragePath( string text, IntPtr context ) => CheckOp171( text, context );
+		internal void GetVersion( out int result, out int result2, out int result3, out string result4, out string result5, out int result6 ) => GetOp184Fields( out result, out result2, out result3, out result4, out result5, out result6 );
+		internal int m( IntPtr handle ) => GetOp91Int( handle );
+		internal bool ai( IntPtr handle ) => GetOp245Bool( handle );
+		internal bool aI( IntPtr handle ) => GetOp255Bool( handle );
+		internal uint aj( IntPtr handle ) => GetOp135UInt( handle );
+		internal bool aK( IntPtr handle ) => GetOp269Bool( handle );
+		internal bool a( IntPtr handle, ref IntPtr target, IntPtr context ) => TryOp33Handle( handle, ref target, context );
+		internal bool A( IntPtr handle, ref IntPtr target, IntPtr context ) => TryOp34Handle( handle, ref target, context );
+		internal bool c( IntPtr handle, ref IntPtr target, IntPtr context ) => TryOp254Handle( handle, ref target, context );
+		internal bool F( IntPtr handle, out uint result, IntPtr context ) => TryOp68UInt( handle, out result, context );
+		internal bool A( IntPtr handle, out IntPtr result, IntPtr handle2, string text, string text2, int number, string text3, string text4, IntPtr context ) => TryOp32Handle( handle, out result, handle2, text, text2, number, text3, text4, context );
+		internal bool A( IntPtr handle, IntPtr handle2, byte mode, out string text1, out string text2, out string text3, out string text4, out string text5, out string text6, out int number1, out int number2, out int number3, out uint value1, out uint value2, out uint value3, out uint value4, out uint value5, out uint value6, out uint value7, out uint value8, out uint value9, out uint value10, out uint value11, out uint value12, out uint value13, out uint value14, out uint value15, out uint value16, out uint value17, out uint value18, out uint value19, out uint value20, out uint value21, out uint value22, out uint value23, out uint value24, out uint value25, out uint value26, out uint value27, out uint value28, out uint value29, out uint value30, out int number4, out int number5, out byte byte1, out byte byte2, out byte byte3, out byte byte4, out int number6, out uint value31, out int number7, IntPtr context ) => TryOp308Parameters( handle, handle2, mode, out text1, out text2, out text3, out text4, out text5, out text6, out number1, out number2, out number3, out value1, out value2, out value3, out value4, out value5, out value6, out value7, out value8, out value9, out value10, out value11, out value12, out value13, out value14, out value15, out value16, out value17, out value18, out value19, out value20, out value21, out value22, out value23, out value24, out value25, out value26, out value27, out value28, out value29, out value30, out number4, out number5, out byte1, out byte2, out byte3, out byte4, out number6, out value31, out number7, context );
+		internal bool GetServerUris( IntPtr handle, out string result, out string result2, IntPtr context ) => TryOp103Strings( handle, out result, out result2, context );
+		internal string GetServerName( IntPtr handle ) => GetOp240String( handle );
+		internal IntPtr GetVirtualMachineInfo( IntPtr handle ) => GetOp231Handle( handle );
+		internal IntPtr GetVendorDictionary( IntPtr handle ) => GetOp230Handle( handle );
+		internal bool GetFeatures( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp265Handle( handle, out result, context );
+		internal uint GetVirtualMachineType( IntPtr handle ) => GetOp251UInt( handle );
+		internal bool GetUuid( IntPtr handle, out byte[] result, IntPtr context ) => TryOp104Bytes( handle, out result, context );
+		internal string GetCorrelationId( IntPtr handle ) => GetOp102String( handle );
+		internal uint GetHostIdType( IntPtr handle ) => GetOp155UInt( handle );
+		internal string GetHostIdString( IntPtr handle ) => GetOp156String( handle );
+		internal bool GetServerId( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp267Handle( handle, out result, context );
+		internal bool GetServedTime( IntPtr handle, out uint result, out uint result2, IntPtr context ) => TryOp266UInts( handle, out result, out result2, context );
+		internal bool GetStatusCount( IntPtr handle, out uint result, IntPtr context ) => TryOp259UInt( handle, out result, context );
+		internal uint GetRenewInterval( IntPtr handle ) => GetOp249UInt( handle );
+		internal IntPtr GetHostIds( IntPtr handle ) => GetOp299Handle( handle );
+		internal bool IsPreview( IntPtr handle ) => GetOp242Bool( handle );
+		internal bool IsConfirmationRequestNeeded( IntPtr handle ) => GetOp243Bool( handle );
+		internal bool IsCloneSuspect( IntPtr handle ) => GetOp244Bool( handle );
+		internal int GetServerInstance( IntPtr handle ) => GetOp278Int( handle );
+		internal bool GetStatusInformation( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context ) => TryOp260( handle, value, out result, out result2, out result3, context );
+		internal bool CreateRightsIdOptions( out IntPtr result, IntPtr context ) => TryOp188Handle( out result, context );
+		internal bool ReleaseRightsIdOptions( ref IntPtr handle, IntPtr context ) => TryOp94Handle( ref handle, context );
+		internal bool IsRightsIdEnabled( IntPtr handle ) => GetOp143Bool( handle );
+		internal bool SetRightsIdEnabled( IntPtr handle, bool flag, IntPtr context ) => CheckOp192( handle, flag, context );
+		internal bool CreateStatusList( out IntPtr result, IntPtr context ) => TryOp120Handle( out result, context );
+		internal bool ReleaseStatusList( ref IntPtr handle, IntPtr context ) => TryOp123Handle( ref handle, context );
+		internal bool GetStatusListItem( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context ) => TryOp96( handle, value, out result, out result2, out result3, context );
+		internal bool GetStatusListSize( IntPtr handle, out uint result, IntPtr context ) => TryOp119UInt( handle, out result, context );
+		internal void ReadDate( IntPtr handle, out uint result, out uint result2, out uint result3, out uint result4, out uint result5, out uint result6 ) => GetOp307UInts( handle, out result, out result2, out result3, out result4, out result5, out result6 );
+		internal bool FreeActivationRequest( ref IntPtr handle, IntPtr context ) => TryOp108Handle( ref handle, context );
+		internal bool SubmitActivationData( IntPtr handle, byte[] data, IntPtr context ) => CheckOp165( handle, data, context );
+		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, IntPtr handle2, IntPtr context ) => TryOp210Handle( out result, handle, code, handle2, context );
+		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, uint value, IntPtr context ) => TryOp209Handle( out result, handle, code, value, context );
+		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, IntPtr context ) => TryOp208Handle( out result, handle, code, context );
+		internal bool A( IntPtr handle, IntPtr handle2, byte[] data, out bool result, out uint result2, IntPtr context ) => TryOp45( handle, handle2, data, out result, out result2, context );
+		internal bool A( IntPtr handle, IntPtr handle2, string text, string text2, out int result, IntPtr context ) => TryOp51Int( handle, handle2, text, text2, out result, context );
+		internal bool A( IntPtr handle, IntPtr handle2, byte[] data, IntPtr handle3, IntPtr context ) => CheckOp46( handle, handle2, data, handle3, context );
+		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, ushort code, IntPtr context ) => CheckOp261( handle, handle2, handle3, code, context );
+		internal bool g( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp110( handle, handle2, context );
+		internal bool A( IntPtr handle, IntPtr handle2, int number, out byte[] result, IntPtr context ) => TryOp284Bytes( handle, handle2, number, out result, context );
+		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, out uint result, IntPtr context ) => TryOp52UInt( handle, handle2, handle3, out result, context );
+		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, out int result, IntPtr context ) => TryOp53Int( handle, handle2, handle3, out result, context );
+		internal bool A( IntPtr handle, IntPtr handle2, out byte[] result, IntPtr context ) => TryOp56Bytes( handle, handle2, out result, context );
+		internal bool a( IntPtr handle, string text, IntPtr context ) => CheckOp35String( handle, text, context );
+		internal bool A( IntPtr handle, string text, IntPtr context ) => CheckOp36String( handle, text, context );
+		internal bool F( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp18( handle, handle2, context );
+		internal bool G( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp112( handle, handle2, context );
+		internal string J( IntPtr handle ) => GetOp20String( handle );
+		internal string j( IntPtr handle ) => GetOp21String( handle );
+		internal bool c( ref IntPtr handle, IntPtr context ) => TryOp17Handle( ref handle, context );
+		internal bool C( out IntPtr result, IntPtr context ) => TryOp16Handle( out result, context );
+		internal bool A( out byte[] result, string text, uint value, string text2, IntPtr context ) => TryOp200Bytes( out result, text, value, text2, context );
+		internal bool A( out byte[] result, IntPtr handle, string text, IntPtr context ) => TryOp199Bytes( out result, handle, text, context );
+		internal bool b( IntPtr handle, string text, IntPtr context ) => CheckOp198( handle, text, context );
+		internal bool a( out IntPtr result, string text, uint value, IntPtr context ) => TryOp193Handle( out result, text, value, context );
+		internal bool K( ref IntPtr handle, IntPtr context ) => TryOp145Handle( ref handle, context );
+		internal bool A( out byte[] result, string text, uint value, byte[] data, IntPtr context ) => TryOp195Bytes( out result, text, value, data, context );
+		internal bool A( out IntPtr result, string text, uint value, IntPtr context ) => TryOp196Handle( out result, text, value, context );
+		internal bool j( ref IntPtr handle, IntPtr context ) => TryOp157Handle( ref handle, context );
+		internal bool b( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp57Handle( out result, handle, data, context );
+		internal bool k( ref IntPtr handle, IntPtr context ) => TryOp160Handle( ref handle, context );
+		internal int ac( IntPtr handle ) => GetOp74Int( handle );
+		internal bool b( IntPtr handle, uint value, IntPtr context ) => CheckOp115( handle, value, context );
+		internal bool A( IntPtr handle, uint value, out bool result, IntPtr context ) => TryOp152Bool( handle, value, out result, context );
+		internal IntPtr aD( IntPtr handle ) => GetOp23Handle( handle );
+		internal IntPtr ad( IntPtr handle ) => GetOp73Handle( handle );
+		internal bool A( IntPtr handle, uint value, out byte[] result, IntPtr context ) => TryOp150Bytes( handle, value, out result, context );
+		internal IntPtr aE( IntPtr handle ) => GetOp90Handle( handle );
+		internal uint ae( IntPtr handle ) => GetOp63UInt( handle );
+		internal bool a( IntPtr handle, uint value, byte[] data, IntPtr context ) => CheckOp146( handle, value, data, context );
+		internal bool A( IntPtr handle, uint value, byte[] data, IntPtr context ) => CheckOp147( handle, value, data, context );
+		internal bool A( IntPtr handle, out uint result, out uint result2, IntPtr context ) => TryOp148UInts( handle, out result, out result2, context );
+		internal bool d( IntPtr handle, out uint result, IntPtr context ) => TryOp80UInt( handle, out result, context );
+		internal bool D( IntPtr handle, out uint result, IntPtr context ) => TryOp98UInt( handle, out result, context );
+		internal bool g( ref IntPtr handle, IntPtr context ) => TryOp189Handle( ref handle, context );
+		internal bool b( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp59Handle( out result, handle, context );
+		internal bool GetResponsePublisherData( out byte[] result, IntPtr handle, IntPtr context ) => TryOp217Bytes( out result, handle, context );
+		internal bool CreateResponse( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp58Handle( out result, handle, data, context );
+		internal bool FreeResponse( ref IntPtr handle, IntPtr context ) => TryOp194Handle( ref handle, context );
+		internal uint GetResponseTemplateId( IntPtr handle ) => GetOp100UInt( handle );
+		internal bool FreeVirtualMachineCodeProperties( ref IntPtr handle, IntPtr context ) => TryOp197Handle( ref handle, context );
+		internal bool GetVirtualMachineCodeProperties( out IntPtr result, IntPtr context ) => TryOp257Handle( out result, context );
+		internal uint GetMachineType( IntPtr handle ) => GetOp101UInt( handle );
+		internal IntPtr GetMachineDetails( IntPtr handle ) => GetOp92Handle( handle );
+		internal bool a( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp95Handle( out result, handle, data, context );
+		internal bool A( out IntPtr result, IntPtr handle, string text, IntPtr context ) => TryOp226Handle( out result, handle, text, context );
+		internal bool a( out IntPtr result, IntPtr handle, string text, IntPtr context ) => TryOp227Handle( out result, handle, text, context );
+		internal bool D( ref IntPtr handle, IntPtr context ) => TryOp60Handle( ref handle, context );
+		internal bool B( IntPtr handle, out uint result, IntPtr context ) => TryOp153UInt( handle, out result, context );
+		internal bool A( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp47( handle, handle2, context );
+		internal bool a( out IntPtr result, IntPtr context ) => TryOp29Handle( out result, context );
+		internal bool B( ref IntPtr handle, IntPtr context ) => TryOp30Handle( ref handle, context );
+		internal uint K( IntPtr handle ) => GetOp134UInt( handle );
+		internal IntPtr aB( IntPtr handle ) => GetOp93Handle( handle );
+		internal bool b( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp50Handle( handle, out result, context );
+		internal bool a( IntPtr handle, out string result, IntPtr context ) => TryOp65String( handle, out result, context );
+		internal bool B( IntPtr handle, out int result, IntPtr context ) => TryOp282Int( handle, out result, context );
+		internal bool A( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp201Handle( out result, handle, data, context );
+		internal string L( IntPtr handle ) => GetOp22String( handle );
+		internal string l( IntPtr handle ) => GetOp24String( handle );
+		internal IntPtr f( IntPtr handle ) => GetOp97Handle( handle );
+		internal IntPtr M( IntPtr handle ) => GetOp99Handle( handle );
+		internal string k( IntPtr handle ) => GetOp25String( handle );
+		internal string G( IntPtr handle ) => GetOp54String( handle );
+		internal string g( IntPtr handle ) => GetOp55String( handle );
+		internal string H( IntPtr handle ) => GetOp70String( handle );
+		internal IntPtr h( IntPtr handle ) => GetOp174Handle( handle );
+		internal string I( IntPtr handle ) => GetOp71String( handle );
+		internal string i( IntPtr handle ) => GetOp72String( handle );
+		internal bool GetMessageType( byte[] data, out int result, IntPtr context ) => TryOp175Int( data, out result, context );
+		internal void SetVmDetectionEnabled( bool flag ) => RunOp172( flag );
+		internal bool GenerateShortCodeRequest( out byte[] result, IntPtr handle, IntPtr handle2, IntPtr context ) => TryOp212Bytes( out result, handle, handle2, context );
+		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr handle6, IntPtr context ) => CheckOp219( handle, handle2, handle3, handle4, handle5, handle6, context );
+		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr context ) => CheckOp218( handle, handle2, handle3, handle4, handle5, context );
+		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, uint value, IntPtr handle4, IntPtr handle5, IntPtr context ) => CheckOp220( handle, handle2, handle3, value, handle4, handle5, context );
+		internal bool IsContainerized() => GetOp305Bool();
+		internal byte GetVirtualMachineType() => GetOp310Byte();
+		internal bool a( IntPtr handle, out uint result, out uint result2, IntPtr context ) => TryOp268UInts( handle, out result, out result2, context );
+		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context ) => CheckOp39( handle, handle2, handle3, handle4, context );
+		internal bool D( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp61Handle( handle, out result, context );
+		internal bool D( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp214Handle( out result, handle, data, context );
+		internal bool c( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp263Handle( out result, handle, data, context );
+		internal bool A( IntPtr handle, out string result, out string result2, IntPtr context ) => TryOp66Strings( handle, out result, out result2, context );
+		internal bool A( IntPtr handle, out byte[] result, IntPtr context ) => TryOp67Bytes( handle, out result, context );
+		internal bool a( IntPtr handle, out uint result, IntPtr context ) => TryOp154UInt( handle, out result, context );
+		internal bool A( out IntPtr result, IntPtr handle, int number, IntPtr context ) => TryOp280Handle( out result, handle, number, context );
+		internal bool a( out IntPtr result, IntPtr handle, int number, IntPtr context ) => TryOp281Handle( out result, handle, number, context );
+		internal bool A( IntPtr handle, out string result, IntPtr context ) => TryOp241String( handle, out result, context );
+		internal bool C( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp62Handle( out result, handle, context );
+		internal bool c( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp132Handle( out result, handle, context );
+		internal bool a( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp144Handle( out result, handle, context );
+		internal bool D( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp222Handle( out result, handle, context );
+		internal int GetErrorCode( IntPtr handle ) => GetOp3Int( handle );
+		internal int GetErrorCategory( IntPtr handle ) => GetOp4Int( handle );
+		internal int GetErrorSubCode( IntPtr handle ) => GetOp5Int( handle );
+		internal string GetErrorSubDetails( IntPtr handle ) => GetOp11String( handle );
+		internal int GetErrorParameterCount( IntPtr handle ) => GetOp6Int( handle );
+		internal ushort GetErrorDetailsMaxLength( IntPtr handle ) => GetOp9UShort( handle );
+		internal ushort GetErrorParameterMaxLength( IntPtr handle ) => GetOp10UShort( handle );
+		internal bool CreateError( out IntPtr result, uint value ) => TryAllocateHandle( out result, value );
+		internal bool ReleaseError( ref IntPtr handle ) => TryCloseHandle( ref handle );
+		#endregion
 
 		/// <summary>
 		/// Created with each instance, before any constructor body runs. Every method sends its

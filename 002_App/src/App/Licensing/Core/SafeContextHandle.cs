@@ -27,13 +27,13 @@ namespace App.Licensing.Core {
             }
         }
 
-        protected ErrorDispatcher GetDispatcher() => GetContext().GetState();
-        protected LicenseTransport GetServices() => GetContext().GetTransport();
-        protected global::App.Licensing.Storage.LicenseManager GetEngine() => GetContext().GetHostContext();
-        protected IProductContext GetContext() => context;
-        protected global::App.Licensing.Storage.ActivationChannel GetStore() => GetContext().GetCache();
-        protected global::LicenseClient.LicenseManager GetConfiguration() => GetContext().GetSettings();
-        protected LicenseSourceCollection GetLicenseContext() => GetConfiguration().GetSourceRegistry();
+        protected internal ErrorDispatcher GetDispatcher() => GetContext().GetState();
+        protected internal LicenseTransport GetServices() => GetContext().GetTransport();
+        protected internal global::App.Licensing.Storage.LicenseManager GetEngine() => GetContext().GetHostContext();
+        protected internal IProductContext GetContext() => context;
+        protected internal global::App.Licensing.Storage.ActivationChannel GetStore() => GetContext().GetCache();
+        protected internal global::LicenseClient.LicenseManager GetConfiguration() => GetContext().GetSettings();
+        protected internal LicenseSourceCollection GetLicenseContext() => GetConfiguration().GetSourceRegistry();
 
         /// <summary>
         /// Returns true without freeing any native resource; it only marks the wrapper as disposed.

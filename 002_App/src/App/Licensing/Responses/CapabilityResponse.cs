@@ -9,6 +9,9 @@ namespace App.Licensing.Responses
     /// </summary>
     internal sealed class CapabilityResponse : ICapabilityResponse, IVirtualMachineInformation, IHostIdCollection
     {
+        public List<IResponseStatus> S() => Status;
+        public IFeatureCollection Y() => FeatureCollection;
+
         private readonly MessageTypeEnum _messageType;
         private readonly IFeatureCollection _featurecollection;
         private readonly uint _renewInterval;

@@ -14,6 +14,9 @@ namespace App.Licensing.Responses;
 /// </summary>
 internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedLicensingAttributes, IHostIdCollection
 {
+	public string A() => Name;
+	public DateTime? C() => Expiration;
+
 	internal const string UncountedText = "uncounted";
 
 	/// <summary>
@@ -114,7 +117,7 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 			throw new VelriVia.InvalidParameterException(ResourceStrings2.Localize("feature parameter is not valid"));
 		}
 		// Each date comes back as six separate parts that CreateDate joins into one value.
-		if (!context.GetCache().A((nint)context.GetHostContext().e(), handle, Convert.ToByte(withAcquisition), out name, out version, out vendorString, out issuer, out notice, out serialNumber, out int rawCount, out int rawAvailableCount, out int rawMaxCount, out uint expiration1, out uint expiration2, out uint expiration3, out uint expiration4, out uint expiration5, out uint expiration6, out uint entitlement1, out uint entitlement2, out uint entitlement3, out uint entitlement4, out uint entitlement5, out uint entitlement6, out uint final1, out uint final2, out uint final3, out uint final4, out uint final5, out uint final6, out uint issued1, out uint issued2, out uint issued3, out uint issued4, out uint issued5, out uint issued6, out uint start1, out uint start2, out uint start3, out uint start4, out uint start5, out uint start6, out acquisitionStatus, out servingStatus, out byte preview, out byte served, out byte metered, out byte meteredReusable, out int instance, out uint undoInterval, out int undoRemaining, (nint)dispatcher.GetErrorReport()))
+		if (!context.GetCache().A((nint)context.GetHostContext().GetHandle(), handle, Convert.ToByte(withAcquisition), out name, out version, out vendorString, out issuer, out notice, out serialNumber, out int rawCount, out int rawAvailableCount, out int rawMaxCount, out uint expiration1, out uint expiration2, out uint expiration3, out uint expiration4, out uint expiration5, out uint expiration6, out uint entitlement1, out uint entitlement2, out uint entitlement3, out uint entitlement4, out uint entitlement5, out uint entitlement6, out uint final1, out uint final2, out uint final3, out uint final4, out uint final5, out uint final6, out uint issued1, out uint issued2, out uint issued3, out uint issued4, out uint issued5, out uint issued6, out uint start1, out uint start2, out uint start3, out uint start4, out uint start5, out uint start6, out acquisitionStatus, out servingStatus, out byte preview, out byte served, out byte metered, out byte meteredReusable, out int instance, out uint undoInterval, out int undoRemaining, (nint)dispatcher.GetErrorReport()))
 		{
 			throw new InvalidOperationException("InvalidOperationException");
 		}

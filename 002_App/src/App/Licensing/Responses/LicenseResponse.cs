@@ -11,18 +11,21 @@ namespace App.Licensing.Responses
     /// </summary>
     internal sealed class LicenseResponse : LicenseContextBase, ICapabilityResponse, IVirtualMachineInformation, IHostIdCollection, IDisposable
     {
+        public List<IResponseStatus> S() => Status;
+        public IFeatureCollection Y() => FeatureCollection;
+
         private MessageTypeEnum _Type = MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_UNKNOWN;
         private string _ServerURI;
         private string _BackupServerURI;
         private bool _BackupServerURIRead;
         private List<IResponseStatus> _Status;
 
-        internal LicenseResponse(IProductContext context, ErrorState errors, Byte[] buffer) : base(context)
+        internal LicenseResponse(IProductContext context, TransportHandle errors, Byte[] buffer) : base(context)
         {
             Initialize(errors, buffer);
         }
 
-        private void Initialize(ErrorState errors, Byte[] buffer)
+        private void Initialize(TransportHandle errors, Byte[] buffer)
         {
             // The message type is read from the raw buffer before the handle is built, so Type is
             // set even if handle creation throws.

@@ -19,11 +19,11 @@ namespace App.Licensing.Storage
 			{
 				return;
 			}
-			if (disposing && this.connection != null)
+			if (disposing && this.transport != null)
 			{
-				this.connection.CloseChannel(ref this.channelId);
-				this.connection.Dispose();
-				this.connection = null;
+				this.transport.ReleaseSession(ref this.channelId);
+				this.transport.Dispose();
+				this.transport = null;
 			}
 			this.disposed = true;
 		}
@@ -52,7 +52,7 @@ namespace App.Licensing.Storage
 			using (TlvWriter writer = new TlvWriter())
 			{
 				writer.WriteUInt16(161);
-				writer.WriteUInt32((uint)handle.ToInt32());
+				writer.WriteUInt32((uint)((IntPtr)handle).ToInt32());
 				writer.WriteString(name);
 				writer.WriteString(version);
 				writer.WriteInt32((int)count);
@@ -70,8 +70,8 @@ namespace App.Licensing.Storage
 				{
 					writer.WriteUInt32(0U);
 				}
-				writer.WriteUInt32((uint)errorHandle.ToInt32());
-				using (TlvReader reader = this.connection.Send(ref this.channelId, writer.ToArray()))
+				writer.WriteUInt32((uint)((IntPtr)errorHandle).ToInt32());
+				using (TlvReader reader = this.transport.SendRequest(ref this.channelId, writer.ToArray()))
 				{
 					result = (reader.ReadByte() != 0);
 				}
@@ -81,7 +81,7 @@ namespace App.Licensing.Storage
 
 		internal bool FetchFeatureTable(ref Dictionary<int, List<string>> table, nint handle)
 		{
-			return this.connection.FetchTable(ref table, ref this.channelId, 176, handle);
+			return this.transport.ReadStringLists(ref table, ref this.channelId, 176, handle);
 		}
 
 		/// <summary>
@@ -95,9 +95,9 @@ namespace App.Licensing.Storage
 			using (TlvWriter writer = new TlvWriter())
 			{
 				writer.WriteUInt16(309);
-				writer.WriteUInt32((uint)handle.ToInt32());
-				writer.WriteUInt32((uint)errorHandle.ToInt32());
-				using (TlvReader reader = this.connection.Send(ref this.channelId, writer.ToArray()))
+				writer.WriteUInt32((uint)((IntPtr)handle).ToInt32());
+				writer.WriteUInt32((uint)((IntPtr)errorHandle).ToInt32());
+				using (TlvReader reader = this.transport.SendRequest(ref this.channelId, writer.ToArray()))
 				{
 					bool flag = reader.ReadByte() != 0;
 					if (flag)

@@ -115,7 +115,7 @@ namespace App.Licensing.Storage {
         /// Needs an existing trials license source and locks its raw value, so native updates to
         /// that source are not run at the same time from several threads.
         /// </summary>
-        internal void ProcessTrial(byte[] buffer) { if (buffer == null || buffer.Length == 0) throw new InvalidParameterException(String.Format(ResourceStrings2.Localize("Invalid trial buffer provided to {0}"), "ProcessTrial")); LicenseSource trials_source; if ((trials_source = base.GetLicenseContext().B(LicenseSourceOption.Trials)) == null) throw new UsageException(ResourceStrings2.Localize("No trials license source currently exists")); lock (trials_source.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), buffer, (IntPtr)trials_source.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
+        internal void ProcessTrial(byte[] buffer) { if (buffer == null || buffer.Length == 0) throw new InvalidParameterException(String.Format(ResourceStrings2.Localize("Invalid trial buffer provided to {0}"), "ProcessTrial")); LicenseSource trials_source; if ((trials_source = base.GetLicenseContext().FindSource(LicenseSourceOption.Trials)) == null) throw new UsageException(ResourceStrings2.Localize("No trials license source currently exists")); lock (trials_source.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), buffer, (IntPtr)trials_source.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         /// <summary>
         /// Days are cast to ushort, so values outside 0 to 65535 wrap silently instead of raising
         /// an error.
@@ -125,7 +125,7 @@ namespace App.Licensing.Storage {
         /// Nothing happens when no trusted storage source exists; the identity is only applied
         /// while that source is locked.
         /// </summary>
-        internal void ProcessTrustedStorage() { LicenseSource ts; if ((ts = base.GetLicenseContext().B(LicenseSourceOption.TrustedStorage)) != null) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyIdentity), this); } } }
+        internal void ProcessTrustedStorage() { LicenseSource ts; if ((ts = base.GetLicenseContext().FindSource(LicenseSourceOption.TrustedStorage)) != null) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyIdentity), this); } } }
         internal void StoreRecord(ServerLicenseSource fp) { lock (fp.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().g((IntPtr)this.GetHandle(), (IntPtr)fp.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         
         internal byte[] RequestServerResponse(LicenseServerInstance instance) {
@@ -158,6 +158,11 @@ namespace App.Licensing.Storage {
         internal void SetIdentifier(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().a((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
         internal String ThrowIfDisposed() { return base.GetDispatcher().Invoke(new ErrorDispatcher.StringCall(this.ReadAlias), this); }
         internal void SetAlias(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
+
+        internal String GetHostName() { return this.GetDispatcher(); }
+        internal void SetHostName(String s) { this.SetIdentifier(s); }
+        internal String GetHostType() { return this.ThrowIfDisposed(); }
+        internal void SetHostType(String s) { this.SetAlias(s); }
 
         private bool ApplyServices() { return this.GetStore().F((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
         private bool ApplyIdentity() { return this.GetStore().G((IntPtr)this.GetHandle(), (IntPtr)base.GetContext().GetIdentity().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
@@ -300,12 +305,12 @@ namespace App.Licensing.Storage {
         public MachineTypeEnum MachineType { get { return (MachineTypeEnum)(int)base.GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(this.ReadMachineType), this); } }
         public byte[] TemplateBuffer { get { return this.tb; } }
         private IntPtr GetFeaturesHandle() { return this.GetStore().aD((IntPtr)this.GetHandle()); }
-        private DateTime? ReadExpiration() { return this.GetStore().A(this.GetStore().ad((IntPtr)this.GetHandle())); }
+        private DateTime? ReadExpiration() { return this.GetStore().ParseDateFromHandle(this.GetStore().ad((IntPtr)this.GetHandle())); }
         /// <summary>
         /// A license counts as perpetual only when the native stop date is present and equal to the
         /// minimum date sentinel; a missing date is treated as not perpetual.
         /// </summary>
-        private bool IsNeverExpiring() { DateTime? stop = this.GetStore().A(this.GetStore().ad((IntPtr)this.GetHandle())); DateTime NEVER_STOP = ActivationChannel.MinimumDate; return !stop.HasValue ? false : (!stop.HasValue || stop.GetValueOrDefault() == NEVER_STOP); }
+        private bool IsNeverExpiring() { DateTime? stop = this.GetStore().ParseDateFromHandle(this.GetStore().ad((IntPtr)this.GetHandle())); DateTime NEVER_STOP = ActivationChannel.MinimumDate; return !stop.HasValue ? false : (!stop.HasValue || stop.GetValueOrDefault() == NEVER_STOP); }
         private IntPtr GetAttributesHandle() { return this.GetStore().aE((IntPtr)this.GetHandle()); }
         private uint ReadMachineType() { return this.GetStore().ae((IntPtr)this.GetHandle()); }
     }

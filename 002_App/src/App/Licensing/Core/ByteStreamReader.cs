@@ -1,0 +1,66 @@
+using System;
+using TorviLor;
+
+namespace App.Licensing.Core
+{
+    /// <summary>
+    /// Little-endian reader over a byte array; reading past the end raises
+    /// ByteStreamReaderException.
+    /// </summary>
+    internal sealed class D : IDisposable
+    {
+        private byte[] data;
+        private long position;
+
+        internal D(byte[] data)
+        {
+            this.data = data ?? new byte[0];
+        }
+
+        private long Take(int count)
+        {
+            if (count < 0 || position + count > data.Length)
+            {
+                throw new ByteStreamReaderException(ResourceStrings2.Localize("Attempt to read past the end of the data."));
+            }
+            long start = position;
+            position += count;
+            return start;
+        }
+
+        internal ushort a() { long i = Take(2); return (ushort)(data[i] | data[i + 1] << 8); }
+
+        internal uint A() { long i = Take(4); return (uint)(data[i] | data[i + 1] << 8 | data[i + 2] << 16 | data[i + 3] << 24); }
+
+        internal byte B() { return data[Take(1)]; }
+
+        internal int b() { return (int)A(); }
+
+        internal short C() { return (short)a(); }
+
+        internal sbyte c() { return (sbyte)B(); }
+
+        internal void A(out byte[] result, uint length)
+        {
+            long start = Take(checked((int)length));
+            result = new byte[length];
+            Array.Copy(data, start, result, 0, length);
+        }
+
+        /// <summary>
+        /// Current read position.
+        /// </summary>
+        internal long pi() { return position; }
+
+        /// <summary>
+        /// Total length of the data.
+        /// </summary>
+        internal long d() { return data.Length; }
+
+        public void Dispose()
+        {
+            data = new byte[0];
+            position = 0;
+        }
+    }
+}
