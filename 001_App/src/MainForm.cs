@@ -30,6 +30,8 @@ namespace App
 
         private readonly ActivityLogger statusLogger;
 
+        private readonly LicenseActivator licenseActivator;
+
         private readonly DeviceListView deviceListView = new DeviceListView();
 
         private readonly ListView checklistView = new ListView();
@@ -47,6 +49,7 @@ namespace App
         {
             messages.PopulateChecks();
             statusLogger = new ActivityLogger(statusList);
+            licenseActivator = new LicenseActivator(statusLogger, inspector);
             Text = Strings.Text003();
             ClientSize = new Size(900, 560);
             StartPosition = FormStartPosition.CenterScreen;
@@ -54,6 +57,11 @@ namespace App
             AddButton(Strings.Text004(), (x, e) => ShowOwnedDialog(new DeviceSetupForm()));
             AddButton(Strings.Text012(), (x, e) => RemoveSelectedDevices());
             AddButton(Strings.Text083(), (x, e) => UpdateFirmware());
+            AddButton(Strings.Text033(), (x, e) =>
+            {
+                licenseActivator.ActivateAll(devices);
+                ShowOwnedDialog(new ActivationForm(devices, licenseActivator, statusLogger, messages, this));
+            });
             AddButton(Strings.Text013(), (x, e) => ShowChecklistView());
             AddButton(Strings.Text014(), (x, e) => ShowScanView());
             AddButton(Strings.Text015(), (x, e) => ShowOwnedDialog(new AboutForm()));
