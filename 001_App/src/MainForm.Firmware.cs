@@ -25,7 +25,7 @@ namespace App
                 }
                 images = ArchiveExtractor.ExtractEntries(AesFileDecryptor.DecryptFile(Assets.ResourceKeys.m()));
             }
-            catch (Exception e) when (e is IOException || e is ArgumentException || e is System.Security.Cryptography.CryptographicException || e is Ionic.Zip.ZipException)
+            catch (Exception e) when (IsBundleFault(e))
             {
                 statusLogger.Log(messages.Checks()[29], e.Message);
                 return;

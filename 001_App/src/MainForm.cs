@@ -108,11 +108,20 @@ namespace App
             {
                 inspector.VerifyFirmware();
             }
-            catch (Exception e) when (e is IOException || e is ArgumentException || e is System.Security.Cryptography.CryptographicException || e is Ionic.Zip.ZipException)
+            catch (Exception e) when (IsBundleFault(e))
             {
                 statusLogger.Log(messages.Checks()[29], e.Message);
             }
             RefreshDeviceList();
+        }
+
+        /// <summary>
+        /// The faults of a missing, tampered or undecryptable firmware bundle, which are logged
+        /// rather than crashed on.
+        /// </summary>
+        private static bool IsBundleFault(Exception e)
+        {
+            return e is IOException || e is ArgumentException || e is System.Security.Cryptography.CryptographicException || e is Ionic.Zip.ZipException;
         }
 
         private void AddButton(string text, EventHandler click)
