@@ -54,14 +54,10 @@ namespace App
             ClientSize = new Size(900, 560);
             StartPosition = FormStartPosition.CenterScreen;
 
-            AddButton(Strings.Text004(), (x, e) => ShowOwnedDialog(new DeviceSetupForm()));
+            AddButton(Strings.Text004(), (x, e) => ShowOwnedDialog(new DeviceSetupForm(true)));
             AddButton(Strings.Text012(), (x, e) => RemoveSelectedDevices());
             AddButton(Strings.Text083(), (x, e) => UpdateFirmware());
-            AddButton(Strings.Text033(), (x, e) =>
-            {
-                licenseActivator.ActivateAll(devices);
-                ShowOwnedDialog(new ActivationForm(devices, licenseActivator, statusLogger, messages, this));
-            });
+            AddButton(Strings.Text033(), (x, e) => ShowActivation());
             AddButton(Strings.Text013(), (x, e) => ShowChecklistView());
             AddButton(Strings.Text014(), (x, e) => ShowScanView());
             AddButton(Strings.Text015(), (x, e) => ShowOwnedDialog(new AboutForm()));
@@ -122,6 +118,27 @@ namespace App
         private static bool IsBundleFault(Exception e)
         {
             return e is IOException || e is ArgumentException || e is System.Security.Cryptography.CryptographicException || e is Ionic.Zip.ZipException;
+        }
+
+        /// <summary>
+        /// Opens the list's card stores, renews the licences that are about to expire and opens the
+        /// activation window. A missing native licensing library was logged by the activator and
+        /// stops here.
+        /// </summary>
+        private void ShowActivation()
+        {
+            try
+            {
+                licenseActivator.ActivateAll(devices);
+                licenseActivator.SyncAll(devices);
+                devices.ForEach(licenseActivator.RenewIfExpiring);
+            }
+            catch (DllNotFoundException)
+            {
+                return;
+            }
+            RefreshDeviceList();
+            ShowOwnedDialog(new ActivationForm(devices, licenseActivator, statusLogger, messages, this));
         }
 
         private void AddButton(string text, EventHandler click)

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the native licensing engine (libElvavelCore*.so.2023.09), written from the C# callers
- * in 002_App (NativeSession, SessionClientBase, TlvReader/TlvWriter, RemoteHandleClient) and from the
- * opcode table fixed for issue 4. It is not the real engine and does not imitate it: it keeps plain
+ * in 002_App (NativeSession, SessionClientBase, TlvReader/TlvWriter, RemoteHandleClient and the opcodes
+ * its store-name forwarders send). It is not the real engine and does not imitate it: it keeps plain
  * objects in a handle table, gives back the values the program set, builds a capability request as
  * readable bytes from the options it was given, and never grants anything, so every feature list is
  * empty. Opcodes it does not provide are answered with ProtocolError 5 (UnknownFunctionId).

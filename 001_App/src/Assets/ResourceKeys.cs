@@ -144,8 +144,8 @@ namespace Assets
         public static string cO() { return "System.Runtime.CompilerServices.Unsafe.dll"; }
         public static string co() { return "System.Threading.Tasks.Extensions.dll"; }
         public static string ConfirmDialogName() { return "ConfirmDialog"; }
-        public static string ConfirmMessageText() { return "Remove the selected cards?"; }
-        public static string ConfirmTitleText() { return "Remove cards"; }
+        public static string ConfirmMessageText() { return "Connect to each card of the device file now?"; }
+        public static string ConfirmTitleText() { return "Check cards"; }
         public static string ContinueButtonName() { return "continueButton"; }
         public static string ContinueButtonText() { return "Continue"; }
         public static string cP() { return "System.Formats.Asn1.dll"; }
