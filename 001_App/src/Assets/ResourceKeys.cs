@@ -759,7 +759,7 @@ namespace Assets
         public static string Iq() { return "#B10043"; }
         public static string iQ() { return "Text022"; }
         public static string iq() { return "Text023"; }
-        public static string IR() { return "#3DCD58"; }
+        public static string IR() { return "#C8C8C8"; }
         public static string Ir() { return "#9FA0A4"; }
         public static string iR() { return "Text024"; }
         public static string ir() { return "Text025"; }
