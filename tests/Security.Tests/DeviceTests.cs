@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -110,6 +111,46 @@ namespace App.Tests
                 Assert.Equal(password == "" ? Strings.Text105() : Strings.Text034(), message);
                 Assert.Empty(FindList(form).Items);
             }
+        }
+
+        [Fact]
+        public void RemovingACardAsksFirst()
+        {
+            File.Delete(AppConstants.AppDataDirectory + "devices.xml");
+            var card = Card("127.0.0.1", 2121, AppConstants.AccessProtocol.ProtocolFTP);
+            Assert.True(MainForm.FetchDeviceInfo(card));
+            using (var form = new MainForm())
+            {
+                form.CommitDevice(card);
+                form.Show();
+                var remove = form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == Strings.Text012());
+                FindList(form).Items[0].Selected = true;
+                Answer(DialogResult.No);
+                remove.PerformClick();
+                Assert.Single(FindList(form).Items);
+                FindList(form).Items[0].Selected = true;
+                Answer(DialogResult.Yes);
+                remove.PerformClick();
+                Assert.Empty(FindList(form).Items);
+            }
+        }
+
+        /// <summary>
+        /// Answers the confirmation dialog that the next click opens.
+        /// </summary>
+        private static void Answer(DialogResult result)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (x, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<ConfirmDialog>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    dialog.DialogResult = result;
+                }
+            };
+            timer.Start();
         }
     }
 }
