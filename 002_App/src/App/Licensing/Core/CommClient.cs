@@ -149,11 +149,7 @@ namespace App.Licensing.Core
                     response = memory.ToArray();
                 }
             }
-            catch (WebException ex)
-            {
-                throw new ClientCommException(string.Format(ResourceStrings2.Localize("The license server could not be reached: {0}"), ex.Message), ex);
-            }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is WebException || ex is IOException)
             {
                 throw new ClientCommException(string.Format(ResourceStrings2.Localize("The license server could not be reached: {0}"), ex.Message), ex);
             }
