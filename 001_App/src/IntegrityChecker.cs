@@ -49,7 +49,7 @@ namespace App
                                    fileNeedCheck.FileName).Equals(fileNeedCheck.Hash, StringComparison.Ordinal))
                 {
                     // Only the first changed file is reported. The entry at index 48 of the
-                    // collection returned through GetEntries().A() is passed to Log with the file
+                    // collection returned through GetEntries().Checks() is passed to Log with the file
                     // name as its argument, and the method returns without checking the remaining
                     // entries.
                     LynxApiResultModel.Log(LynxApiResultModel.GetEntries().Checks()[48], new object[] { fileNeedCheck.FileName });

@@ -13,7 +13,6 @@ namespace EnterpriseDT.Net.Ftp
     /// <summary>The FTP server refused the user name or password.</summary>
     public class FTPAuthenticationException : FTPException
     {
-        public FTPAuthenticationException(string message) : base(message) { }
         public FTPAuthenticationException(string message, Exception inner) : base(message, inner) { }
     }
 }
@@ -23,14 +22,12 @@ namespace EnterpriseDT.Net.Ftp.Ssh
     /// <summary>A failure reported by the SFTP (SSH) server.</summary>
     public class SFTPException : FTPException
     {
-        public SFTPException(string message) : base(message) { }
         public SFTPException(string message, Exception inner) : base(message, inner) { }
     }
 
     /// <summary>The SFTP (SSH) server refused the user name or password.</summary>
     public class SFTPAuthenticationException : SFTPException
     {
-        public SFTPAuthenticationException(string message) : base(message) { }
         public SFTPAuthenticationException(string message, Exception inner) : base(message, inner) { }
     }
 }

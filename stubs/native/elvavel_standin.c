@@ -8,10 +8,9 @@
  *
  * Export: int marshall(void *buf, int size). The caller owns buf; the request sits at offset 0 and
  * the reply is written over it, never past size. Return 0 unless buf is unusable.
- * All raw fields and TLV items are little-endian. Set ELVAVEL_STANDIN_TRACE=1 to log calls to stderr.
+ * All raw fields and TLV items are little-endian.
  */
 #include <pthread.h>
-#include <stdarg.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -34,15 +33,6 @@ enum { PE_OK = 0, PE_FAILURE = 1, PE_BADLY_FORMED = 2, PE_UNEXPECTED_TYPE = 3, P
 
 #define REQUEST_MAGIC "ELVAVEL-STANDIN CAPABILITY REQUEST 1\n"
 #define RESPONSE_MAGIC "ELVAVEL-STANDIN CAPABILITY RESPONSE 1\n"
-
-static int tracing = -1;
-static void trace(const char *fmt, ...) {
-    if (tracing < 0) { const char *e = getenv("ELVAVEL_STANDIN_TRACE"); tracing = e && *e && *e != '0'; }
-    if (!tracing) return;
-    va_list ap; va_start(ap, fmt);
-    fputs("[elvavel-standin] ", stderr); vfprintf(stderr, fmt, ap); fputc('\n', stderr);
-    va_end(ap);
-}
 
 /* ---- little-endian helpers ---- */
 static uint16_t get16(const uint8_t *p) { return (uint16_t)(p[0] | p[1] << 8); }
@@ -103,7 +93,6 @@ static char *r_str(rd_t *r) {
 
 /* ---- handle table ---- */
 enum { K_FREE = 0, K_ERROR, K_IDENTITY, K_HOST, K_COLLECTION, K_SOURCE, K_REQUEST, K_LIST, K_STATUSLIST, K_RESPONSE };
-static const char *kind_name[] = { "free", "error", "identity", "host", "collection", "source", "request", "list", "statuslist", "response" };
 
 typedef struct { uint16_t op; char text[480]; } setting_t;
 typedef struct {
@@ -130,7 +119,6 @@ static obj_t *h_new(int kind) {
         memset(&objs[i], 0, sizeof objs[i]);
         objs[i].kind = kind; objs[i].id = next_id;
         next_id = next_id >= 0x7FFFFFFFu ? 1 : next_id + 1;
-        trace("  new %s handle %u", kind_name[kind], objs[i].id);
         return &objs[i];
     }
     return NULL;
@@ -142,7 +130,6 @@ static obj_t *h_get(uint32_t id, int kind) {
     return NULL;
 }
 static void h_free(obj_t *o) {
-    trace("  free %s handle %u", kind_name[o->kind], o->id);
     free(o->name); free(o->type); free(o->set);
     memset(o, 0, sizeof *o);
 }
@@ -150,7 +137,6 @@ static void h_free(obj_t *o) {
 /* Records a failure in the error object E (if E names one) and answers false. */
 static int fail(uint32_t e, int32_t code, const char *detail) {
     obj_t *eo = h_get(e, K_ERROR);
-    trace("  fail 0x%08x %s", (unsigned)code, detail);
     if (eo) {
         eo->code = code; eo->category = 1; eo->subcode = 0;
         snprintf(eo->detail, sizeof eo->detail, "%s", detail);
@@ -256,7 +242,6 @@ static void dispatch(const uint8_t *req, uint32_t len, buf_t *out) {
     uint16_t op = r_u16(&r);
     int known = 1;
     if (r.err) { w_u16(out, (uint16_t)r.err); w_str(out, "request has no opcode"); return; }
-    trace("op %u (%u bytes)", op, len);
 
     for (size_t i = 0; i < sizeof setters / sizeof setters[0]; i++)
         if (setters[i].op == op) { do_setter((int)i, &r, &body); goto done; }
@@ -456,10 +441,8 @@ static void dispatch(const uint8_t *req, uint32_t len, buf_t *out) {
 
 done:
     if (!known) {
-        trace("  unknown opcode %u", op);
         w_u16(out, PE_UNKNOWN_FUNCTION); w_str(out, "opcode not provided by the stand-in engine");
     } else if (r.err) {
-        trace("  malformed request for op %u: protocol error %d", op, r.err);
         w_u16(out, (uint16_t)r.err); w_str(out, "malformed request");
     } else {
         w_u16(out, PE_OK); b_raw(out, body.p, body.n);
@@ -474,7 +457,6 @@ static int error_reply(uint8_t *b, int size, uint16_t sid, uint16_t category, co
     if (size < 10) return 1;
     put16(b, 0); put16(b + 2, sid); put16(b + 4, category); put32(b + 6, (uint32_t)n);
     if (n) { memcpy(b + 10, detail, n - 1); b[10 + n - 1] = 0; }
-    trace("error reply category %u: %s", category, detail ? detail : "");
     return 0;
 }
 
@@ -502,7 +484,6 @@ static int marshall_locked(void *vbuf, int size) {
         uint16_t sid = next_sid;
         next_sid = next_sid == 0xFFFF ? 1 : next_sid + 1;
         sessions[slot] = sid;
-        trace("open session %u", sid);
         put16(b, MSG_OK); put16(b + 2, 0); put32(b + 4, token); put16(b + 8, 0); put16(b + 10, sid); put32(b + 12, 0);
         return 0;
     }
@@ -516,7 +497,6 @@ static int marshall_locked(void *vbuf, int size) {
         for (int i = 0; i < MAX_SESS; i++)
             if (pending[i].used && pending[i].sid == sid) { free(pending[i].reply.p); memset(&pending[i], 0, sizeof pending[i]); }
         sessions[si] = 0;
-        trace("close session %u", sid);
         put16(b, MSG_OK); put16(b + 2, sid);
         return 0;
     }
@@ -528,7 +508,6 @@ static int marshall_locked(void *vbuf, int size) {
             buf_t *rp = &pending[i].reply;
             if ((uint64_t)8 + rp->n > (uint64_t)size) return error_reply(b, size, sid, 5, "collect buffer still too small");
             put16(b, MSG_OK); put16(b + 2, sid); put32(b + 4, (uint32_t)rp->n); memcpy(b + 8, rp->p, rp->n);
-            trace("collect %u: %zu bytes", cid, rp->n);
             free(rp->p); memset(&pending[i], 0, sizeof pending[i]);
             return 0;
         }
@@ -552,7 +531,6 @@ static int marshall_locked(void *vbuf, int size) {
     pending[slot].used = 1; pending[slot].sid = sid; pending[slot].cid = next_cid; pending[slot].reply = out;
     next_cid = next_cid == 0xFFFF ? 1 : next_cid + 1;
     put16(b, MSG_MORE); put16(b + 2, sid); put16(b + 4, pending[slot].cid); put32(b + 6, (uint32_t)(8 + out.n));
-    trace("reply of %zu bytes needs collect %u", out.n, pending[slot].cid);
     return 0;
 }
 

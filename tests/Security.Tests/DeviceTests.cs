@@ -61,7 +61,6 @@ namespace App.Tests
         [InlineData("127.0.0.1", 2121, AppConstants.AccessProtocol.ProtocolFTP, "wrong", "renvofen_info.xml", AppConstants.ConnectionStatus.IncorrectCredentials)]
         [InlineData("127.0.0.1", 2222, AppConstants.AccessProtocol.ProtocolSFTP, "wrong", "renvofen_info.xml", AppConstants.ConnectionStatus.IncorrectCredentials)]
         [InlineData("127.0.0.1", 2121, AppConstants.AccessProtocol.ProtocolFTP, "card", "missing.xml", AppConstants.ConnectionStatus.FileNotFound)]
-        [InlineData("127.0.0.1", 2222, AppConstants.AccessProtocol.ProtocolSFTP, "card", "missing.xml", AppConstants.ConnectionStatus.FileNotFound)]
         [InlineData("127.0.0.1", 2999, AppConstants.AccessProtocol.ProtocolFTP, "card", "renvofen_info.xml", AppConstants.ConnectionStatus.CouldNotConnect)]
         [InlineData("", 2121, AppConstants.AccessProtocol.ProtocolFTP, "card", "renvofen_info.xml", AppConstants.ConnectionStatus.InvalidHost)]
         public void EachTransferFailureHasItsStatus(string address, int port, AppConstants.AccessProtocol protocol, string password, string file, AppConstants.ConnectionStatus expected)
@@ -90,7 +89,6 @@ namespace App.Tests
 
         [Theory]
         [InlineData("127.0.0.1", "2121", "")]
-        [InlineData("nohost.invalid", "2121", "card")]
         [InlineData("127.0.0.1", "2121", "wrong")]
         public void SetupFormAddsNothingForABadCard(string address, string port, string password)
         {

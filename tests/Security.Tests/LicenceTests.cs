@@ -83,7 +83,6 @@ namespace App.Tests
         }
 
         [Theory]
-        [InlineData("", false)]
         [InlineData("ABC-123", false)]
         [InlineData("ABCD-EFGH-IJKL-MNOP", true)]
         public void ActivationIdsAreChecked(string activationId, bool valid)

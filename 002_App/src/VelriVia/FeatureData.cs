@@ -4,7 +4,7 @@ namespace VelriVia
 {
     /// <summary>
     /// A feature named in a request: name, version, count, optional expiration and desired
-    /// feature options (cloned, as RightsIdData does).
+    /// feature options.
     /// </summary>
     public sealed class FeatureData
     {
@@ -14,14 +14,6 @@ namespace VelriVia
             Version = version;
             Count = count;
             Expiration = expiration;
-        }
-
-        public FeatureData(string name, string version, long count, IDesiredFeatureOptions desiredFeatureOptions)
-        {
-            Name = name;
-            Version = version;
-            Count = count;
-            DesiredFeatureOptions = desiredFeatureOptions == null ? null : (IDesiredFeatureOptions)desiredFeatureOptions.Clone();
         }
 
         public string Name { get; set; }

@@ -59,9 +59,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class BadParameterException : PublicLicensingException
     {
@@ -70,9 +67,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class CorruptDataException : PublicLicensingException
     {
@@ -81,9 +75,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class MaxDataSizeExceededException : PublicLicensingException
     {
@@ -92,9 +83,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InsufficientDataException : PublicLicensingException
     {
@@ -103,9 +91,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InputTypeMismatchException : PublicLicensingException
     {
@@ -114,9 +99,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ResponseMachineTypeMismatchException : PublicLicensingException
     {
@@ -125,9 +107,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ResponseHostIdMismatchException : PublicLicensingException
     {
@@ -136,9 +115,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ResponseStaleException : PublicLicensingException
     {
@@ -147,9 +123,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ServerErrorResponseException : PublicLicensingException
     {
@@ -158,9 +131,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ResponseExpiredException : PublicLicensingException
     {
@@ -169,9 +139,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class AnchorBreakException : PublicLicensingException
     {
@@ -180,9 +147,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class BindingBreakException : PublicLicensingException
     {
@@ -191,9 +155,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class TSCorruptedDataException : PublicLicensingException
     {
@@ -202,9 +163,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class TSInconsistentDataException : PublicLicensingException
     {
@@ -213,9 +171,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class VersionNotFoundException : PublicLicensingException
     {
@@ -224,9 +179,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InsufficientCountException : PublicLicensingException
     {
@@ -235,9 +187,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureExpiredException : PublicLicensingException
     {
@@ -246,9 +195,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureHostIdMismatchException : PublicLicensingException
     {
@@ -257,9 +203,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureNotStartedException : PublicLicensingException
     {
@@ -268,9 +211,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureNotFoundException : PublicLicensingException
     {
@@ -279,9 +219,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class TrialAlreadyLoadedException : PublicLicensingException
     {
@@ -290,9 +227,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class TrialExpiredException : PublicLicensingException
     {
@@ -301,9 +235,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class PlatformNotEnabledException : PublicLicensingException
     {
@@ -312,9 +243,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InvalidKeysException : PublicLicensingException
     {
@@ -323,9 +251,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ExpiredKeysException : PublicLicensingException
     {
@@ -334,9 +259,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InvalidSignatureException : PublicLicensingException
     {
@@ -345,9 +267,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class AlreadyExistsException : PublicLicensingException
     {
@@ -356,9 +275,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class NotFoundException : PublicLicensingException
     {
@@ -367,9 +283,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class WindbackDetectedException : PublicLicensingException
     {
@@ -378,9 +291,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class IndexOutOfBounds : PublicLicensingException
     {
@@ -389,9 +299,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InfoMessageUsageException : PublicLicensingException
     {
@@ -400,9 +307,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class UnknownKeywordException : PublicLicensingException
     {
@@ -411,9 +315,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class UnsupportedKeywordException : PublicLicensingException
     {
@@ -422,9 +323,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class BadShortCodeCRCException : PublicLicensingException
     {
@@ -433,9 +331,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ChecksumSegmentLengthMismatchException : PublicLicensingException
     {
@@ -444,9 +339,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ChecksumValidationFailedException : PublicLicensingException
     {
@@ -455,9 +347,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InvalidCharsetException : PublicLicensingException
     {
@@ -466,9 +355,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class SchemeNotSupportedException : PublicLicensingException
     {
@@ -477,9 +363,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class ShortCodeLicenseExpiredException : PublicLicensingException
     {
@@ -488,9 +371,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class InvalidVersionException : PublicLicensingException
     {
@@ -499,9 +379,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureOverdraftNotSupportedClientException : PublicLicensingException
     {
@@ -510,9 +387,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureOverdraftNotSupportedServerException : PublicLicensingException
     {
@@ -521,9 +395,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureMeteredNotSupportedServerException : PublicLicensingException
     {
@@ -532,9 +403,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureLicenseModelConflictException : PublicLicensingException
     {
@@ -543,9 +411,6 @@ namespace VelriVia
         }
     }
 
-    /// <summary>
-    /// Raised for the ErrorCode that ErrorDispatcher maps to this type.
-    /// </summary>
     [Serializable]
     public sealed class FeatureMeteredAttributeConflictException : PublicLicensingException
     {

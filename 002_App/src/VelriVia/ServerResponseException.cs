@@ -8,11 +8,8 @@ namespace VelriVia
     [Serializable]
     public class ServerResponseException : CommException
     {
-        internal ServerResponseException(int statusCode, string message) : base(message)
+        internal ServerResponseException(string message) : base(message)
         {
-            StatusCode = statusCode;
         }
-
-        public int StatusCode { get; }
     }
 }

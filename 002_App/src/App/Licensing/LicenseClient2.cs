@@ -43,7 +43,7 @@ namespace App.Licensing
             IRightsIdOptions options)
         {
             // With no options, no RightsIdWrapper is built. This path does not call
-            // SetLicenseCount before the native call.
+            // ValidateCount before the native call.
             if (options == null)
             {
                 return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() =>

@@ -77,7 +77,7 @@ namespace App.Licensing.Core
             SendBinaryMessageAsync(request, out response, out serverCode);
             if (serverCode < 200 || serverCode > 299)
             {
-                throw new ServerResponseException(serverCode, string.Format(ResourceStrings2.Localize("The license server refused the request: HTTP {0}"), serverCode));
+                throw new ServerResponseException(string.Format(ResourceStrings2.Localize("The license server refused the request: HTTP {0}"), serverCode));
             }
         }
 
