@@ -138,7 +138,7 @@ namespace App
                 this.ShowActivateProgress(true);
                 this.DisableActivateButton();
                 this.DisableSyncButton();
-                this.activateWorker.RunWorkerAsync();
+                this.activateWorker.RunWorkerAsync(text);
             }
         }
 
@@ -174,12 +174,12 @@ namespace App
         }
 
         /// <summary>
-        /// Applies the same ID to each device in list order. An exception from ActivateLicense ends
-        /// the loop and reaches the completed handler through e.Error.
+        /// Applies the same ID, handed in by the click, to each device in list order. An exception
+        /// from ActivateLicense ends the loop and reaches the completed handler through e.Error.
         /// </summary>
         private void ActivateWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            string text = this.activationIdTextBox.Text;
+            string text = (string)e.Argument;
             foreach (RenvofenDevice device in this.devices)
             {
                 if (this.activateWorker.CancellationPending)
@@ -193,14 +193,19 @@ namespace App
         }
 
         /// <summary>
-        /// Runs on the UI thread whether the run finished, was cancelled or failed, since e is not
-        /// inspected. ShowDialog blocks until the summary closes, so this form closes only
-        /// afterwards.
+        /// Runs on the UI thread whether the run finished, was cancelled or failed; a failed run's
+        /// error is shown before the summary. ShowDialog blocks until the summary closes, so this
+        /// form closes only afterwards.
         /// </summary>
         private void ActivateWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.mainForm.RefreshDeviceList();
             this.ShowActivateProgress(false);
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, Strings.Text003(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
 
             this.mainForm.Selection = new ScanResultForm(this.mainForm, this.devices);
             this.mainForm.Selection.ShowDialog();

@@ -18,13 +18,13 @@ namespace App
             byte[] array = new byte[fileInfo.Length];
             if (!string.IsNullOrEmpty(encodedKey) && !string.IsNullOrEmpty(encodedIv))
             {
-                DecryptIntoBuffer(path, array, Convert.FromBase64String(encodedKey), Convert.FromBase64String(encodedIv));
+                Array.Resize(ref array, DecryptIntoBuffer(path, array, Convert.FromBase64String(encodedKey), Convert.FromBase64String(encodedIv)));
                 return array;
             }
             throw new ArgumentException(Assets.ResourceKeys.hV());
         }
 
-        public static bool DecryptIntoBuffer(string path, byte[] buffer, byte[] key, byte[] iv)
+        public static int DecryptIntoBuffer(string path, byte[] buffer, byte[] key, byte[] iv)
         {
             using (FileStream fileStream = File.OpenRead(path))
             {
@@ -42,12 +42,11 @@ namespace App
                             {
                                 total += read;
                             }
+                            return total;
                         }
                     }
                 }
             }
-
-            return true;
         }
     }
 }

@@ -36,8 +36,14 @@ namespace App
             // this request.
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
             IComm clientComm = CommFactory.Create(Address);
-            clientComm.SendBinaryMessage(request.ToArray(), out response);
-            ((IDisposable) clientComm).Dispose();
+            try
+            {
+                clientComm.SendBinaryMessage(request.ToArray(), out response);
+            }
+            finally
+            {
+                ((IDisposable) clientComm).Dispose();
+            }
             return response;
         }
 

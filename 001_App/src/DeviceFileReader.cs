@@ -15,15 +15,21 @@ namespace App
         public static void WriteReport(string path)
         {
             StreamWriter streamWriter = new StreamWriter(path);
-            streamWriter.WriteLine(Assets.ResourceKeys.hr());
-            StreamWriter streamWriter2 = streamWriter;
-            string text = Assets.ResourceKeys.hS();
-            DateTime now = DateTime.Now;
-            streamWriter2.WriteLine(text + now.ToString());
-            streamWriter.WriteLine(Assets.ResourceKeys.N());
-            streamWriter.WriteLine(Assets.ResourceKeys.hs());
-            streamWriter.WriteLine(Assets.ResourceKeys.hT() + Assets.ResourceKeys.bb() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.v() + Assets.ResourceKeys.ht() + 22 + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU());
-            streamWriter.Close();
+            try
+            {
+                streamWriter.WriteLine(Assets.ResourceKeys.hr());
+                StreamWriter streamWriter2 = streamWriter;
+                string text = Assets.ResourceKeys.hS();
+                DateTime now = DateTime.Now;
+                streamWriter2.WriteLine(text + now.ToString());
+                streamWriter.WriteLine(Assets.ResourceKeys.N());
+                streamWriter.WriteLine(Assets.ResourceKeys.hs());
+                streamWriter.WriteLine(Assets.ResourceKeys.hT() + Assets.ResourceKeys.bb() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.v() + Assets.ResourceKeys.ht() + 22 + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU());
+            }
+            finally
+            {
+                streamWriter.Close();
+            }
         }
         public bool HasFailed()
         {
@@ -63,6 +69,7 @@ namespace App
                     lineNumber++;
                     if (fields != null && fields.Length != Enum.GetNames(typeof(AppConstants.DeviceFileField)).Length)
                     {
+                        failedCount++;
                         if (!silent)
                         {
                             logger.Log(logger.GetEntries().Checks()[49], new object[]
@@ -162,7 +169,7 @@ namespace App
                                     {
                                         if (InputValidator.IsNonEmptyValue(fields[4]))
                                         {
-                                            device.UserPassword = ProtectedData.Protect(Encoding.ASCII.GetBytes(fields[4].Trim()), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser);
+                                            device.UserPassword = ProtectedData.Protect(Encoding.UTF8.GetBytes(fields[4].Trim()), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser);
                                         }
                                         else
                                         {

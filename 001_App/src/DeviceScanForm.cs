@@ -242,15 +242,15 @@ namespace App
             }
         }
         /// <summary>
-        /// The confirmation dialog is created before the isChecking test. On Yes, both buttons are
+        /// The confirmation dialog is created after the isChecking test. On Yes, both buttons are
         /// greyed, the fix gate is closed, the count is reset and the worker starts. The dialog is
         /// disposed after any answer.
         /// </summary>
         private void OnDetectClick(object sender, EventArgs e)
         {
-            confirmDialog = new();
             //prevent repeat clicks
             if (isChecking) { return; }
+            confirmDialog = new();
             resultLabel.Visible = false;
             if (confirmDialog.ShowDialog() == DialogResult.Yes)
             {

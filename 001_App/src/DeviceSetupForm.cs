@@ -207,7 +207,7 @@ namespace App
 			{
 				// Only DPAPI-protected bytes are kept, bound to the current Windows user. Reading
 				// them back needs that same user and AppConstants.ProtectionEntropy.
-				Device.UserPassword = ProtectedData.Protect(Encoding.ASCII.GetBytes(textBox_Password.Text), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser);
+				Device.UserPassword = ProtectedData.Protect(Encoding.UTF8.GetBytes(textBox_Password.Text), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser);
 			}
 			else
 			{

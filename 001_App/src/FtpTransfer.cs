@@ -21,13 +21,19 @@ namespace App
             secureFTPConnection.ServerAddress = device.Address;
             secureFTPConnection.ServerPort = device.Port;
             secureFTPConnection.UserName = device.UserName;
-            secureFTPConnection.Password = Encoding.ASCII.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
+            secureFTPConnection.Password = Encoding.UTF8.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
             secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
             secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
-            secureFTPConnection.Connect();
-            secureFTPConnection.UploadByteArray(data, remoteFile);
-            secureFTPConnection.Close();
-            secureFTPConnection.Dispose();
+            try
+            {
+                secureFTPConnection.Connect();
+                secureFTPConnection.UploadByteArray(data, remoteFile);
+                secureFTPConnection.Close();
+            }
+            finally
+            {
+                secureFTPConnection.Dispose();
+            }
             return result;
         }
         public static AppConstants.ConnectionStatus DownloadFile2(RenvofenDevice device, string remoteFile, string localPath)
@@ -39,7 +45,7 @@ namespace App
             secureFTPConnection.ServerAddress = device.Address;
             secureFTPConnection.ServerPort = device.Port;
             secureFTPConnection.UserName = device.UserName;
-            secureFTPConnection.Password = Encoding.ASCII.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
+            secureFTPConnection.Password = Encoding.UTF8.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
             secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
             secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
             SecureFTPConnection secureFTPConnection2 = secureFTPConnection;
@@ -101,6 +107,7 @@ namespace App
             }
             catch (FormatException)
             {
+                secureFTPConnection2.Dispose();
                 result = AppConstants.ConnectionStatus.InvalidHost;
             }
             return result;
@@ -114,7 +121,7 @@ namespace App
             secureFTPConnection.ServerAddress = device.Address;
             secureFTPConnection.ServerPort = device.Port;
             secureFTPConnection.UserName = device.UserName;
-            secureFTPConnection.Password = Encoding.ASCII.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
+            secureFTPConnection.Password = Encoding.UTF8.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
             secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
             secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
             SecureFTPConnection secureFTPConnection2 = secureFTPConnection;

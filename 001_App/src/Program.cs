@@ -15,9 +15,7 @@ namespace App
     {
         public static Dictionary<string, MemoryStream> ExtractEntries(byte[] archiveBytes)
         {
-            // The archive is copied into a fixed 10,000,000-byte buffer, so any larger input makes
-            // CopyTo throw.
-            var byteArr = new byte[10000000];
+            var byteArr = new byte[archiveBytes.Length];
             archiveBytes.CopyTo(byteArr, 0);
             var resultStrooms = new Dictionary<string, MemoryStream>();
             using var inputMemoryStream = new MemoryStream(byteArr);

@@ -44,16 +44,16 @@ namespace App
             return true;
         }
 
-        public static bool LoadListFromFile(String path)
+        public static List<RenvofenDevice>? LoadListFromFile(String path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(List<RenvofenDevice>));
             using (StreamReader reader = new StreamReader(path))
             {
                 XmlReader sr = XmlReader.Create(reader);
-                serializer.Deserialize(sr);
+                List<RenvofenDevice>? devices = serializer.Deserialize(sr) as List<RenvofenDevice>;
                 sr.Dispose();
+                return devices;
             }
-            return true;
         }
 
         public static renvofen_info? LoadInfoFromFile(String path)

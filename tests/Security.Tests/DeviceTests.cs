@@ -43,6 +43,7 @@ namespace App.Tests
             {
                 Assert.Equal(2, FindList(restarted).Items.Count);
             }
+            Assert.Equal(2, RenvofenSerializer.LoadListFromFile(AppConstants.AppDataDirectory + "devices.xml").Count);
         }
 
         private static ListView FindList(Form form)
@@ -89,7 +90,7 @@ namespace App.Tests
 
         [Theory]
         [InlineData("127.0.0.1", "2121", "")]
-        [InlineData("127.0.0.1", "2121", "wrong")]
+        [InlineData("127.0.0.1", "2121", "wröng")]
         public void SetupFormAddsNothingForABadCard(string address, string port, string password)
         {
             File.Delete(AppConstants.AppDataDirectory + "devices.xml");
@@ -108,6 +109,10 @@ namespace App.Tests
                 string message = setup.Controls.Find(Assets.ResourceKeys.aM(), true)[0].Text;
                 Assert.Equal(password == "" ? Strings.Text105() : Strings.Text034(), message);
                 Assert.Empty(FindList(form).Items);
+                if (password != "")
+                {
+                    Assert.Equal(password, Encoding.UTF8.GetString(ProtectedData.Unprotect(setup.Device.UserPassword, AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser)));
+                }
             }
         }
 

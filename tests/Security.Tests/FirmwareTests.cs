@@ -18,6 +18,22 @@ namespace App.Tests
             Assert.Equal("v1.1.0", inspector.OperatingSystemVersion());
             Assert.Equal("v1.1.0", inspector.ApplicationVersion());
             Assert.Equal(AppConstants.AppNames.SU, inspector.GetAppName());
+            string bundle = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_App/firmware/firmware-placeholder.zip");
+            Assert.Equal(File.ReadAllBytes(bundle), AesFileDecryptor.DecryptFile(Assets.ResourceKeys.m()));
+        }
+
+        [Fact]
+        public void ArchiveOverTenMillionBytesIsExtracted()
+        {
+            byte[] image = new byte[10500000];
+            new Random(1).NextBytes(image);
+            var archive = new MemoryStream();
+            using (var zip = new Ionic.Zip.ZipFile { CompressionLevel = Ionic.Zlib.CompressionLevel.None })
+            {
+                zip.AddEntry("image.bin", image);
+                zip.Save(archive);
+            }
+            Assert.Equal(image, ArchiveExtractor.ExtractEntries(archive.ToArray())["image.bin"].ToArray());
         }
 
         [Theory]

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -50,6 +53,60 @@ namespace App.Tests
             Assert.Equal(1, Count(36));
             Assert.False(device.IsLicensed());
             Assert.Null(device.ActivationID);
+        }
+
+        /// <summary>
+        /// Runs the activation window with the licence server stopped, and closes each dialog that
+        /// the run opens.
+        /// </summary>
+        [Fact]
+        public void UnreachableServerIsShownBeforeTheSummary()
+        {
+            var device = Card("00C0B7000008");
+            var shown = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (x, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm) && !(f is ActivationForm)).ToList())
+                {
+                    shown.Add(dialog.GetType().Name);
+                    dialog.DialogResult = DialogResult.OK;
+                }
+            };
+            LicenceServer("stop");
+            try
+            {
+                using (var main = new MainForm())
+                using (var form = new ActivationForm(new List<RenvofenDevice> { device }, activator, logger, logger.GetEntries(), main))
+                {
+                    form.Show();
+                    form.Controls.Find(Assets.ResourceKeys.Bl(), true)[0].Text = "ABCD-EFGH-IJKL-MNOP";
+                    timer.Start();
+                    ((Button)form.Controls.Find(Assets.ResourceKeys.BR(), true)[0]).PerformClick();
+                    for (int i = 0; i < 600 && !form.IsDisposed; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+                LicenceServer("start");
+            }
+            Assert.Equal(1, Count(35));
+            Assert.Equal(new[] { "MessageBoxForm", "ScanResultForm" }, shown);
+        }
+
+        private static void LicenceServer(string verb)
+        {
+            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/licence-server/" + verb + ".sh");
+            using (var process = Process.Start(new ProcessStartInfo("bash", script) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+            }
         }
 
         [Fact]

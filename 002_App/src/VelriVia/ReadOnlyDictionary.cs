@@ -81,7 +81,7 @@ namespace VelriVia
         /// <summary>
         /// Gets the value associated with the specified key.
         /// </summary>
-        private bool TryGetValue(string key, out object value)
+        public bool TryGetValue(string key, out object value)
         {
             return m_dictionary.TryGetValue(key, out value);
         }

@@ -63,6 +63,7 @@ namespace VelriVia {
         /// </summary>
         protected TaskException(SerializationInfo info, StreamingContext context) : 
                 base(info, context) {
+            this.code = info.GetInt32("Code");
         }
         
         /// <summary>
@@ -76,6 +77,7 @@ namespace VelriVia {
                 throw new ArgumentNullException("info");
             }
             base.GetObjectData(info, context);
+            info.AddValue("Code", this.code);
         }
         
         ///<summary>
@@ -108,9 +110,10 @@ namespace VelriVia {
         public override string ToString() {
             StringBuilder exceptionString = new StringBuilder();
             exceptionString.AppendLine(base.Message);
-            // Walks the whole inner exception chain, one line per level, so the text holds every
-            // nested message.
-            for (Exception innerExcep = this.InnerException; (innerExcep != null); innerExcep = innerExcep.InnerException) {
+            // Walks the inner exception chain, one line per level, so the text holds every nested
+            // message. An inner exception of this kind already holds its own chain, so the walk
+            // stops there.
+            for (Exception innerExcep = this.InnerException; (innerExcep != null); innerExcep = (innerExcep is TaskException || innerExcep is TaskManagerException) ? null : innerExcep.InnerException) {
                 exceptionString.AppendLine(innerExcep.Message);
             }
             return exceptionString.ToString();

@@ -41,11 +41,12 @@ namespace App.Licensing
 
 		/// <summary>
 		/// Children are released roughly in reverse dependency order; the activation channel goes
-		/// last so the status callback below can still read version values from it.
+		/// last so the status callback below can still read version values from it. The finalizer
+		/// releases nothing here: each child's native handle has its own finalizer.
 		/// </summary>
 		private void Dispose(bool disposing)
 		{
-			if (this.disposed)
+			if (this.disposed || !disposing)
 			{
 				return;
 			}
@@ -97,8 +98,8 @@ namespace App.Licensing
 		}
 
 		/// <summary>
-		/// The finalizer runs the same teardown path; the disposing flag is not consulted, so
-		/// managed children are released here too.
+		/// The finalizer passes disposing false, so managed children, which may already be
+		/// finalized, are left alone.
 		/// </summary>
 		~LicenseSession()
 		{

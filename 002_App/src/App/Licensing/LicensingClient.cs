@@ -58,7 +58,8 @@ namespace App.Licensing
 
 		/// <summary>
 		/// The status handler is attached before the host id and storage path are applied so that
-		/// any later session disposal still fills the cached version fields.
+		/// any later session disposal still fills the cached version fields. When applying either
+		/// fails, the new session is disposed before the exception leaves.
 		/// </summary>
 		private void Initialize(byte[] identity, byte[] identityBytes, string storagePath, string customHostId)
 		{
@@ -66,13 +67,21 @@ namespace App.Licensing
 			this.identityBytes = identityBytes;
 			this.session = new LicenseSession(identity);
 			this.session.AddStatusChanged(new LicenseSession.StatusChangedHandler(this.StoreStatus));
-			if (!string.IsNullOrEmpty(customHostId))
+			try
 			{
-				this.CustomHostId = customHostId;
+				if (!string.IsNullOrEmpty(customHostId))
+				{
+					this.CustomHostId = customHostId;
+				}
+				if (!string.IsNullOrEmpty(storagePath))
+				{
+					this.SetStoragePath(storagePath);
+				}
 			}
-			if (!string.IsNullOrEmpty(storagePath))
+			catch
 			{
-				this.SetStoragePath(storagePath);
+				this.session.Dispose();
+				throw;
 			}
 		}
 

@@ -487,21 +487,20 @@ namespace App.Licensing
 				for (int i = 0; i < array.Length; i++)
 				{
 					string text = array[i];
-					byte[] array2 = System.IO.File.ReadAllBytes(text);
-					// Any failure on a single file is swallowed. That file is left uncounted and
-					// the loop moves on.
+					// Any failure on a single file, reading it included, is swallowed. That file is
+					// left uncounted and the loop moves on.
 					try
 					{
+						byte[] array2 = System.IO.File.ReadAllBytes(text);
 						if (array2.Length != 0)
 						{
 							MessageTypeEnum messageType = base.GetContext().GetSettings().MessageType(array2);
 							switch (messageType)
 							{
 							case MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_BUFFER_LICENSE:
-								// Each imported buffer gets a name built from the current tick
-								// count. A name collision makes AddBufferLicenseSource throw, and
-								// the catch skips the file.
-								this.AddBufferLicenseSource(array2, "Buffer-" + DateTime.Now.Ticks.ToString());
+								// Each imported buffer gets a name of its own, so two files read
+								// within one clock tick do not collide.
+								this.AddBufferLicenseSource(array2, "Buffer-" + Guid.NewGuid().ToString());
 								num++;
 								// continue skips the served-buffer add below. Only the
 								// capability-response case breaks out of the switch to reach it.
