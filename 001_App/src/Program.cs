@@ -15,10 +15,8 @@ namespace App
     {
         public static Dictionary<string, MemoryStream> ExtractEntries(byte[] archiveBytes)
         {
-            var byteArr = new byte[archiveBytes.Length];
-            archiveBytes.CopyTo(byteArr, 0);
             var resultStrooms = new Dictionary<string, MemoryStream>();
-            using var inputMemoryStream = new MemoryStream(byteArr);
+            using var inputMemoryStream = new MemoryStream(archiveBytes, false);
             using ZipFile z = ZipFile.Read(inputMemoryStream);
             foreach (ZipEntry f in z)
             {
