@@ -1,31 +1,42 @@
 /*
- * Reads a zip archive held in a byte array and returns each entry's uncompressed contents as its
- * own MemoryStream, keyed by the entry's name inside the archive.
+ * Applies process-wide Windows Forms settings that must run before the first window exists: visual
+ * styles and TextRenderer-based text. Program.Main is the start: with arguments it runs the console
+ * functions of ArgsParser; without, it checks the listed files and opens the main window.
  */
 using System;
-using System.Collections.Generic;
-using System.IO;
+using System.Windows.Forms;
 using System.Xml.Serialization;
-using Ionic.Zip;
-using SecureRENVOFENSystemTool;
+using SecureRENVOFENSystemTool.src;
 
 namespace App
 {
-    public static class ArchiveExtractor
+    internal static class Startup
     {
-        public static Dictionary<string, MemoryStream> ExtractEntries(byte[] archiveBytes)
+        public static void ConfigureApplication()
         {
-            var resultStrooms = new Dictionary<string, MemoryStream>();
-            using var inputMemoryStream = new MemoryStream(archiveBytes, false);
-            using ZipFile z = ZipFile.Read(inputMemoryStream);
-            foreach (ZipEntry f in z)
-            {
-                var theStream = new MemoryStream();
-                f.Extract(theStream);
-                resultStrooms.Add(f.FileName, theStream);
-            }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(defaultValue: false);
+        }
+    }
 
-            return resultStrooms;
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            if (args.Length > 0)
+            {
+                new ArgsParser(args);
+                return;
+            }
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Startup.ConfigureApplication();
+            if (IntegrityChecker.AnyFileTampered())
+            {
+                MessageBox.Show(Strings.Text030(), Strings.Text003(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            Application.Run(new MainForm());
         }
     }
 }
