@@ -15,17 +15,17 @@ namespace App
     {
         public static Dictionary<string, MemoryStream> ExtractEntries(byte[] archiveBytes)
         {
-            var resultStrooms = new Dictionary<string, MemoryStream>();
+            var entryStreams = new Dictionary<string, MemoryStream>();
             using var inputMemoryStream = new MemoryStream(archiveBytes, false);
-            using ZipFile z = ZipFile.Read(inputMemoryStream);
-            foreach (ZipEntry f in z)
+            using ZipFile zip = ZipFile.Read(inputMemoryStream);
+            foreach (ZipEntry entry in zip)
             {
-                var theStream = new MemoryStream();
-                f.Extract(theStream);
-                resultStrooms.Add(f.FileName, theStream);
+                var entryStream = new MemoryStream();
+                entry.Extract(entryStream);
+                entryStreams.Add(entry.FileName, entryStream);
             }
 
-            return resultStrooms;
+            return entryStreams;
         }
     }
 }

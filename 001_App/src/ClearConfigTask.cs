@@ -10,13 +10,13 @@ namespace App
 {
     public class ClearConfigTask : Task
     {
-        private string _SourceDeployLocation = Assets.ResourceKeys.N();
+        private string _TargetFolder = Assets.ResourceKeys.N();
 
         [Required]
         public string TargetFolder
         {
-            get => _SourceDeployLocation;
-            set => _SourceDeployLocation = value;
+            get => _TargetFolder;
+            set => _TargetFolder = value;
         }
 
         public override bool Execute()

@@ -176,10 +176,10 @@ namespace App
         // ReSharper disable once InconsistentNaming
         private void OnDrawSubItem(object sender, DrawListViewSubItemEventArgs e)
         {
-            int num = e.ItemIndex;
+            int index = e.ItemIndex;
             // The fill is skipped for an index outside the item range, but text and separator are
             // still drawn.
-            if (num >= 0 && num < deviceListView.Items.Count)
+            if (index >= 0 && index < deviceListView.Items.Count)
             {
                 M.Graphics graphics = e.Graphics;
                 M.SolidBrush brush;
@@ -189,7 +189,7 @@ namespace App
                 {
                     brush = selectedRowBrush;
                 }
-                else if ((num & 1) == 0)
+                else if ((index & 1) == 0)
                 {
                     brush = oddRowBrush;
                 }
@@ -217,7 +217,7 @@ namespace App
                     e.Graphics.DrawString(e.SubItem?.Text, itemFont, fontBrush, new M.Point(e.Bounds.Left, e.Bounds.Top + 12), M.StringFormat.GenericDefault);
                     break;
                 case 5:
-                    // A restorable status gets icon C and a failed status gets icon F, each 24×24
+                    // A restorable status gets Image02 and a failed status gets Image03, each 24×24
                     // at the cell's left edge, with the text shifted right by 24 pixels to clear
                     // it. Any other status is plain text.
                     if (e.SubItem?.Text == Strings.Text108())

@@ -31,7 +31,7 @@ namespace App
         /// </summary>
         private string FileName;
         private string _SourcePath = Assets.ResourceKeys.N();
-        private string _SourceSFTPLocation = Assets.ResourceKeys.N();
+        private string _ConfigFolder = Assets.ResourceKeys.N();
         private string _SourceDestination = Assets.ResourceKeys.N();
         private string Mode = Assets.ResourceKeys.N();
 
@@ -49,8 +49,8 @@ namespace App
         [Required]
         public string ConfigFolder
         {
-            get => _SourceSFTPLocation;
-            set => _SourceSFTPLocation = value;
+            get => _ConfigFolder;
+            set => _ConfigFolder = value;
         }
 
         [Required]
@@ -128,7 +128,7 @@ namespace App
             // 32-byte key and a 16-byte IV.
             string keyString = Convert.ToBase64String(aes.Key);
             string ivString = Convert.ToBase64String(aes.IV);
-            ReplaceConfigValues(_SourceSFTPLocation, keyString, ivString, FileName);
+            ReplaceConfigValues(_ConfigFolder, keyString, ivString, FileName);
             SaveKeys(keyString, ivString);
             return true;
         }

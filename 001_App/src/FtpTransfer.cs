@@ -36,7 +36,7 @@ namespace App
             }
             return result;
         }
-        public static AppConstants.ConnectionStatus DownloadFile2(RenvofenDevice device, string remoteFile, string localPath)
+        public static AppConstants.ConnectionStatus DownloadFile(RenvofenDevice device, string remoteFile, string localPath)
         {
             AppConstants.ConnectionStatus result = AppConstants.ConnectionStatus.Success;
             SecureFTPConnection secureFTPConnection = new SecureFTPConnection();

@@ -6,7 +6,7 @@ namespace App
     {
         private readonly HardeningChecklist.CheckId checkId;
         private readonly string description;
-        private readonly HardeningCheck.Severity2 severity;
+        private readonly HardeningCheck.SeverityLevel severity;
         public HardeningChecklist.CheckId CheckId()
         {
             return checkId;
@@ -17,7 +17,7 @@ namespace App
             return description;
         }
 
-        public HardeningCheck.Severity2 Severity()
+        public HardeningCheck.SeverityLevel Severity()
         {
             return severity;
         }
@@ -26,17 +26,17 @@ namespace App
         {
             checkId = HardeningChecklist.CheckId.Check52;
             description = Assets.ResourceKeys.N();
-            severity = HardeningCheck.Severity2.None;
+            severity = HardeningCheck.SeverityLevel.None;
         }
 
-        public HardeningCheck(HardeningChecklist.CheckId id, string text, HardeningCheck.Severity2 level)
+        public HardeningCheck(HardeningChecklist.CheckId id, string text, HardeningCheck.SeverityLevel level)
         {
             checkId = id;
             description = text;
             severity = level;
         }
 
-        public enum Severity2
+        public enum SeverityLevel
         {
             [Description("None")]
             None,

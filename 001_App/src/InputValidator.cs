@@ -71,13 +71,13 @@ namespace App
         /// <summary>
         /// Checks that the value is not empty
         /// </summary>
-        /// <param name="sLength"></param>
+        /// <param name="sValue"></param>
         /// <returns></returns>
-        public static bool IsNonEmpty(string sLength)
+        public static bool IsNonEmpty(string sValue)
         {
             // Any string of length one or more passes, including one that is only whitespace; a
             // null value throws.
-            if (sLength.Length >= 1)
+            if (sValue.Length >= 1)
             {
                 return true;
             }
@@ -87,12 +87,12 @@ namespace App
         /// <summary>
         /// Checks that the value is not empty
         /// </summary>
-        /// <param name="sLength"></param>
+        /// <param name="sValue"></param>
         /// <returns></returns>
-        public static bool IsNonEmptyValue(string sLength)
+        public static bool IsNonEmptyValue(string sValue)
         {
             // Applies the same test as IsNonEmpty.
-            if (sLength.Length >= 1)
+            if (sValue.Length >= 1)
             {
                 return true;
             }

@@ -35,8 +35,8 @@ namespace App
         {
             // The logger is created once per call and is used only to report the first mismatch
             // found.
-            var LynxApiResultModel = new ActivityLogger();
-            foreach (FileHashEntry fileNeedCheck in filesCheck)
+            var logger = new ActivityLogger();
+            foreach (FileHashEntry fileEntry in filesCheck)
             {
                 // Existence is tested on BaseDirectory plus the name, while the file hashed is
                 // built from Path.GetDirectoryName(BaseDirectory), which drops the trailing
@@ -44,26 +44,26 @@ namespace App
                 // other. The ordinal comparison is case sensitive, which matters because Base64
                 // uses both letter cases. The stored hash must therefore be in exactly the
                 // unpadded form ComputeFileHash returns.
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + BZ() + fileNeedCheck.FileName) &&
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + BZ() + fileEntry.FileName) &&
                     !ComputeFileHash(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + BZ() +
-                                   fileNeedCheck.FileName).Equals(fileNeedCheck.Hash, StringComparison.Ordinal))
+                                   fileEntry.FileName).Equals(fileEntry.Hash, StringComparison.Ordinal))
                 {
                     // Only the first changed file is reported. The entry at index 48 of the
                     // collection returned through GetEntries().Checks() is passed to Log with the file
                     // name as its argument, and the method returns without checking the remaining
                     // entries.
-                    LynxApiResultModel.Log(LynxApiResultModel.GetEntries().Checks()[48], new object[] { fileNeedCheck.FileName });
+                    logger.Log(logger.GetEntries().Checks()[48], new object[] { fileEntry.FileName });
                     return true;
                 }
 
                 // Repeats the same test for the Cv() location. It is reached only when the BZ()
                 // copy is absent or matched its expected hash.
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + Cv() + fileNeedCheck.FileName) &&
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + Cv() + fileEntry.FileName) &&
                     !ComputeFileHash(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) +
-                                   Cv() + fileNeedCheck.FileName).Equals(fileNeedCheck.Hash,
+                                   Cv() + fileEntry.FileName).Equals(fileEntry.Hash,
                         StringComparison.Ordinal))
                 {
-                    LynxApiResultModel.Log(LynxApiResultModel.GetEntries().Checks()[48], new object[] { fileNeedCheck.FileName });
+                    logger.Log(logger.GetEntries().Checks()[48], new object[] { fileEntry.FileName });
                     return true;
                 }
             }
@@ -82,7 +82,7 @@ namespace App
         /// </summary>
         internal static string ComputeFileHash(string path)
         {
-            using (var _SHA256Managed = SHA256.Create())
+            using (var sha256 = SHA256.Create())
             {
                 // FileShare.ReadWrite lets this read handle coexist with other handles that read
                 // or write the same file, so a file another process already holds open can still
@@ -91,7 +91,7 @@ namespace App
                 {
                     // The hash object and the stream are both disposed when this returns, so each
                     // call opens and closes the file on its own.
-                    return Convert.ToBase64String(_SHA256Managed.ComputeHash(fileStream)).TrimEnd('=');
+                    return Convert.ToBase64String(sha256.ComputeHash(fileStream)).TrimEnd('=');
                 }
             }
         }
