@@ -1,7 +1,5 @@
 /*
- * The program's enums and fixed values. Where the callers use two names for one value
- * (AccessProtocol.FTP and ProtocolFTP, SCP and ProtocolSFTP, DeviceCommitError.NoError and
- * Success), the second name is an alias of the first.
+ * The program's enums and fixed values.
  */
 using System;
 using System.ComponentModel;
@@ -22,11 +20,11 @@ namespace App
 
         public enum ArgsParseError { ParseErrorNone, ParseErrorUnknownArgument, ParseFunctionArgsIncomplete }
 
-        public enum AccessProtocol { ProtocolFTP, ProtocolSFTP, FTP = ProtocolFTP, SCP = ProtocolSFTP }
+        public enum AccessProtocol { ProtocolFTP, ProtocolSFTP }
 
         public enum ConnectionStatus { Success, IncorrectCredentials, FileNotFound, CouldNotConnect, InvalidHost, ResumeNotSupported, Unknown }
 
-        public enum DeviceCommitError { Success, DuplicateDevice, IncorrectPlatform, NoError = Success }
+        public enum DeviceCommitError { Success, DuplicateDevice, IncorrectPlatform }
 
         public enum DeviceFileStatus { DeviceFileParseSuccess, DeviceFileParsePartial, DeviceFileParseFailed, DeviceFileParseAtDefault }
 

@@ -23,7 +23,7 @@ namespace App
                 // is the form SyncLicense sends.
                 options.AddRightsId(activationID, 1);
             }
-            options.A(true);
+            options.ForceResponse = true;
             return licensing.A().CreateCapabilityRequest(options);
         }
 
@@ -56,7 +56,7 @@ namespace App
             // produces several lines.
             response.S().ForEach(
                 status => {
-                    switch (status.B())
+                    switch (status.Code)
                     {
                         case MessageStatusCode.ClockWindbackDetected:
                         {

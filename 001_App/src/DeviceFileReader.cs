@@ -167,7 +167,7 @@ namespace App
                                 case AppConstants.DeviceFileField.Password:
                                     if (fields != null && fields[4] != null)
                                     {
-                                        if (InputValidator.IsNonEmptyValue(fields[4]))
+                                        if (InputValidator.IsNonEmpty(fields[4]))
                                         {
                                             device.UserPassword = ProtectedData.Protect(Encoding.UTF8.GetBytes(fields[4].Trim()), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser);
                                         }

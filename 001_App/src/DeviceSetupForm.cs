@@ -181,7 +181,7 @@ namespace App
 				Bits.BitFlags.AddFlags(ref validationResult, InputValidator.ValidationKinds.Host);
 			}
 
-			Device.Protocol = (radioButton_FTP.Checked ? AppConstants.AccessProtocol.FTP : AppConstants.AccessProtocol.SCP);
+			Device.Protocol = (radioButton_FTP.Checked ? AppConstants.AccessProtocol.ProtocolFTP : AppConstants.AccessProtocol.ProtocolSFTP);
 
 			if (InputValidator.IsValidPort(textBox_Port.Text))
 			{
@@ -203,7 +203,7 @@ namespace App
 				Bits.BitFlags.AddFlags(ref validationResult, InputValidator.ValidationKinds.Count);
 			}
 
-			if (InputValidator.IsNonEmptyValue(textBox_Password.Text))
+			if (InputValidator.IsNonEmpty(textBox_Password.Text))
 			{
 				// Only DPAPI-protected bytes are kept, bound to the current Windows user. Reading
 				// them back needs that same user and AppConstants.ProtectionEntropy.
@@ -230,10 +230,10 @@ namespace App
                     // The message is picked by index from the owner's message list, with
                     // Device.Address as its format argument.
                     formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[10], new object[] { Device.Address });
-					// Only NoError, DuplicateDevice and IncorrectPlatform are handled. Any other
+					// Only Success, DuplicateDevice and IncorrectPlatform are handled. Any other
 					// value leaves the success text on screen and logs nothing more.
 					AppConstants.DeviceCommitError commitError = formMain.CommitDevice(Device);
-					if (commitError == AppConstants.DeviceCommitError.NoError)
+					if (commitError == AppConstants.DeviceCommitError.Success)
 					{
                         formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[7], new object[] { Device.Address });
 					}

@@ -85,21 +85,6 @@ namespace App
         }
 
         /// <summary>
-        /// Checks that the value is not empty
-        /// </summary>
-        /// <param name="sValue"></param>
-        /// <returns></returns>
-        public static bool IsNonEmptyValue(string sValue)
-        {
-            // Applies the same test as IsNonEmpty.
-            if (sValue.Length >= 1)
-            {
-                return true;
-            }
-            return false;
-        }
-
-        /// <summary>
         /// The values are distinct powers of two, so they can be combined; for example, Host | Port
         /// is 3.
         /// </summary>

@@ -44,10 +44,6 @@ namespace VelriVia
 
         CapabilityRequestOperation Operation { get; set; }
         bool? ForceResponse { get; set; }
-        /// <summary>
-        /// Short name of the ForceResponse setter.
-        /// </summary>
-        void A(bool forceResponse);
         bool? ForceIncludeUuid { get; set; }
 
         uint? BorrowInterval { get; set; }

@@ -10,10 +10,6 @@ namespace VelriVia
         string TypeDescription { get; }
         
         MessageStatusCode Code { get; }
-        /// <summary>
-        /// Short name of Code.
-        /// </summary>
-        MessageStatusCode B();
         
         string CodeDescription { get; }
         

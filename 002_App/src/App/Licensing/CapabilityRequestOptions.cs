@@ -10,8 +10,6 @@ namespace App.Licensing
     /// </summary>
     internal sealed class CapabilityRequestOptions : ICapabilityRequestOptions
     {
-        public void A(bool forceResponse) { ForceResponse = forceResponse; }
-
         /// <summary>
         /// Error code raised whenever a field conflicts with the current operation or with another
         /// field already set.

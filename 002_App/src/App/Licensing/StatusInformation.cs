@@ -5,8 +5,6 @@ namespace App.Licensing
 {
     internal class StatusInformation : IStatusInformation
     {
-        public MessageStatusCode B() => Code;
-
         private readonly string details;
         private readonly MessageStatusCode code;
         private readonly MessageStatusType type;
