@@ -174,7 +174,7 @@ namespace App
                 // message, any other exception gets a generic one, and nothing propagates to the
                 // caller.
                 Directory.Delete(AppConstants.AppDataDirectory, true);
-                _oLogger.Log(_oLogger.GetEntries().Checks()[42], Array.Empty<object>());
+                _oLogger.Log(_oLogger.GetEntries().Checks()[42]);
                 Console.WriteLine(Assets.ResourceKeys.T());
 
             }

@@ -18,10 +18,7 @@ namespace App
             try
             {
                 streamWriter.WriteLine(Assets.ResourceKeys.hr());
-                StreamWriter streamWriter2 = streamWriter;
-                string text = Assets.ResourceKeys.hS();
-                DateTime now = DateTime.Now;
-                streamWriter2.WriteLine(text + now.ToString());
+                streamWriter.WriteLine(Assets.ResourceKeys.hS() + DateTime.Now.ToString());
                 streamWriter.WriteLine(Assets.ResourceKeys.N());
                 streamWriter.WriteLine(Assets.ResourceKeys.hs());
                 streamWriter.WriteLine(Assets.ResourceKeys.hT() + Assets.ResourceKeys.bb() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.v() + Assets.ResourceKeys.ht() + 22 + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU() + Assets.ResourceKeys.ht() + Assets.ResourceKeys.hU());
@@ -72,10 +69,7 @@ namespace App
                         failedCount++;
                         if (!silent)
                         {
-                            logger.Log(logger.GetEntries().Checks()[49], new object[]
-                            {
-                                lineNumber
-                            });
+                            logger.Log(logger.GetEntries().Checks()[49], lineNumber);
                         }
                     }
                     else
@@ -95,10 +89,7 @@ namespace App
                                         {
                                             if (!silent)
                                             {
-                                                logger.Log(logger.GetEntries().Checks()[49], new object[]
-                                                {
-                                                    lineNumber
-                                                });
+                                                logger.Log(logger.GetEntries().Checks()[49], lineNumber);
                                             }
                                             Bits.BitFlags.AddFlags<InputValidator.ValidationKinds>(ref failures, InputValidator.ValidationKinds.Host);
                                         }
@@ -115,10 +106,7 @@ namespace App
                                         {
                                             if (!silent)
                                             {
-                                                logger.Log(logger.GetEntries().Checks()[49], new object[]
-                                                {
-                                                    lineNumber
-                                                });
+                                                logger.Log(logger.GetEntries().Checks()[49], lineNumber);
                                             }
                                             Bits.BitFlags.AddFlags<InputValidator.ValidationKinds>(ref failures, InputValidator.ValidationKinds.Port);
                                         }
@@ -135,10 +123,7 @@ namespace App
                                         {
                                             if (!silent)
                                             {
-                                                logger.Log(logger.GetEntries().Checks()[49], new object[]
-                                                {
-                                                    lineNumber
-                                                });
+                                                logger.Log(logger.GetEntries().Checks()[49], lineNumber);
                                             }
                                             Bits.BitFlags.AddFlags<InputValidator.ValidationKinds>(ref failures, InputValidator.ValidationKinds.Text);
                                         }
@@ -155,10 +140,7 @@ namespace App
                                         {
                                             if (!silent)
                                             {
-                                                logger.Log(logger.GetEntries().Checks()[49], new object[]
-                                                {
-                                                    lineNumber
-                                                });
+                                                logger.Log(logger.GetEntries().Checks()[49], lineNumber);
                                             }
                                             Bits.BitFlags.AddFlags<InputValidator.ValidationKinds>(ref failures, InputValidator.ValidationKinds.Count);
                                         }
@@ -175,10 +157,7 @@ namespace App
                                         {
                                             if (!silent)
                                             {
-                                                logger.Log(logger.GetEntries().Checks()[49], new object[]
-                                                {
-                                                    lineNumber
-                                                });
+                                                logger.Log(logger.GetEntries().Checks()[49], lineNumber);
                                             }
                                             Bits.BitFlags.AddFlags<InputValidator.ValidationKinds>(ref failures, InputValidator.ValidationKinds.Extended);
                                         }

@@ -356,23 +356,19 @@ namespace App
                         case AppConstants.DeviceCommitError.Success:
                             {
                                 fix_Success_No++;
-                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[5],
-                                    new object[] { ((RenvofenDevice)deviceListView.Items[i].Tag).Address });
+                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[5], ((RenvofenDevice)deviceListView.Items[i].Tag).Address);
                                 break;
                             }
                         case AppConstants.DeviceCommitError.DuplicateDevice:
                             {
                                 fix_Failed_DuplicateIP_No++;
-                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[41], new object[]
-                                {
-                                ((RenvofenDevice)deviceListView.Items[i].Tag).Address
-                                });
+                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[41], ((RenvofenDevice)deviceListView.Items[i].Tag).Address);
                                 break;
                             }
                         case AppConstants.DeviceCommitError.IncorrectPlatform:
                             {
                                 fix_Failed_IncorrectPlatform_No++;
-                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[46], new object[] {((RenvofenDevice)deviceListView.Items[i].Tag).Address});
+                                owner.GetStatusLogger().Log(owner.GetMessages().Checks()[46], ((RenvofenDevice)deviceListView.Items[i].Tag).Address);
                                 break;
                             }
                     }
@@ -418,8 +414,7 @@ namespace App
             }
             resultLabel.Visible = true;
             // Logs the success count even when it is zero.
-            owner.GetStatusLogger().Log(owner.GetMessages().Checks()[3],
-                new object[] { fix_Success_No });
+            owner.GetStatusLogger().Log(owner.GetMessages().Checks()[3], fix_Success_No);
             fixDisabled = true;
             fixButton.BackColor = ThemeColors.Color01;
             toolTip.SetToolTip(fixButton, Strings.Text007());

@@ -229,32 +229,32 @@ namespace App
 					label_Instruction2.Text = Strings.Text035();
                     // The message is picked by index from the owner's message list, with
                     // Device.Address as its format argument.
-                    formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[10], new object[] { Device.Address });
+                    formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[10], Device.Address);
 					// Only Success, DuplicateDevice and IncorrectPlatform are handled. Any other
 					// value leaves the success text on screen and logs nothing more.
 					AppConstants.DeviceCommitError commitError = formMain.CommitDevice(Device);
 					if (commitError == AppConstants.DeviceCommitError.Success)
 					{
-                        formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[7], new object[] { Device.Address });
+                        formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[7], Device.Address);
 					}
 					else if (commitError == AppConstants.DeviceCommitError.DuplicateDevice)
 					{
 						label_Instruction2.ForeColor = ThemeColors.Color10;
 						label_Instruction2.Text = Strings.Text031();
-                        formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[41], new object[] { Device.Address });
+                        formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[41], Device.Address);
 					}
 					else if (commitError == AppConstants.DeviceCommitError.IncorrectPlatform)
 					{
 						label_Instruction2.ForeColor = ThemeColors.Color10;
 						label_Instruction2.Text = Strings.Text032();
-                        formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[46], new object[] { Device.Address });
+                        formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[46], Device.Address);
 					}
 				}
 				else
 				{
 					label_Instruction2.ForeColor = ThemeColors.Color10;
 					label_Instruction2.Text = Strings.Text034();
-                    formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[11], new object[] { Device.Address });
+                    formMain.GetStatusLogger().Log(formMain.GetMessages().Checks()[11], Device.Address);
 				}
 				isBusy = false;
 				button_Ok.BackColor = ThemeColors.Color04;

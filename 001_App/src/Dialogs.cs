@@ -27,7 +27,7 @@ namespace App
 			if (count > 1)
 			{
 				titleLabel.Text = Strings.Text114();
-				messageLabel.Text = string.Format(CultureInfo.CurrentCulture, Strings.Text115(), (object)count);
+				messageLabel.Text = string.Format(CultureInfo.CurrentCulture, Strings.Text115(), count);
 			}
 			else
 			{
@@ -156,7 +156,7 @@ namespace App
 				titleLabel.BackColor = ThemeColors.Color12;
 				titleLabel.ForeColor = ThemeColors.Color13;
 				titleLabel.Text = Strings.Text130();
-				messageLabel.Text = string.Format(CultureInfo.CurrentCulture, Strings.Text002(), (object)firstValue, (object)secondValue);
+				messageLabel.Text = string.Format(CultureInfo.CurrentCulture, Strings.Text002(), firstValue, secondValue);
 				break;
 			case AppConstants.FirmwareUpdateResult.Success:
 				titleLabel.BackColor = ThemeColors.Color04;
@@ -276,87 +276,83 @@ namespace App
 			{
 				if (firstCount == 1)
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text136(), (object)firstCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text136(), firstCount);
 				}
 				else
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text135(), (object)firstCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text135(), firstCount);
 				}
 			}
 			if (secondCount > 0)
 			{
 				if (messageLabel.Text.Length > 0)
 				{
-					Control control = messageLabel;
-					control.Text = control.Text + Environment.NewLine + Environment.NewLine;
+					messageLabel.Text = messageLabel.Text + Environment.NewLine + Environment.NewLine;
 					if (secondCount == 1)
 					{
-						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text138(), (object)secondCount);
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text138(), secondCount);
 					}
 					else
 					{
-						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text137(), (object)secondCount);
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text137(), secondCount);
 					}
 				}
 				else if (secondCount == 1)
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text140(), (object)secondCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text140(), secondCount);
 				}
 				else
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text139(), (object)secondCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text139(), secondCount);
 				}
 			}
 			if (thirdCount > 0)
 			{
 				if (messageLabel.Text.Length > 0)
 				{
-					Control control2 = messageLabel;
-					control2.Text = control2.Text + Environment.NewLine + Environment.NewLine;
+					messageLabel.Text = messageLabel.Text + Environment.NewLine + Environment.NewLine;
 					if (thirdCount == 1)
 					{
-						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text132(), (object)thirdCount);
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text132(), thirdCount);
 					}
 					else
 					{
-						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text131(), (object)thirdCount);
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text131(), thirdCount);
 					}
 				}
 				else if (thirdCount == 1)
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text134(), (object)thirdCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text134(), thirdCount);
 				}
 				else
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text133(), (object)thirdCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text133(), thirdCount);
 				}
 			}
 			if (lastCount > 0)
 			{
 				if (messageLabel.Text.Length > 0)
 				{
-					Control control3 = messageLabel;
-					control3.Text = control3.Text + Environment.NewLine + Environment.NewLine;
+					messageLabel.Text = messageLabel.Text + Environment.NewLine + Environment.NewLine;
 					if (lastCount == 1)
 					{
-						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text143(), (object)lastCount);
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text143(), lastCount);
 					}
 					else
 					{
-						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text142(), (object)lastCount);
+						messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text142(), lastCount);
 					}
 				}
 				else if (lastCount == 1)
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text145(), (object)lastCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text145(), lastCount);
 				}
 				else
 				{
-					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text144(), (object)lastCount);
+					messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text144(), lastCount);
 				}
 			}
-			Control control4 = messageLabel;
-			control4.Text = control4.Text + Environment.NewLine + Environment.NewLine;
+			messageLabel.Text = messageLabel.Text + Environment.NewLine + Environment.NewLine;
 			messageLabel.Text = messageLabel.Text + string.Format(CultureInfo.CurrentCulture, Strings.Text141());
 		}
 

@@ -47,31 +47,27 @@ namespace App
 
         public string BootMonitorVersion()
         {
-            FirmwareImageInfo number = this.bootMonitor;
-            return ((number != null) ? number.GetPlatform() : null) ?? Assets.ResourceKeys.N();
+            return this.bootMonitor?.GetPlatform() ?? Assets.ResourceKeys.N();
         }
 
         public string OperatingSystemVersion()
         {
-            FirmwareImageInfo number = this.operatingSystem;
-            return ((number != null) ? number.GetPlatform() : null) ?? Assets.ResourceKeys.N();
+            return this.operatingSystem?.GetPlatform() ?? Assets.ResourceKeys.N();
         }
 
         public string ApplicationVersion()
         {
-            FirmwareImageInfo number = this.application;
-            return ((number != null) ? number.GetPlatform() : null) ?? Assets.ResourceKeys.N();
+            return this.application?.GetPlatform() ?? Assets.ResourceKeys.N();
         }
 
         public string ApplicationProductName()
         {
-            FirmwareImageInfo number = this.application;
-            return ((number != null) ? number.GetDescription() : null) ?? Assets.ResourceKeys.N();
+            return this.application?.GetDescription() ?? Assets.ResourceKeys.N();
         }
 
         public AppConstants.AppNames GetAppName()
         {
-            string appName = (((this.application != null) ? this.application.GetRevision() : null) ?? Assets.ResourceKeys.N()).ToUpper(CultureInfo.CurrentCulture);
+            string appName = (this.application?.GetRevision() ?? Assets.ResourceKeys.N()).ToUpper(CultureInfo.CurrentCulture);
             if (!(appName == Assets.ResourceKeys.IB()))
             {
                 if (!(appName == Assets.ResourceKeys.Ib()))

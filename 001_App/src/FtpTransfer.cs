@@ -48,22 +48,21 @@ namespace App
             secureFTPConnection.Password = Encoding.UTF8.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
             secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
             secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
-            SecureFTPConnection secureFTPConnection2 = secureFTPConnection;
             try
             {
-                secureFTPConnection2.Connect();
-                secureFTPConnection2.DownloadFile(localPath, remoteFile);
-                secureFTPConnection2.Close();
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Connect();
+                secureFTPConnection.DownloadFile(localPath, remoteFile);
+                secureFTPConnection.Close();
+                secureFTPConnection.Dispose();
             }
             catch (SFTPAuthenticationException)
             {
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
                 result = AppConstants.ConnectionStatus.IncorrectCredentials;
             }
             catch (SFTPException ex)
             {
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
                 if (ex.Message.IndexOf(Assets.ResourceKeys.hY(), StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     result = AppConstants.ConnectionStatus.IncorrectCredentials;
@@ -75,22 +74,22 @@ namespace App
             }
             catch (FTPAuthenticationException)
             {
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
                 result = AppConstants.ConnectionStatus.IncorrectCredentials;
             }
             catch (FTPException)
             {
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
                 result = AppConstants.ConnectionStatus.Unknown;
             }
             catch (IOException)
             {
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
                 result = AppConstants.ConnectionStatus.CouldNotConnect;
             }
             catch (SocketException)
             {
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
                 result = AppConstants.ConnectionStatus.Unknown;
             }
             catch (NotSupportedException ex2)
@@ -103,11 +102,11 @@ namespace App
                 {
                     result = AppConstants.ConnectionStatus.FileNotFound;
                 }
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
             }
             catch (FormatException)
             {
-                secureFTPConnection2.Dispose();
+                secureFTPConnection.Dispose();
                 result = AppConstants.ConnectionStatus.InvalidHost;
             }
             return result;
@@ -124,11 +123,10 @@ namespace App
             secureFTPConnection.Password = Encoding.UTF8.GetString(ProtectedData.Unprotect(device.UserPassword.ToArray<byte>(), AppConstants.ProtectionEntropy, DataProtectionScope.CurrentUser));
             secureFTPConnection.Protocol = ((device.Protocol == AppConstants.AccessProtocol.ProtocolFTP) ? FileTransferProtocol.FTP : FileTransferProtocol.SFTP);
             secureFTPConnection.ServerValidation = SecureFTPServerValidationType.None;
-            SecureFTPConnection secureFTPConnection2 = secureFTPConnection;
             try
             {
-                secureFTPConnection2.Connect();
-                data = secureFTPConnection2.DownloadByteArray(remoteFile);
+                secureFTPConnection.Connect();
+                data = secureFTPConnection.DownloadByteArray(remoteFile);
             }
             catch (SFTPAuthenticationException)
             {
@@ -183,8 +181,8 @@ namespace App
             {
                 result = AppConstants.ConnectionStatus.InvalidHost;
             }
-            secureFTPConnection2.Close();
-            secureFTPConnection2.Dispose();
+            secureFTPConnection.Close();
+            secureFTPConnection.Dispose();
             return result;
         }
     }

@@ -52,7 +52,7 @@ namespace App
                     // collection returned through GetEntries().Checks() is passed to Log with the file
                     // name as its argument, and the method returns without checking the remaining
                     // entries.
-                    logger.Log(logger.GetEntries().Checks()[48], new object[] { fileEntry.FileName });
+                    logger.Log(logger.GetEntries().Checks()[48], fileEntry.FileName);
                     return true;
                 }
 
@@ -63,7 +63,7 @@ namespace App
                                    Cv() + fileEntry.FileName).Equals(fileEntry.Hash,
                         StringComparison.Ordinal))
                 {
-                    logger.Log(logger.GetEntries().Checks()[48], new object[] { fileEntry.FileName });
+                    logger.Log(logger.GetEntries().Checks()[48], fileEntry.FileName);
                     return true;
                 }
             }
