@@ -122,12 +122,12 @@ namespace App
 		//
 		// Constructor 2
 		//
-		public DeviceSetupForm(bool val)
+		public DeviceSetupForm(bool showScanButton)
 		{
 			InitializeComponent();
-			// val decides whether the scan button is shown; the parameterless constructor leaves
+			// showScanButton decides whether the scan button is shown; the parameterless constructor leaves
 			// it hidden as InitializeComponent sets it.
-			button_Scan.Visible = val;
+			button_Scan.Visible = showScanButton;
 		}
 
 		//
