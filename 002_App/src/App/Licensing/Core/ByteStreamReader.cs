@@ -7,12 +7,12 @@ namespace App.Licensing.Core
     /// Little-endian reader over a byte array; reading past the end raises
     /// ByteStreamReaderException.
     /// </summary>
-    internal sealed class D : IDisposable
+    internal sealed class ByteStreamReader : IDisposable
     {
         private byte[] data;
         private long position;
 
-        internal D(byte[] data)
+        internal ByteStreamReader(byte[] data)
         {
             this.data = data ?? new byte[0];
         }
@@ -28,19 +28,19 @@ namespace App.Licensing.Core
             return start;
         }
 
-        internal ushort a() { long i = Take(2); return (ushort)(data[i] | data[i + 1] << 8); }
+        internal ushort ReadUInt16() { long i = Take(2); return (ushort)(data[i] | data[i + 1] << 8); }
 
-        internal uint A() { long i = Take(4); return (uint)(data[i] | data[i + 1] << 8 | data[i + 2] << 16 | data[i + 3] << 24); }
+        internal uint ReadUInt32() { long i = Take(4); return (uint)(data[i] | data[i + 1] << 8 | data[i + 2] << 16 | data[i + 3] << 24); }
 
-        internal byte B() { return data[Take(1)]; }
+        internal byte ReadByte() { return data[Take(1)]; }
 
-        internal int b() { return (int)A(); }
+        internal int ReadInt32() { return (int)ReadUInt32(); }
 
-        internal short C() { return (short)a(); }
+        internal short ReadInt16() { return (short)ReadUInt16(); }
 
-        internal sbyte c() { return (sbyte)B(); }
+        internal sbyte ReadSByte() { return (sbyte)ReadByte(); }
 
-        internal void A(out byte[] result, uint length)
+        internal void ReadBytes(out byte[] result, uint length)
         {
             long start = Take(checked((int)length));
             result = new byte[length];
@@ -50,12 +50,12 @@ namespace App.Licensing.Core
         /// <summary>
         /// Current read position.
         /// </summary>
-        internal long pi() { return position; }
+        internal long GetPosition() { return position; }
 
         /// <summary>
         /// Total length of the data.
         /// </summary>
-        internal long d() { return data.Length; }
+        internal long GetLength() { return data.Length; }
 
         public void Dispose()
         {

@@ -6,32 +6,32 @@ namespace App.Licensing.Core
     /// <summary>
     /// Little-endian writer into a memory stream.
     /// </summary>
-    internal sealed class d : IDisposable
+    internal sealed class ByteStreamWriter : IDisposable
     {
         private readonly MemoryStream stream;
 
-        internal d() : this(new MemoryStream())
+        internal ByteStreamWriter() : this(new MemoryStream())
         {
         }
 
-        internal d(MemoryStream stream)
+        internal ByteStreamWriter(MemoryStream stream)
         {
             this.stream = stream;
         }
 
-        internal void A(ushort value) { A((uint)value, 2); }
+        internal void Write(ushort value) { WriteLittleEndian((uint)value, 2); }
 
-        internal void A(uint value) { A(value, 4); }
+        internal void Write(uint value) { WriteLittleEndian(value, 4); }
 
-        internal void A(byte value) { stream.WriteByte(value); }
+        internal void Write(byte value) { stream.WriteByte(value); }
 
-        internal void A(int value) { A((uint)value, 4); }
+        internal void Write(int value) { WriteLittleEndian((uint)value, 4); }
 
-        internal void A(short value) { A((uint)(ushort)value, 2); }
+        internal void Write(short value) { WriteLittleEndian((uint)(ushort)value, 2); }
 
-        internal void A(sbyte value) { stream.WriteByte((byte)value); }
+        internal void Write(sbyte value) { stream.WriteByte((byte)value); }
 
-        private void A(uint value, int size)
+        private void WriteLittleEndian(uint value, int size)
         {
             for (int i = 0; i < size; i++)
             {
@@ -39,14 +39,14 @@ namespace App.Licensing.Core
             }
         }
 
-        internal void a(byte[] bytes) { stream.Write(bytes, 0, bytes.Length); }
+        internal void Write(byte[] bytes) { stream.Write(bytes, 0, bytes.Length); }
 
-        internal byte[] a() { return stream.ToArray(); }
+        internal byte[] ToArray() { return stream.ToArray(); }
 
         /// <summary>
         /// Current write position.
         /// </summary>
-        internal long A() { return stream.Position; }
+        internal long GetPosition() { return stream.Position; }
 
         public void Dispose()
         {

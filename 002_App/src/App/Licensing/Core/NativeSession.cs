@@ -28,49 +28,49 @@ namespace App.Licensing.Core
             incompatibleLibraryText = string.Format(ResourceStrings2.Localize("Incompatible {0}{1}.dll"), libraryName, IntPtr.Size == 8 ? "64" : string.Empty);
             response = null;
 
-            using (d request = new d())
+            using (ByteStreamWriter request = new ByteStreamWriter())
             {
-                request.A((ushort)1);
-                request.A((ushort)0);
-                request.A(sessionType);
-                request.A(sessionOptions);
-                request.A(token);
-                request.A((uint)sessionData.Length);
-                request.a(sessionData);
-                request.A((uint)payload.Length);
-                request.a(payload);
+                request.Write((ushort)1);
+                request.Write((ushort)0);
+                request.Write(sessionType);
+                request.Write(sessionOptions);
+                request.Write(token);
+                request.Write((uint)sessionData.Length);
+                request.Write(sessionData);
+                request.Write((uint)payload.Length);
+                request.Write(payload);
 
-                InvokeNative(request.a());
+                InvokeNative(request.ToArray());
             }
 
             var header = new byte[ResponseHeaderSize];
             Marshal.Copy(buffer, header, 0, header.Length);
 
-            using (D reader = new D(header))
+            using (ByteStreamReader reader = new ByteStreamReader(header))
             {
                 ushort returnedId = 0;
                 uint returnedToken = 0;
 
-                ushort status = reader.a();
+                ushort status = reader.ReadUInt16();
                 if (status != 4)
                 {
                     ThrowSessionError(status, ResourceStrings2.Localize("Error while attempting to open session"));
                 }
 
-                if ((returnedId = reader.a()) != 0)
+                if ((returnedId = reader.ReadUInt16()) != 0)
                 {
                     ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on session open, expected: {0}, received: {1}"), (ushort)0, returnedId);
                 }
 
-                if ((returnedToken = reader.A()) != token)
+                if ((returnedToken = reader.ReadUInt32()) != token)
                 {
                     ThrowMismatch(ResourceStrings2.Localize("Invalid returned token on session open, expected: x'{0:x}', received: x'{1:x}'"), token, returnedToken);
                 }
 
-                reader.a();
+                reader.ReadUInt16();
 
-                ushort sessionId = reader.a();
-                uint dataLength = reader.A();
+                ushort sessionId = reader.ReadUInt16();
+                uint dataLength = reader.ReadUInt32();
 
                 if (dataLength > 0)
                 {
@@ -84,63 +84,63 @@ namespace App.Licensing.Core
 
         internal void CloseSession(ushort sessionId)
         {
-            using (d request = new d())
+            using (ByteStreamWriter request = new ByteStreamWriter())
             {
-                request.A((ushort)2);
-                request.A(sessionId);
+                request.Write((ushort)2);
+                request.Write(sessionId);
 
-                InvokeNative(request.a());
+                InvokeNative(request.ToArray());
             }
 
             var header = new byte[4];
             Marshal.Copy(buffer, header, 0, header.Length);
 
-            D reader = new D(header);
+            ByteStreamReader reader = new ByteStreamReader(header);
 
             ushort returnedId = 0;
-            ushort status = reader.a();
+            ushort status = reader.ReadUInt16();
 
             if (status != 4)
             {
                 ThrowSessionError(status, ResourceStrings2.Localize("Error while attempting to close session"));
             }
 
-            if ((returnedId = reader.a()) != sessionId)
+            if ((returnedId = reader.ReadUInt16()) != sessionId)
             {
                 ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on session close, expected: {0}, received: {1}"), sessionId, returnedId);
             }
         }
 
-        internal D CallSession(ushort sessionId, byte[] data)
+        internal ByteStreamReader CallSession(ushort sessionId, byte[] data)
         {
-            using (d request = new d())
+            using (ByteStreamWriter request = new ByteStreamWriter())
             {
-                request.A((ushort)3);
-                request.A(sessionId);
-                request.A((uint)data.Length);
-                request.a(data);
+                request.Write((ushort)3);
+                request.Write(sessionId);
+                request.Write((uint)data.Length);
+                request.Write(data);
 
-                InvokeNative(request.a());
+                InvokeNative(request.ToArray());
             }
 
             var header = new byte[ResponseHeaderSize];
             Marshal.Copy(buffer, header, 0, header.Length);
 
-            D reader = new D(header);
-            ushort status = reader.a();
+            ByteStreamReader reader = new ByteStreamReader(header);
+            ushort status = reader.ReadUInt16();
 
             ushort returnedId = 0;
-            if ((returnedId = reader.a()) != sessionId)
+            if ((returnedId = reader.ReadUInt16()) != sessionId)
             {
                 ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on call, expected: {0}, received: {1}"), sessionId, returnedId);
             }
 
             if (status == 4)
             {
-                var result = new byte[reader.A()];
+                var result = new byte[reader.ReadUInt32()];
                 Marshal.Copy(new IntPtr(buffer.ToInt64() + 8), result, 0, result.Length);
 
-                reader = new D(result);
+                reader = new ByteStreamReader(result);
             }
             else if (status != 6)
             {
@@ -148,28 +148,28 @@ namespace App.Licensing.Core
             }
             else
             {
-                ushort collectId = reader.a();
-                uint requiredSize = reader.A();
+                ushort collectId = reader.ReadUInt16();
+                uint requiredSize = reader.ReadUInt32();
 
                 Marshal.FreeHGlobal(buffer);
                 bufferSize = (int)(requiredSize + 1023) / 1024 * 1024;
                 buffer = Marshal.AllocHGlobal(bufferSize);
 
-                using (d collect = new d())
+                using (ByteStreamWriter collect = new ByteStreamWriter())
                 {
-                    collect.A((ushort)5);
-                    collect.A(sessionId);
-                    collect.A(collectId);
+                    collect.Write((ushort)5);
+                    collect.Write(sessionId);
+                    collect.Write(collectId);
 
-                    InvokeNative(collect.a());
+                    InvokeNative(collect.ToArray());
                 }
 
                 Marshal.Copy(buffer, header, 0, header.Length);
-                reader = new D(header);
-                status = reader.a();
+                reader = new ByteStreamReader(header);
+                status = reader.ReadUInt16();
 
                 returnedId = 0;
-                if ((returnedId = reader.a()) != sessionId)
+                if ((returnedId = reader.ReadUInt16()) != sessionId)
                 {
                     ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on collect, expected: {0}, received: {1}"), sessionId, returnedId);
                 }
@@ -179,10 +179,10 @@ namespace App.Licensing.Core
                     ThrowSessionError(status, ResourceStrings2.Localize("Error while attempting call"));
                 }
 
-                var collected = new byte[reader.A()];
+                var collected = new byte[reader.ReadUInt32()];
                 Marshal.Copy(new IntPtr(buffer.ToInt64() + 8), collected, 0, collected.Length);
 
-                reader = new D(collected);
+                reader = new ByteStreamReader(collected);
             }
 
             return reader;
@@ -203,10 +203,10 @@ namespace App.Licensing.Core
                 var data = new byte[32];
                 Marshal.Copy(new IntPtr(buffer.ToInt64() + 2), data, 0, data.Length);
 
-                D reader = new D(data);
+                ByteStreamReader reader = new ByteStreamReader(data);
 
-                ushort sessionId = reader.a();
-                ushort errorId = reader.a();
+                ushort sessionId = reader.ReadUInt16();
+                ushort errorId = reader.ReadUInt16();
 
                 message.Append(string.Format(ResourceStrings2.Localize(", SID={0}, EID={1}"), sessionId, errorId));
 
@@ -218,21 +218,21 @@ namespace App.Licensing.Core
                         switch (category)
                         {
                             case CategoryShort.One:
-                                uint versionToken = reader.A();
-                                ushort currentVersion = reader.a();
+                                uint versionToken = reader.ReadUInt32();
+                                ushort currentVersion = reader.ReadUInt16();
                                 message.Append(string.Format(ResourceStrings2.Localize(", Token=x'{0:x}', Current Version={1}"), versionToken, currentVersion));
                                 description = ResourceStrings2.Localize("Unsupported protocol version");
                                 prefix = incompatibleLibraryText;
                                 break;
                             case CategoryShort.Two:
-                                uint typeToken = reader.A();
+                                uint typeToken = reader.ReadUInt32();
                                 message.Append(string.Format(ResourceStrings2.Localize(", Token=x'{0:x}'"), typeToken));
                                 description = ResourceStrings2.Localize("Unsupported session type");
                                 prefix = incompatibleLibraryText;
                                 break;
                             case CategoryShort.Three:
-                                uint optionsToken = reader.A();
-                                uint optionsLength = reader.A();
+                                uint optionsToken = reader.ReadUInt32();
+                                uint optionsLength = reader.ReadUInt32();
 
                                 if (optionsLength > 0)
                                 {
@@ -257,7 +257,7 @@ namespace App.Licensing.Core
                                 prefix = InternalErrorText;
 
                                 // Get additional error details.
-                                uint failureLength = reader.A();
+                                uint failureLength = reader.ReadUInt32();
 
                                 if (failureLength > 0)
                                 {
@@ -272,7 +272,7 @@ namespace App.Licensing.Core
                                 detail = ResourceStrings2.Localize("Tamper detected");
 
                                 // Get tamper value from message.
-                                uint tamperLength = reader.A();
+                                uint tamperLength = reader.ReadUInt32();
 
                                 if (tamperLength > 0)
                                 {

@@ -5,16 +5,16 @@ namespace App.Licensing.Core
 {
     internal sealed class TlvReader : IDisposable
     {
-        private D stream;
+        private ByteStreamReader stream;
 
         private void ExpectHeader(ResultCode type, uint length)
         {
-            if (stream.a() != (ushort)type)
+            if (stream.ReadUInt16() != (ushort)type)
             {
                 throw new TLVException(string.Format(ResourceStrings2.Localize("Unexpected type found on read: expected {0}."), (ushort)type));
             }
 
-            if (stream.A() != length)
+            if (stream.ReadUInt32() != length)
             {
                 throw new TLVException(string.Format(ResourceStrings2.Localize("Unexpected length for given type {0} found on read."), (ushort)type));
             }
@@ -27,10 +27,10 @@ namespace App.Licensing.Core
 
         internal TlvReader(byte[] data)
         {
-            stream = new D(data);
+            stream = new ByteStreamReader(data);
         }
 
-        internal TlvReader(D reader)
+        internal TlvReader(ByteStreamReader reader)
         {
             // Take ownership of the reader.
             stream = reader;
@@ -39,47 +39,47 @@ namespace App.Licensing.Core
         internal uint ReadUInt32()
         {
             ExpectHeader(ResultCode.Four, 4);
-            return stream.A();
+            return stream.ReadUInt32();
         }
 
         internal ushort ReadUInt16()
         {
             ExpectHeader(ResultCode.Two, 2);
-            return stream.a();
+            return stream.ReadUInt16();
         }
 
         internal byte ReadByte()
         {
             ExpectHeader(ResultCode.Zero, 1);
-            return stream.B();
+            return stream.ReadByte();
         }
 
         internal int ReadInt32()
         {
             ExpectHeader(ResultCode.Five, 4);
-            return stream.b();
+            return stream.ReadInt32();
         }
 
         internal short ReadInt16()
         {
             ExpectHeader(ResultCode.Three, 2);
-            return stream.C();
+            return stream.ReadInt16();
         }
 
         internal sbyte ReadSByte()
         {
             ExpectHeader(ResultCode.One, 1);
-            return stream.c();
+            return stream.ReadSByte();
         }
 
         internal string ReadString()
         {
-            if (stream.a() != (ushort)ResultCode.Thirty)
+            if (stream.ReadUInt16() != (ushort)ResultCode.Thirty)
             {
                 throw new TLVException(ResourceStrings2.Localize("Unexpected type found on read of string data."));
             }
 
-            uint length = stream.A();
+            uint length = stream.ReadUInt32();
 
             if (length == 0)
             {
@@ -87,7 +87,7 @@ namespace App.Licensing.Core
             }
 
             byte[] data;
-            stream.A(out data, length);
+            stream.ReadBytes(out data, length);
 
             byte[] unicode = System.Text.Encoding.Convert(System.Text.Encoding.UTF8, System.Text.Encoding.Unicode, data);
             return System.Text.Encoding.Unicode.GetString(unicode, 0, unicode.Length).TrimEnd(NullTerminator);
@@ -95,26 +95,26 @@ namespace App.Licensing.Core
 
         internal byte[] ReadBytes()
         {
-            if (stream.a() != (ushort)ResultCode.Twenty)
+            if (stream.ReadUInt16() != (ushort)ResultCode.Twenty)
             {
                 throw new TLVException(ResourceStrings2.Localize("Unexpected type found on read of byte data."));
             }
 
-            uint length = stream.A();
+            uint length = stream.ReadUInt32();
 
             byte[] data;
-            stream.A(out data, length);
+            stream.ReadBytes(out data, length);
             return data;
         }
 
-        internal long ReadLong()
+        internal long GetPosition()
         {
-            return stream.pi();
+            return stream.GetPosition();
         }
 
-        internal long ReadLongAlt()
+        internal long GetLength()
         {
-            return stream.d();
+            return stream.GetLength();
         }
 
         /// <summary>

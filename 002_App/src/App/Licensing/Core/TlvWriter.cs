@@ -5,21 +5,21 @@ namespace App.Licensing.Core
 {
     internal sealed class TlvWriter : IDisposable
     {
-        private d stream;
+        private ByteStreamWriter stream;
         private static readonly byte[] NullTerminator = new byte[1];
 
         internal TlvWriter()
         {
-            stream = new d();
+            stream = new ByteStreamWriter();
         }
 
         internal TlvWriter(MemoryStream memory)
         {
             // Take ownership of the stream.
-            stream = new d(memory);
+            stream = new ByteStreamWriter(memory);
         }
 
-        internal TlvWriter(d writer)
+        internal TlvWriter(ByteStreamWriter writer)
         {
             // Take ownership of the writer.
             stream = writer;
@@ -27,69 +27,69 @@ namespace App.Licensing.Core
 
         internal void WriteUInt32(uint value)
         {
-            stream.A((ushort)4);
-            stream.A(4u);
-            stream.A(value);
+            stream.Write((ushort)4);
+            stream.Write(4u);
+            stream.Write(value);
         }
 
         internal void WriteUInt16(ushort value)
         {
-            stream.A((ushort)2);
-            stream.A(2u);
-            stream.A(value);
+            stream.Write((ushort)2);
+            stream.Write(2u);
+            stream.Write(value);
         }
 
         internal void WriteByte(byte value)
         {
-            stream.A((ushort)0);
-            stream.A(1u);
-            stream.A(value);
+            stream.Write((ushort)0);
+            stream.Write(1u);
+            stream.Write(value);
         }
 
         internal void WriteInt32(int value)
         {
-            stream.A((ushort)5);
-            stream.A(4u);
-            stream.A(value);
+            stream.Write((ushort)5);
+            stream.Write(4u);
+            stream.Write(value);
         }
 
         internal void WriteInt16(short value)
         {
-            stream.A((ushort)3);
-            stream.A(2u);
-            stream.A(value);
+            stream.Write((ushort)3);
+            stream.Write(2u);
+            stream.Write(value);
         }
 
         internal void WriteSByte(sbyte value)
         {
-            stream.A((ushort)1);
-            stream.A(1u);
-            stream.A(value);
+            stream.Write((ushort)1);
+            stream.Write(1u);
+            stream.Write(value);
         }
 
         internal void WriteString(string value)
         {
-            stream.A((ushort)30);
+            stream.Write((ushort)30);
 
             if (value == null)
             {
-                stream.A(0u);
+                stream.Write(0u);
                 return;
             }
 
             if (value == string.Empty)
             {
-                stream.A(1u);
-                stream.a(NullTerminator);
+                stream.Write(1u);
+                stream.Write(NullTerminator);
                 return;
             }
 
             // Convert from Unicode (UTF-16) to UTF-8 encoding.
             byte[] utf8 = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.UTF8, System.Text.Encoding.Unicode.GetBytes(value));
 
-            stream.A((uint)(utf8.Length + 1));
-            stream.a(utf8);
-            stream.a(NullTerminator);
+            stream.Write((uint)(utf8.Length + 1));
+            stream.Write(utf8);
+            stream.Write(NullTerminator);
         }
 
         internal void WriteStream(MemoryStream memory)
@@ -99,26 +99,26 @@ namespace App.Licensing.Core
 
         internal void WriteBytes(byte[] value)
         {
-            stream.A((ushort)20);
+            stream.Write((ushort)20);
 
             if (value == null)
             {
-                stream.A(0u);
+                stream.Write(0u);
                 return;
             }
 
-            stream.A((uint)value.Length);
-            stream.a(value);
+            stream.Write((uint)value.Length);
+            stream.Write(value);
         }
 
         internal long GetPosition()
         {
-            return stream.A();
+            return stream.GetPosition();
         }
 
         internal byte[] ToArray()
         {
-            return stream.a();
+            return stream.ToArray();
         }
 
         /// <summary>
