@@ -54,7 +54,7 @@ namespace LicenseSources
 
       public void ActivateFromBytes(byte[] pData)
       {
-         using (LicenseResponse eData = new LicenseResponse(((LicenseContextBase)this).GetContext(), (global::App.Licensing.TransportHandle)(object)((LicenseContextBase)this).GetContext().GetTransport().e(), pData))
+         using (LicenseResponse eData = new LicenseResponse(((LicenseContextBase)this).GetContext(), (global::App.Licensing.TransportHandle)((LicenseContextBase)this).GetContext().GetTransport().GetHandle(), pData))
          {
             ActivateFromRequest(eData);
          }
@@ -67,7 +67,7 @@ namespace LicenseSources
          // reset below must run as one step.
          lock (GetRawValue())
          {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(((LicenseContextBase)this).GetContext().GetHostContext().GetHandle(), ((LicenseContextBase)this).GetContext().GetTransport().e(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(((LicenseContextBase)this).GetContext().GetHostContext().GetHandle(), ((LicenseContextBase)this).GetContext().GetTransport().GetHandle(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
             // Setting true then false clears the cached host id and expiry, then leaves the source
             // valid so the next getter queries again.
             SetIsInvalidated(true);    // state not yet valid

@@ -35,11 +35,11 @@ namespace LicenseSources
       // Note that the command data is NOT copied.
       if (!isReleased)
       {
-        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().e(), pData1, GetDispatcher().GetErrorReport()); }), this);
+        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().GetHandle(), pData1, GetDispatcher().GetErrorReport()); }), this);
       }
       else
       {
-        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().c(out handle, GetServices().e(), pData1, GetDispatcher().GetErrorReport()); }), this);
+        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().c(out handle, GetServices().GetHandle(), pData1, GetDispatcher().GetErrorReport()); }), this);
       }
     }
   }

@@ -185,11 +185,11 @@ namespace LicenseSources
          if (!isReleased)
          {
             // The licenseServerInstance value is passed to the native call as its Int32 value.
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(out handle, GetServices().e(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(out handle, GetServices().GetHandle(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
          }
          else
          {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().a(out handle, GetServices().e(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().a(out handle, GetServices().GetHandle(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
          }
       }
    }

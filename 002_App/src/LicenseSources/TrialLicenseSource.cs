@@ -42,11 +42,11 @@ namespace LicenseSources
 		{
         if (!releaseAll)
         {
-          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().a(out handle, GetServices().e(), GetDispatcher().GetErrorReport()); }), this);
+          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().a(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
         }
         else
         {
-          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().e(), GetDispatcher().GetErrorReport()); }), this);
+          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
         }
 		}
 	}

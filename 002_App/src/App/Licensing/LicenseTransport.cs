@@ -13,8 +13,6 @@ namespace App.Licensing
         {
             SetHandle(new TransportHandle(context, identity));
         }
-
-        internal TransportHandle e() => (TransportHandle)GetHandle();
     }
 
     /// <summary>

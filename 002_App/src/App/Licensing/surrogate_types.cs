@@ -997,11 +997,11 @@ namespace LicenseSources
 			
 			internal bool TryLoadBuffer()
 			{
-				return Owner.GetStore().A(out Owner.handle, Owner.GetServices().e(), Buffer, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().A(out Owner.handle, Owner.GetServices().GetHandle(), Buffer, Owner.GetDispatcher().GetErrorReport());
 			}
 			internal bool TryAcquireBuffer()
 			{
-				return Owner.GetStore().a(out Owner.handle, Owner.GetServices().e(), Buffer, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().a(out Owner.handle, Owner.GetServices().GetHandle(), Buffer, Owner.GetDispatcher().GetErrorReport());
 			}
 		
 		}
@@ -1077,12 +1077,12 @@ namespace LicenseSources
 			
 			internal bool TryLoadCertificate()
 			{
-				return Owner.GetStore().A(out Owner.handle, Owner.GetServices().e(), Certificate, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().A(out Owner.handle, Owner.GetServices().GetHandle(), Certificate, Owner.GetDispatcher().GetErrorReport());
 			}
 			
 			internal bool TryAcquireCertificate()
 			{
-				return Owner.GetStore().a(out Owner.handle, Owner.GetServices().e(), Certificate, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().a(out Owner.handle, Owner.GetServices().GetHandle(), Certificate, Owner.GetDispatcher().GetErrorReport());
 			}
 		
 		}

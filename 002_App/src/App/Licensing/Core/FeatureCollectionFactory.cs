@@ -140,7 +140,7 @@ internal static class FeatureCollectionFactory
 			case MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_CAPABILITY_RESPONSE:
 			case MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_SERVED_CAPABILITY_RESPONSE:
 			{
-				using LicenseResponse response = new LicenseResponse(context, (TransportHandle)context.GetTransport().e(), buffer);
+				using LicenseResponse response = new LicenseResponse(context, (TransportHandle)context.GetTransport().GetHandle(), buffer);
 				// A response without features still yields an empty collection, so callers never
 				// see null.
 				return response.FeatureCollection ?? new FeatureList(new List<IFeature>());
