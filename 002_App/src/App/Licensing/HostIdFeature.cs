@@ -16,7 +16,7 @@ internal sealed class HostIdFeature : LicenseContextBase
 
 	private void CreateHandle(HostIdEnum hostIdType, string hostIdValue)
 	{
-		SetHandle(new P(base.GetContext(), hostIdType, hostIdValue));
+		SetHandle(new HostIdHandle(base.GetContext(), hostIdType, hostIdValue));
 	}
 
 	protected override void DisposeCore(bool disposing)

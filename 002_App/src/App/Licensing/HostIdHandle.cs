@@ -7,9 +7,9 @@ namespace App.Licensing
     /// <summary>
     /// Owns a native host-id object made from a type and a value (op 158), freed by op 157.
     /// </summary>
-    internal sealed class P : SafeContextHandle
+    internal sealed class HostIdHandle : SafeContextHandle
     {
-        internal P(IProductContext context, HostIdEnum hostIdType, string hostIdValue) : base(context)
+        internal HostIdHandle(IProductContext context, HostIdEnum hostIdType, string hostIdValue) : base(context)
         {
             GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => GetStore().TryOp158Handle(out handle, (int)hostIdType, hostIdValue, (IntPtr)GetDispatcher().GetErrorReport())), this);
         }
