@@ -877,13 +877,13 @@ namespace LicenseClient
             LicenseSource source;
             if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
-                return context.GetHostContext().GetExpirationTime(source);
+                return context.GetHostContext().GetLastServerUpdate(source);
             }
             ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
             source = serverSource;
             using (serverSource)
             {
-                return context.GetHostContext().GetExpirationTime(source);
+                return context.GetHostContext().GetLastServerUpdate(source);
             }
         }
 
@@ -905,13 +905,13 @@ namespace LicenseClient
             LicenseSource source;
             if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
-                return context.GetHostContext().GetRelativeExpiry(source);
+                return context.GetHostContext().GetNextServerUpdate(source);
             }
             ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
             source = serverSource;
             using (serverSource)
             {
-                return context.GetHostContext().GetRelativeExpiry(source);
+                return context.GetHostContext().GetNextServerUpdate(source);
             }
         }
 
@@ -1060,7 +1060,7 @@ namespace LicenseClient
         {
             get
             {
-                return context.GetHostContext().GetServices();
+                return context.GetHostContext().GetUuid();
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace LicenseClient
                 throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "GetServerInstanceUuid"));
             }
 
-            return context.GetHostContext().RequestServerResponse(serverInstance);
+            return context.GetHostContext().GetServerInstanceUuid(serverInstance);
         }
 
         /// <summary>

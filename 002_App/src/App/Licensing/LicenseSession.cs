@@ -16,7 +16,7 @@ namespace App.Licensing
             this.activationChannel = new ActivationChannel();
             this.identity = new LicenseTransport(this, identityData);
             this.publisher = new Storage.LicenseManager(this);
-            this.publisher.GetConfiguration();
+            this.publisher.EnsureServicesApplied();
             this.privateDataLock = new object();
             this.privateDataStore = null;
             this.licenseManager = new global::LicenseClient.LicenseManager(this);

@@ -102,7 +102,7 @@ namespace App.Licensing.Storage {
         /// The services are applied once per instance; the flag is set only after Invoke returns,
         /// so a call that throws leaves it clear and a later call tries again.
         /// </summary>
-        internal void GetConfiguration() { if (!this.processed) {     base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyServices), this);  this.processed = true; } }
+        internal void EnsureServicesApplied() { if (!this.processed) {     base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyServices), this);  this.processed = true; } }
         internal ExpirationValidator GetLicenseContext() { return validator; }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace App.Licensing.Storage {
         internal void ProcessTrustedStorage() { LicenseSource ts; if ((ts = base.GetLicenseContext().FindSource(LicenseSourceOption.TrustedStorage)) != null) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyIdentity), this); } } }
         internal void StoreRecord(ServerLicenseSource fp) { lock (fp.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().g((IntPtr)this.GetHandle(), (IntPtr)fp.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         
-        internal byte[] RequestServerResponse(LicenseServerInstance instance) {
+        internal byte[] GetServerInstanceUuid(LicenseServerInstance instance) {
             byte[] buffer = null;
             // Both a failed call and an empty buffer give null, so callers cannot tell "no
             // response" apart from an error that the dispatcher did not throw.
@@ -140,34 +140,29 @@ namespace App.Licensing.Storage {
         /// Here the native seconds are counted back from now, so the result lies in the past.
         /// Convert.ToInt32 throws when the value is above int.MaxValue, roughly 68 years.
         /// </summary>
-        internal DateTime GetExpirationTime(LicenseSource ts) { uint seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now; TimeSpan diff = new TimeSpan(0, 0, System.Convert.ToInt32(seconds)); return now.Subtract(diff); }
+        internal DateTime GetLastServerUpdate(LicenseSource ts) { uint seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now; TimeSpan diff = new TimeSpan(0, 0, System.Convert.ToInt32(seconds)); return now.Subtract(diff); }
         /// <summary>
         /// A signed offset: 0 or more moves forward from now, a negative value moves back, e.g. -60
         /// gives one minute ago.
         /// </summary>
-        internal DateTime GetRelativeExpiry(LicenseSource ts) { int seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now;  if (seconds >= 0) return now.AddSeconds(seconds);
+        internal DateTime GetNextServerUpdate(LicenseSource ts) { int seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now;  if (seconds >= 0) return now.AddSeconds(seconds);
                                                                                                                                                          TimeSpan diff = new TimeSpan(0, 0, System.Math.Abs(seconds)); return now.Subtract(diff); }
 
-        internal byte[] GetServices() {
+        internal byte[] GetUuid() {
             byte[] buffer = null;
             if (base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), out buffer, (IntPtr)base.GetDispatcher().GetErrorReport())), this)) return (buffer != null && buffer.Length > 0) ? buffer : null;
             return null;
         }
    
-        internal String GetDispatcher() { return base.GetDispatcher().Invoke(new ErrorDispatcher.StringCall(this.ReadIdentifier), this); }
-        internal void SetIdentifier(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().a((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
-        internal String ThrowIfDisposed() { return base.GetDispatcher().Invoke(new ErrorDispatcher.StringCall(this.ReadAlias), this); }
-        internal void SetAlias(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
-
-        internal String GetHostName() { return this.GetDispatcher(); }
-        internal void SetHostName(String s) { this.SetIdentifier(s); }
-        internal String GetHostType() { return this.ThrowIfDisposed(); }
-        internal void SetHostType(String s) { this.SetAlias(s); }
+        internal String GetHostName() { return base.GetDispatcher().Invoke(new ErrorDispatcher.StringCall(this.ReadHostName), this); }
+        internal void SetHostName(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().a((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
+        internal String GetHostType() { return base.GetDispatcher().Invoke(new ErrorDispatcher.StringCall(this.ReadHostType), this); }
+        internal void SetHostType(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
 
         private bool ApplyServices() { return this.GetStore().F((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
         private bool ApplyIdentity() { return this.GetStore().G((IntPtr)this.GetHandle(), (IntPtr)base.GetContext().GetIdentity().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
-        private String ReadIdentifier() { return this.GetStore().J((IntPtr)this.GetHandle()); }
-        private String ReadAlias() { return this.GetStore().j((IntPtr)this.GetHandle()); }
+        private String ReadHostName() { return this.GetStore().J((IntPtr)this.GetHandle()); }
+        private String ReadHostType() { return this.GetStore().j((IntPtr)this.GetHandle()); }
     }
 
     internal sealed class SessionHandle : SafeContextHandle {
