@@ -52,7 +52,6 @@ namespace App.Licensing.Storage {
         public uint Count { get { uint count = 0;
                                   foreach (byte[] item in this) { count++; }
                                   return count; } } 
-        internal void GetConfiguration() { Dispose(); }
 
 #region IEnumerable Members
         /// <summary>
