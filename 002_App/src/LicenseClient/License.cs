@@ -77,13 +77,13 @@ namespace LicenseClient
 
 		// Returns the number of seats (licensed instances) associated with the license.
 		[System.Runtime.CompilerServices.SpecialName]
-      public Int64 Count { get { return ((MeteredLicenseHandle)(object)GetHandle()).GetDispatcher(); }  }
+      public Int64 Count { get { return ((MeteredLicenseHandle)GetHandle()).GetCount(); }  }
 
       [System.Runtime.CompilerServices.SpecialName]
-      public Boolean IsMetered { get { return ((MeteredLicenseHandle)(object)GetHandle()).GetServices(); } }
+      public Boolean IsMetered { get { return ((MeteredLicenseHandle)GetHandle()).IsMetered(); } }
 
       [System.Runtime.CompilerServices.SpecialName]
-      public Boolean IsMeteredReusable { get { return ((MeteredLicenseHandle)(object)GetHandle()).GetEngine(); } }
+      public Boolean IsMeteredReusable { get { return ((MeteredLicenseHandle)GetHandle()).IsReusable(); } }
 
 		// Returns the version of the license.
 		[System.Runtime.CompilerServices.SpecialName]
@@ -137,12 +137,12 @@ namespace LicenseClient
 			{
              // There is an undo interval only for metered, non-reusable licenses; every other kind
              // gives null.
-             if (!((MeteredLicenseHandle)(object)GetHandle()).GetServices() || ((MeteredLicenseHandle)(object)GetHandle()).GetEngine())
+             if (!((MeteredLicenseHandle)GetHandle()).IsMetered() || ((MeteredLicenseHandle)GetHandle()).IsReusable())
              {
 					return null;
 				}
 
-             UInt32 consumptionInterval = ((MeteredLicenseHandle)(object)GetHandle()).GetContext();
+             UInt32 consumptionInterval = ((MeteredLicenseHandle)GetHandle()).GetUndoInterval();
 
 				// A zero interval means no undo window, so null is returned rather than a zero
 				// TimeSpan.
@@ -171,7 +171,7 @@ namespace LicenseClient
 
             // The remaining seconds are converted with the same tick factor; this is read only
             // when an undo interval exists.
-            return new TimeSpan(((MeteredLicenseHandle)(object)this.GetHandle()).GetStore() * 10000000L);
+            return new TimeSpan(((MeteredLicenseHandle)this.GetHandle()).GetUndoIntervalRemaining() * 10000000L);
          }
       }
 
@@ -207,7 +207,7 @@ namespace LicenseClient
 
              // A metered, non-reusable license can be returned only while its undo window is open:
              // a nonzero interval and nonzero time remaining.
-             if (((MeteredLicenseHandle)(object)GetHandle()).GetContext() == 0 || ((MeteredLicenseHandle)(object)GetHandle()).GetStore() == 0) 
+             if (((MeteredLicenseHandle)GetHandle()).GetUndoInterval() == 0 || ((MeteredLicenseHandle)GetHandle()).GetUndoIntervalRemaining() == 0) 
              {
              // there isn't a time period, or the time period has elapsed
                 return false;
@@ -248,7 +248,7 @@ namespace LicenseClient
 
 			lock (s_returnMonitor)
 			{
-             if (!IsHandleInvalid() && ((MeteredLicenseHandle)(object)GetHandle()).GetLicenseContext())
+             if (!IsHandleInvalid() && ((MeteredLicenseHandle)GetHandle()).ReturnLicense())
 				{
                // A successful return disposes the native handle, and the license is then removed
                // from the context settings.
@@ -278,7 +278,7 @@ namespace LicenseClient
 
          lock (s_returnMonitor)
          {
-            if (!IsHandleInvalid() && ((MeteredLicenseHandle)(object)GetHandle()).ReleaseHandle2())
+            if (!IsHandleInvalid() && ((MeteredLicenseHandle)GetHandle()).ReleaseLicense())
             {
                base.GetContext().GetSettings().RemoveLicense(this);
                return true;
@@ -299,7 +299,7 @@ namespace LicenseClient
             {
                if (IsHandleInvalid() == false)
                {
-                  ((MeteredLicenseHandle)(object)GetHandle()).Release();
+                  ((MeteredLicenseHandle)GetHandle()).Release();
                }
             }
          }

@@ -23,37 +23,37 @@ namespace App.Licensing
 		}
 
       [System.Runtime.CompilerServices.SpecialName]
-      internal Int64 GetDispatcher()
+      internal Int64 GetCount()
       {
          return base.GetDispatcher().Invoke(new ErrorDispatcher.IntCall(QueryCount), null);
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      internal Boolean GetServices()
+      internal Boolean IsMetered()
       {
          return base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(QueryIsMetered), null);
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      internal Boolean GetEngine()
+      internal Boolean IsReusable()
       {
          return base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(QueryIsReusable), null);
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      internal UInt32 GetContext()
+      internal UInt32 GetUndoInterval()
       {
          return base.GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(QueryUndoInterval), null);
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      internal UInt32 GetStore()
+      internal UInt32 GetUndoIntervalRemaining()
       {
          UInt32 ru = 0;
 
          // Time remaining in the undo window, in seconds; the value stays 0 if the store call
          // fails.
-         base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return ((SafeContextHandle)this).GetStore().F(handle, out ru, ((SafeContextHandle)this).GetDispatcher().GetErrorReport()); }), this);
+         base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().F(handle, out ru, GetDispatcher().GetErrorReport()); }), this);
 
          return ru;
       }
@@ -68,23 +68,23 @@ namespace App.Licensing
       {
          base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() =>
             { 
-               ((SafeContextHandle)this).GetStore().ValidateCount(count);
+               GetStore().ValidateCount(count);
 
                // Count is truncated to int for the native call; a null or empty version or vendor
                // string is sent as String.Empty.
-               return ((SafeContextHandle)this).GetStore().A(((SafeContextHandle)this).GetEngine().GetHandle(), out handle, ((SafeContextHandle)this).GetLicenseContext().GetHandle(), name, expDate, (int)count,
+               return GetStore().A(GetEngine().GetHandle(), out handle, GetLicenseContext().GetHandle(), name, expDate, (int)count,
                   String.IsNullOrEmpty(versionModel) ? String.Empty : versionModel,
                   String.IsNullOrEmpty(vendorString) ? String.Empty : vendorString, 
-                  ((SafeContextHandle)this).GetDispatcher().GetErrorReport()); 
+                  GetDispatcher().GetErrorReport()); 
             }), this);
       }
 
-      internal Boolean GetLicenseContext()
+      internal Boolean ReturnLicense()
       {
          return base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(ReturnHandle), this);
       }
 
-      internal Boolean ReleaseHandle2()
+      internal Boolean ReleaseLicense()
       {
          return base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(ReleaseHandleCore), this);
       }
@@ -107,27 +107,27 @@ namespace App.Licensing
       
 		Int32 QueryCount()
 		{
-			return ((SafeContextHandle)this).GetStore().m(handle);
+			return GetStore().m(handle);
 		}
 
 		Boolean QueryIsMetered()
 		{
-			return ((SafeContextHandle)this).GetStore().ai(handle);
+			return GetStore().ai(handle);
 		}
 
 		Boolean QueryIsReusable()
 		{
-			return ((SafeContextHandle)this).GetStore().aI(handle);
+			return GetStore().aI(handle);
 		}
 
 		UInt32 QueryUndoInterval()
 		{
-			return ((SafeContextHandle)this).GetStore().aj(handle);
+			return GetStore().aj(handle);
 		}
 
 		Boolean QueryIsStale()
 		{
-			return ((SafeContextHandle)this).GetStore().aK(handle);
+			return GetStore().aK(handle);
 		}
 
 		Boolean ReturnHandle()
@@ -136,13 +136,13 @@ namespace App.Licensing
 
          // A count greater than DefaultCount (1) uses the multi-seat return call; one seat or
          // fewer uses the single return call.
-         if (this.GetDispatcher() > global::LicenseClient.License.DefaultCount)
+         if (this.GetCount() > global::LicenseClient.License.DefaultCount)
          {
-            retval = ((SafeContextHandle)this).GetStore().a(((SafeContextHandle)this).GetEngine().GetHandle(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
+            retval = GetStore().a(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
          }
          else
          {
-            retval = ((SafeContextHandle)this).GetStore().A(((SafeContextHandle)this).GetEngine().GetHandle(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
+            retval = GetStore().A(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
          }
 
 			// The handle is disposed only after a successful return; a failed return keeps it for
@@ -156,7 +156,7 @@ namespace App.Licensing
 
 		Boolean ReleaseHandleCore()
 		{
-			Boolean retval = ((SafeContextHandle)this).GetStore().c(((SafeContextHandle)this).GetEngine().GetHandle(), ref handle, ((SafeContextHandle)this).GetDispatcher().GetErrorReport());
+			Boolean retval = GetStore().c(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
 
 			// As with return, the handle is disposed only when the release succeeds.
 			if (retval)
