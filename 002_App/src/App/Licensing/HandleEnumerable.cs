@@ -21,7 +21,7 @@ internal sealed class HandleEnumerable : LicenseContextBase, IEnumerable<IntPtr>
 		base.DisposeCore(disposing);
 	}
 
-	internal uint GetContext()
+	internal uint GetCount()
 	{
 		uint count = 0u;
 		GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => GetStore().b((nint)GetHandle(), out count, (nint)GetDispatcher().GetErrorReport())), this);
@@ -43,7 +43,7 @@ internal sealed class HandleEnumerable : LicenseContextBase, IEnumerable<IntPtr>
 	public IEnumerator<IntPtr> GetEnumerator()
 	{
 		// The count is read once, when enumeration starts.
-		int count = (int)GetContext();
+		int count = (int)GetCount();
 		for (int index = 0; index < count; index++)
 		{
 			// Enumeration stops early at the first failed read or zero handle instead of throwing,

@@ -24,12 +24,12 @@ internal sealed class HostIdFeature : LicenseContextBase
 		base.DisposeCore(disposing);
 	}
 
-	internal string GetContext()
+	internal string GetHostIdValue()
 	{
 		return GetDispatcher().Invoke(new ErrorDispatcher.StringCall(ReadHostIdValue), this);
 	}
 
-	internal HostIdEnum GetConfiguration()
+	internal HostIdEnum GetHostIdType()
 	{
 		return (HostIdEnum)GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(ReadHostIdType), this);
 	}
