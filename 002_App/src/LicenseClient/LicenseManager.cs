@@ -1154,7 +1154,7 @@ namespace LicenseClient
             {
                 using (MachineInfo info = new MachineInfo(context))
                 {
-                    return info.GetLicenseContext();
+                    return info.GetVirtualMachineDetails();
                 }
             }
         }

@@ -44,7 +44,7 @@ namespace App.Licensing
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        internal new UInt32 GetContext()
+        internal UInt32 GetLength()
         {
             UInt32 length = 0;
 
@@ -98,14 +98,14 @@ namespace App.Licensing
         /// entries with other types or an empty key are dropped, and a repeated key makes Add
         /// throw.
         /// </summary>
-        internal new Dictionary<string, object> GetConfiguration()
+        internal Dictionary<string, object> ToDictionary()
         {
             var container = new Dictionary<string, object>();
 
-            if (GetContext() > 0)
+            if (GetLength() > 0)
             {
                 // The length is queried again on every pass, one native call per iteration.
-                for (uint i = 0; i < GetContext(); ++i)
+                for (uint i = 0; i < GetLength(); ++i)
                 {
                     var valueType = GetValueType(i);
                     var key = String.Empty;
@@ -137,7 +137,7 @@ namespace App.Licensing
             return container;
         }
 
-        internal new ReadOnlyDictionary GetLicenseContext() => new ReadOnlyDictionary(GetConfiguration());
+        internal ReadOnlyDictionary ToReadOnlyDictionary() => new ReadOnlyDictionary(ToDictionary());
 
         protected override void DisposeCore(bool disposing)
         {

@@ -25,24 +25,24 @@ namespace App.Licensing
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public new Boolean GetConfiguration()
+        public Boolean IsEnabled()
         {
-            return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(RightToCheckInputsInternal), this);
+            return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(IsEnabledInternal), this);
         }
 
         [System.Runtime.CompilerServices.SpecialName]
         public void SetEnabled(Boolean value)
         {
             // The native result is discarded; failure surfaces only through the dispatcher.
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return CapabilityOptionsInternal(value); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return SetEnabledInternal(value); }), this);
         }
 
-        private Boolean RightToCheckInputsInternal()
+        private Boolean IsEnabledInternal()
         {
             return GetStore().IsFeatureEnabled((IntPtr)GetHandle());
         }
 
-        private Boolean CapabilityOptionsInternal(Boolean value)
+        private Boolean SetEnabledInternal(Boolean value)
         {
             return GetStore().SetFeatureEnabled((IntPtr)GetHandle(), value, (IntPtr)GetDispatcher().GetErrorReport());
         }

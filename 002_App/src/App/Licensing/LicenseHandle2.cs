@@ -55,7 +55,7 @@ namespace App.Licensing
                 {
                     // Attaches the collected status entries to the exception before rethrowing,
                     // keeping the original stack.
-                    ex.SetStatusInformation(attribList.GetLicenseContext().ConvertAll(x => (IStatusInformation)x));
+                    ex.SetStatusInformation(attribList.GetStatuses().ConvertAll(x => (IStatusInformation)x));
                     throw;
                 }
             }

@@ -25,24 +25,24 @@ namespace App.Licensing
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public new Boolean GetConfiguration()
+        public Boolean IsEnabled()
         {
-            return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(PartialFulfillmentStatusInternal), this);
+            return GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(IsEnabledInternal), this);
         }
 
         [System.Runtime.CompilerServices.SpecialName]
         public void SetEnabled(Boolean value)
         {
             // The native result is discarded; failure surfaces only through the dispatcher.
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return RightsIdOptionsInternal(value); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return SetEnabledInternal(value); }), this);
         }
 
-        private Boolean PartialFulfillmentStatusInternal()
+        private Boolean IsEnabledInternal()
         {
             return GetStore().IsRightsIdEnabled((IntPtr)GetHandle());
         }
 
-        private Boolean RightsIdOptionsInternal(Boolean value)
+        private Boolean SetEnabledInternal(Boolean value)
         {
             return GetStore().SetRightsIdEnabled((IntPtr)GetHandle(), value, (IntPtr)GetDispatcher().GetErrorReport());
         }

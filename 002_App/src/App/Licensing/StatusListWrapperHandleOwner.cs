@@ -27,7 +27,7 @@ namespace App.Licensing
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        internal new UInt32 GetConfiguration()
+        internal UInt32 GetSize()
         {
             UInt32 size = 0;
 
@@ -37,11 +37,11 @@ namespace App.Licensing
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        internal new List<IResponseStatus> GetLicenseContext()
+        internal List<IResponseStatus> GetStatuses()
         {
             var statuses = new List<IResponseStatus>();
 
-            var statusCount = GetConfiguration();
+            var statusCount = GetSize();
 
             if (statusCount > 0)
             {

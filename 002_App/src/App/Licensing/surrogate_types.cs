@@ -828,7 +828,7 @@ namespace App.Licensing
 				{
 					using (DictionaryWrapper wrapper = new DictionaryWrapper(base.GetContext(), dictionaryHandle))
 					{
-						result = wrapper.GetLicenseContext();
+						result = wrapper.ToReadOnlyDictionary();
 					}
 				}
 			}

@@ -119,7 +119,7 @@ namespace App.Licensing.Responses
                 // the result outlives the native handle.
                 using (var dict = new DictionaryWrapper(GetContext(), dictionary))
                 {
-                    return dict.GetLicenseContext();
+                    return dict.ToReadOnlyDictionary();
                 }
             }
         }
@@ -136,7 +136,7 @@ namespace App.Licensing.Responses
 
                 using (var dict = new DictionaryWrapper(GetContext(), dictionary))
                 {
-                    return dict.GetLicenseContext();
+                    return dict.ToReadOnlyDictionary();
                 }
             }
         }

@@ -295,7 +295,7 @@ namespace App.Licensing.Storage {
                                                            // An invalid attribute handle gives an empty
                                                            // dictionary rather than null, so callers can
                                                            // enumerate without a null check.
-                                                           if (aa.IsInvalid) return new ReadOnlyDictionary(null); using (DictionaryWrapper ro_aa = new DictionaryWrapper(base.GetContext(), aa)) { return ro_aa.GetLicenseContext(); } } }
+                                                           if (aa.IsInvalid) return new ReadOnlyDictionary(null); using (DictionaryWrapper ro_aa = new DictionaryWrapper(base.GetContext(), aa)) { return ro_aa.ToReadOnlyDictionary(); } } }
         public MachineTypeEnum MachineType { get { return (MachineTypeEnum)(int)base.GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(this.ReadMachineType), this); } }
         public byte[] TemplateBuffer { get { return this.tb; } }
         private IntPtr GetFeaturesHandle() { return this.GetStore().aD((IntPtr)this.GetHandle()); }

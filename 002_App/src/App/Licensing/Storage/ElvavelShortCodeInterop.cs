@@ -90,7 +90,7 @@ namespace App.Licensing.Storage
         /// The native template id is unsigned and is cast to int. A value above int.MaxValue
         /// becomes negative.
         /// </summary>
-        public new int GetContext()
+        public int GetTemplateId()
         {
             uint dwTemplateId = 0x0;
             GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(delegate()
@@ -103,7 +103,7 @@ namespace App.Licensing.Storage
         /// <summary>
         /// Both a null buffer and an empty buffer are returned as null.
         /// </summary>
-        public new byte[] GetConfiguration()
+        public byte[] GetPublisherData()
         {
             byte[] buffer = null;
 

@@ -28,7 +28,7 @@ namespace App.Licensing.Storage
 
         #region Public Methods
 
-        public new MachineTypeEnum GetConfiguration()
+        public MachineTypeEnum GetMachineType()
         {
             return (MachineTypeEnum)GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(QueryMachineType), this);
         }
@@ -36,9 +36,9 @@ namespace App.Licensing.Storage
         /// <summary>
         /// Returns an empty dictionary unless the machine type is virtual.
         /// </summary>
-        public new ReadOnlyDictionary GetLicenseContext()
+        public ReadOnlyDictionary GetVirtualMachineDetails()
         {
-            if (GetConfiguration() == MachineTypeEnum.ELVAVEL_MACHINE_TYPE_VIRTUAL)
+            if (GetMachineType() == MachineTypeEnum.ELVAVEL_MACHINE_TYPE_VIRTUAL)
             {
                 return ReadVirtualMachineDetails();
             }
@@ -66,7 +66,7 @@ namespace App.Licensing.Storage
 
             using (DictionaryWrapper wrapper = new DictionaryWrapper(base.GetContext(), dictionaryHandle))
             {
-                return wrapper.GetLicenseContext();
+                return wrapper.ToReadOnlyDictionary();
             }
         }
 

@@ -12,8 +12,8 @@ namespace App.Licensing.Storage
 
         public ShortCodeResponseData(ResponseReader response)
         {
-            this.templateId = response.GetContext();
-            this.publisherData = response.GetConfiguration();
+            this.templateId = response.GetTemplateId();
+            this.publisherData = response.GetPublisherData();
         }
 
         public int GetTemplateId
