@@ -186,7 +186,7 @@ namespace LicenseClient
             GetLicenseList().ReturnAll();
             if (licenseSources != null)
             {
-                licenseSources.GetConfiguration();
+                licenseSources.Clear();
                 licenseSources.Dispose();
                 licenseSources = null;
             }

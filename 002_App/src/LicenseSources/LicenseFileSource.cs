@@ -49,12 +49,12 @@ namespace LicenseSources
          }
 
          // Note that the command data is NOT copied.
-         base.SetHandle(new OfflineActivation(((LicenseContextBase)this).GetContext(), pdata, isReleased));
+         base.SetHandle(new OfflineActivation(GetContext(), pdata, isReleased));
       }
 
       public void ActivateFromBytes(byte[] pData)
       {
-         using (LicenseResponse eData = new LicenseResponse(((LicenseContextBase)this).GetContext(), (global::App.Licensing.TransportHandle)((LicenseContextBase)this).GetContext().GetTransport().GetHandle(), pData))
+         using (LicenseResponse eData = new LicenseResponse(GetContext(), (global::App.Licensing.TransportHandle)GetContext().GetTransport().GetHandle(), pData))
          {
             ActivateFromRequest(eData);
          }
@@ -67,12 +67,12 @@ namespace LicenseSources
          // reset below must run as one step.
          lock (GetRawValue())
          {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(((LicenseContextBase)this).GetContext().GetHostContext().GetHandle(), ((LicenseContextBase)this).GetContext().GetTransport().GetHandle(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(GetContext().GetHostContext().GetHandle(), GetContext().GetTransport().GetHandle(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
             // Setting true then false clears the cached host id and expiry, then leaves the source
             // valid so the next getter queries again.
             SetIsInvalidated(true);    // state not yet valid
             SetIsInvalidated(false);
-            ((LicenseContextBase)this).GetContext().GetSettings().ReturnInvalidLicenses();  // remove the licenses
+            GetContext().GetSettings().ReturnInvalidLicenses();  // remove the licenses
          }
       }
 
@@ -140,7 +140,7 @@ namespace LicenseSources
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      public bool GetContext() { return isInvalidated; }
+      public bool IsInvalidated() { return isInvalidated; }
 
       [System.Runtime.CompilerServices.SpecialName]
       public void SetIsInvalidated(bool value)

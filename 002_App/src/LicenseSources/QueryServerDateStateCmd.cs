@@ -47,11 +47,11 @@ namespace LicenseSources
 
       void Initialize(LicenseServerInstance licenseServerInstance, bool isReleased)
       {
-         SetHandle(new ServerLicense(((LicenseContextBase)this).GetContext(), licenseServerInstance, isReleased));
+         SetHandle(new ServerLicense(GetContext(), licenseServerInstance, isReleased));
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      public UInt32 GetContext() { return QueryServerValue(); }
+      public UInt32 GetServerValue() { return QueryServerValue(); }
 
       UInt32 QueryServerValue()
       {
@@ -59,7 +59,7 @@ namespace LicenseSources
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      public String GetLicenseContext()
+      public String GetLicenseInstance()
       {
          String licenseInstance = String.Empty;
 
@@ -137,7 +137,7 @@ namespace LicenseSources
       }
 
       [System.Runtime.CompilerServices.SpecialName]
-      public Byte[] GetServices()
+      public Byte[] GetRawData()
       {
          Byte[] RawData = null;
 

@@ -55,7 +55,7 @@ namespace App.Licensing
 		/// Every source is disposed and the list is emptied under one lock, so no caller sees a
 		/// half-cleared list.
 		/// </summary>
-		internal void GetConfiguration()
+		internal void Clear()
 		{
 			lock (sources)
 			{
@@ -66,7 +66,7 @@ namespace App.Licensing
 				sources.Clear();
 			}
 		}
-		internal int GetLicenseContext()
+		internal int GetCount()
 		{
 			int count;
 			lock (sources)
@@ -455,7 +455,7 @@ namespace App.Licensing
 		{
 			foreach (LicenseSource current in sources)
 			{
-				if ((current is BufferLicenseSource && ((BufferLicenseSource)current).GetHostName() == name) || (current is CertificateLicenseSource && ((CertificateLicenseSource)current).GetContext() == name))
+				if ((current is BufferLicenseSource && ((BufferLicenseSource)current).GetHostName() == name) || (current is CertificateLicenseSource && ((CertificateLicenseSource)current).GetName() == name))
 				{
 					return current;
 				}
@@ -466,9 +466,9 @@ namespace App.Licensing
 		{
 			foreach (LicenseSource current in sources)
 			{
-				// Only file sources whose GetContext() is false are matched. Both the key and the
+				// Only file sources whose IsInvalidated() is false are matched. Both the key and the
 				// value of the host entry must equal the server id.
-				if (current is LicenseFileSource && !((LicenseFileSource)current).GetContext() && ((LicenseFileSource)current).GetHostEntry().Key == serverId.Key && ((LicenseFileSource)current).GetHostEntry().Value == serverId.Value)
+				if (current is LicenseFileSource && !((LicenseFileSource)current).IsInvalidated() && ((LicenseFileSource)current).GetHostEntry().Key == serverId.Key && ((LicenseFileSource)current).GetHostEntry().Value == serverId.Value)
 				{
 					return (LicenseFileSource)current;
 				}
@@ -1031,7 +1031,7 @@ namespace LicenseSources
 		protected override void InitializeSource(bool acquire)
 		{
 		}
-		public string GetContext()
+		public string GetName()
 		{
 			return this.name;
 		}
