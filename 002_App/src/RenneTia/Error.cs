@@ -39,7 +39,7 @@ namespace RenneTia
             // an empty message.
             if (Enum.IsDefined(typeof(ErrorCode), GetErrorCode()))
             {
-                return EnumDescriptions2.GetDescription((ErrorCode)GetErrorCode());
+                return EnumDescriptions.GetDescription((ErrorCode)GetErrorCode());
             }
             return string.Empty;
         }

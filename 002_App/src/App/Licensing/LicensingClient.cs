@@ -339,7 +339,7 @@ namespace App.Licensing
 
 		public string GetErrorDescription(ErrorCode code)
 		{
-			return EnumDescriptions2.GetDescription(code);
+			return EnumDescriptions.GetDescription(code);
 		}
 
 		public void Close()

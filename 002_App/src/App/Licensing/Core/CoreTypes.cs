@@ -42,7 +42,7 @@ namespace App.Licensing.Core
     }
 
     /// <summary>
-    /// The Description texts are what EnumDescriptions2.GetDescription returns, after localization.
+    /// The Description texts are what EnumDescriptions.GetDescription returns, after localization.
     /// </summary>
     internal enum ProtocolError : ushort
     {

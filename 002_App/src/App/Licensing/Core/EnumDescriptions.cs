@@ -5,6 +5,11 @@ namespace App.Licensing.Core
 {
 	internal static class EnumDescriptions
 	{
+		/// <summary>
+		/// Returns the localized text of the first DescriptionAttribute. With no attribute, it
+		/// returns the member name. For a value with no named member, such as an undefined numeric
+		/// value, it returns a localized "Unknown".
+		/// </summary>
 		internal static string GetDescription(Enum value)
 		{
 			// A combined flags value or an undefined number has no matching field, so it gets the

@@ -413,7 +413,7 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 			string text = ResourceStrings2.Localize("unknown error");
 			try
 			{
-				text = EnumDescriptions2.GetDescription(ValidStatusForAcquisition());
+				text = EnumDescriptions.GetDescription(ValidStatusForAcquisition());
 			}
 			catch
 			{

@@ -479,7 +479,7 @@ namespace App.Licensing.Storage
 
         public static string GetEncodingName(ShortCodeEncoding shortCodeEncoding)
         {
-            return EnumDescriptions2.GetDescription(shortCodeEncoding);
+            return EnumDescriptions.GetDescription(shortCodeEncoding);
         }
 
         #endregion Static Public Methods
