@@ -326,7 +326,7 @@ namespace LicenseClient
 
 			if (IsPerpetual)
 			{
-				info.Append(global::App.Licensing.Core.ResourceStrings2.Localize(PerpetualLabel));
+				info.Append(global::App.Licensing.Core.Localizer.Localize(PerpetualLabel));
 			}
 			else if (Expiration.HasValue)
 			{
@@ -341,7 +341,7 @@ namespace LicenseClient
 			if (IsMetered)
 			{
             info.Append(m_comma);
-            info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize("Model=metered{0}"), IsMeteredReusable ? " reusable" : String.Empty));
+            info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize("Model=metered{0}"), IsMeteredReusable ? " reusable" : String.Empty));
 
 				TimeSpan? span = MeteredUndoInterval;
 
@@ -352,7 +352,7 @@ namespace LicenseClient
 					if (span.Value.TotalSeconds > 0)
                {
                   info.Append(m_comma);
-                  info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize(" Undo Interval={0}"), span.Value.TotalSeconds));
+                  info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize(" Undo Interval={0}"), span.Value.TotalSeconds));
 					}
 				}
 			}
@@ -360,48 +360,48 @@ namespace LicenseClient
          if (!String.IsNullOrEmpty(this.VendorString))
          {
             info.Append(m_comma);
-            info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize("Vendor String={0}"), this.VendorString)); 
+            info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize("Vendor String={0}"), this.VendorString)); 
          }
 
          if (!String.IsNullOrEmpty(Issuer))
          {
             info.Append(m_comma);
-            info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize("Issuer={0}"), Issuer)); 
+            info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize("Issuer={0}"), Issuer)); 
          }
 
          if (this.Issued != null)
          {
             info.Append(m_comma);
-            info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize("Issued={0}"), Issued.Value.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern))); 
+            info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize("Issued={0}"), Issued.Value.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern))); 
          }
 
          if (!String.IsNullOrEmpty(Notice))
          {
             info.Append(m_comma);
-            info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize("Notice={0}"), Notice)); 
+            info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize("Notice={0}"), Notice)); 
          }
 
          if (!String.IsNullOrEmpty(SerialNumber))
          {
             info.Append(m_comma);
-            info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize("SN={0}"), SerialNumber)); 
+            info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize("SN={0}"), SerialNumber)); 
          }
 
          if (this.StartDate != null)
          {
             info.Append(m_comma);
-            info.Append(String.Format(global::App.Licensing.Core.ResourceStrings2.Localize("Start={0}"), StartDate.Value.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern))); 
+            info.Append(String.Format(global::App.Licensing.Core.Localizer.Localize("Start={0}"), StartDate.Value.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern))); 
          }
 
 			// Marked "stale" only when the license cannot be returned.
 			if (!IsReturnable)
 			{
             info.Append(m_comma);
-				info.Append(global::App.Licensing.Core.ResourceStrings2.Localize("Not returnable"));
+				info.Append(global::App.Licensing.Core.Localizer.Localize("Not returnable"));
 
             if (IsStale)
             {
-               info.Append(global::App.Licensing.Core.ResourceStrings2.Localize(" - stale"));
+               info.Append(global::App.Licensing.Core.Localizer.Localize(" - stale"));
             }
 			}
 

@@ -18,7 +18,7 @@ namespace LicenseClient
         public void b(string hostType) { HostType = hostType; }
         public bool I() => ClockWindbackDetected;
 
-        static readonly string InvalidNameMessage = ResourceStrings2.Localize("License name and version must not be null or empty.");
+        static readonly string InvalidNameMessage = Localizer.Localize("License name and version must not be null or empty.");
         readonly LicenseList licenses = new LicenseList();
         readonly IProductContext context;
         LicenseSourceCollection licenseSources;
@@ -266,7 +266,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "AddTrustedStorageLicenseSource"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "AddTrustedStorageLicenseSource"));
             }
             GetLicenseSources().AddTrustedStorageLicenseSource(serverInstance);
         }
@@ -353,7 +353,7 @@ namespace LicenseClient
         {
             if (response == null || response.Length == 0)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid response data provided to {0}"), "ServedBufferLicenseSourceExists"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid response data provided to {0}"), "ServedBufferLicenseSourceExists"));
             }
 
             return GetLicenseSources().ServedBufferLicenseSourceExists(response, out responseIsStale);
@@ -688,17 +688,17 @@ namespace LicenseClient
             featureIndex = -1;
             if (collection == null)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid feature collection provided in FindFeature"));
+                throw new InvalidParameterException(Localizer.Localize("Invalid feature collection provided in FindFeature"));
             }
 
             if (string.IsNullOrEmpty(featureName))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid feature name provided in FindFeature"));
+                throw new InvalidParameterException(Localizer.Localize("Invalid feature name provided in FindFeature"));
             }
 
             if (startingIndex < 0 || startingIndex > collection.Count)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid starting index provided in FindFeature"));
+                throw new InvalidParameterException(Localizer.Localize("Invalid starting index provided in FindFeature"));
             }
 
             if (startingIndex == collection.Count)
@@ -740,7 +740,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageVendorDictionar"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageVendorDictionar"));
             }
 
             LicenseSource source;
@@ -770,7 +770,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageCorrelationId"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageCorrelationId"));
             }
 
             LicenseSource source;
@@ -800,7 +800,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServerId"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServerId"));
             }
 
             LicenseSource found = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
@@ -832,7 +832,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServedTime"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServedTime"));
             }
 
             LicenseSource found = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
@@ -871,7 +871,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "LastServerUpdateTime"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "LastServerUpdateTime"));
             }
 
             LicenseSource source;
@@ -899,7 +899,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "NextServerUpdateTime"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "NextServerUpdateTime"));
             }
 
             LicenseSource source;
@@ -984,10 +984,10 @@ namespace LicenseClient
                             return;
                         }
                     }
-                    throw new PublicLicensingException(1929379986, ResourceStrings2.Localize("The specified hostid is not present."));
+                    throw new PublicLicensingException(1929379986, Localizer.Localize("The specified hostid is not present."));
                 }
             }
-            throw new PublicLicensingException(1929379987, ResourceStrings2.Localize("The specified hostid type is not supported."));
+            throw new PublicLicensingException(1929379987, Localizer.Localize("The specified hostid type is not supported."));
         }
         internal void ClearHostId()
         {
@@ -1068,7 +1068,7 @@ namespace LicenseClient
         {
             if (serverInstance == LicenseServerInstance.Unknown)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid server instance provided to {0}"), "GetServerInstanceUuid"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetServerInstanceUuid"));
             }
 
             return context.GetHostContext().GetServerInstanceUuid(serverInstance);
@@ -1125,7 +1125,7 @@ namespace LicenseClient
         {
             if (!File.Exists(path))
             {
-                throw new FileNotFoundException(string.Format(ResourceStrings2.Localize("{0}(): Invalid license file path \"{1}\""), caller, path), path);
+                throw new FileNotFoundException(string.Format(Localizer.Localize("{0}(): Invalid license file path \"{1}\""), caller, path), path);
             }
         }
 
@@ -1187,7 +1187,7 @@ namespace LicenseClient
         {
             if (template == null || template.Length == 0)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid template data provided to {0}"), "CreateLicenseTemplate"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid template data provided to {0}"), "CreateLicenseTemplate"));
             }
 
             return CreateTemplate(template);
@@ -1208,7 +1208,7 @@ namespace LicenseClient
         {
             if (template == null || template.Length == 0)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid template data provided to {0}"), "CreateLicenseTemplat"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid template data provided to {0}"), "CreateLicenseTemplat"));
             }
 
             // Getting the length of the stream data
@@ -1237,11 +1237,11 @@ namespace LicenseClient
 
             if (shortCodeEnv == null)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid shortCodeEnv parameter passed to {0}"), "GenerateShortCodeRequest"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid shortCodeEnv parameter passed to {0}"), "GenerateShortCodeRequest"));
             }
             if (templateId < 0)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid templateId parameter passed to {0}"), "GenerateShortCodeRequest"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid templateId parameter passed to {0}"), "GenerateShortCodeRequest"));
             }
             template = shortCodeEnv.GetTemplate(templateId);
             if (template != null)
@@ -1261,11 +1261,11 @@ namespace LicenseClient
 
             if (shortCodeEnv == null)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid shortCodeEnv parameter passed to {0}"), "GenerateShortCodeRequest"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid shortCodeEnv parameter passed to {0}"), "GenerateShortCodeRequest"));
             }
             if (template == null)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid template parameter passed to {0}"), "GenerateShortCodeRequest"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid template parameter passed to {0}"), "GenerateShortCodeRequest"));
             }
             tplData = template.TemplateBuffer;
             return GenerateShortCodeRequest(shortCodeEnv, tplData);
@@ -1353,7 +1353,7 @@ namespace LicenseClient
             
             if (shortCodeEnv == null)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid shortCodeEnv parameter passed to {0}"), "ProcessShortCodeRespons"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid shortCodeEnv parameter passed to {0}"), "ProcessShortCodeRespons"));
             }
             resp = shortCodeEnv.DecodedResponse;
             if (resp != null && resp.Length > 0)
@@ -1386,11 +1386,11 @@ namespace LicenseClient
 
             if (shortCodeEnv == null)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid shortCodeEnv parameter passed to {0}"), "ProcessShortCodeResponse"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid shortCodeEnv parameter passed to {0}"), "ProcessShortCodeResponse"));
             }
             if (template == null)
             {
-                throw new InvalidParameterException(string.Format(ResourceStrings2.Localize("Invalid template parameter passed to {0}"), "ProcessShortCodeResponse"));
+                throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid template parameter passed to {0}"), "ProcessShortCodeResponse"));
             }
             resp = shortCodeEnv.DecodedResponse;
             if (resp != null && resp.Length > 0)

@@ -160,7 +160,7 @@ namespace VelriVia {
             get {
                 // Wraps ToString, which reads base.Message directly so the two never call each
                 // other.
-                return string.Format(global::App.Licensing.Core.ResourceStrings2.Localize("A service system error was encountered: {0}"), this.ToString());
+                return string.Format(global::App.Licensing.Core.Localizer.Localize("A service system error was encountered: {0}"), this.ToString());
             }
         }
         
@@ -185,7 +185,7 @@ namespace VelriVia {
                 // general back-office text when SystemCode is not a known value.
                 if ((this.Code == 1879048220)) {
                     errorCode = (errorCode + (" " 
-                                + (Enum.IsDefined(typeof(BackOfficeErrorCode), this.SystemCode) ? global::App.Licensing.Core.EnumDescriptions.GetDescription((BackOfficeErrorCode)this.SystemCode) : global::App.Licensing.Core.ResourceStrings2.Localize("Back office server error."))));
+                                + (Enum.IsDefined(typeof(BackOfficeErrorCode), this.SystemCode) ? global::App.Licensing.Core.EnumDescriptions.GetDescription((BackOfficeErrorCode)this.SystemCode) : global::App.Licensing.Core.Localizer.Localize("Back office server error."))));
                 }
                 exceptionString.Append(errorCode);
                 exceptionString.Append(" ");

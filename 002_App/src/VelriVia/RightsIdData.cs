@@ -43,7 +43,7 @@ namespace VelriVia
             {
                 // Null and empty are rejected alike; the copies count is not checked, so zero or
                 // negative values are kept.
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid rights id passed to RightsIdData"));
+                throw new InvalidParameterException(Localizer.Localize("Invalid rights id passed to RightsIdData"));
             }
             m_rightsId = rightsId;
             m_copies = copies;
@@ -56,7 +56,7 @@ namespace VelriVia
         {
             if (string.IsNullOrEmpty(val))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid property value, value must not be null or empty"));
+                throw new InvalidParameterException(Localizer.Localize("Invalid property value, value must not be null or empty"));
             }
         }
 

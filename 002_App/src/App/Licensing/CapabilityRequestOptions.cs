@@ -339,7 +339,7 @@ namespace App.Licensing
             // A null id is rejected here; the AuxiliaryHostIds getter also drops null values.
             if (id == null)
             {
-                InvalidParameterException ex = new InvalidParameterException(ResourceStrings2.Localize("Null host id value parameter passed to AddAuxiliaryHostId"));
+                InvalidParameterException ex = new InvalidParameterException(Localizer.Localize("Null host id value parameter passed to AddAuxiliaryHostId"));
                 throw ex;
             }
 
@@ -348,7 +348,7 @@ namespace App.Licensing
                 || type == HostIdEnum.ELVAVEL_HOSTID_TYPE_UNSUPPORTED
                 || type == HostIdEnum.ELVAVEL_HOSTID_TYPE_ANY)
             {
-                InvalidParameterException ex = new InvalidParameterException(ResourceStrings2.Localize("Invalid host id type parameter passed to AddAuxiliaryHostId"));
+                InvalidParameterException ex = new InvalidParameterException(Localizer.Localize("Invalid host id type parameter passed to AddAuxiliaryHostId"));
                 throw ex;
             }
 

@@ -29,7 +29,7 @@ namespace App.Licensing
             // An unset flag renders as an empty string, so only a set option shows text.
             if (!_PartialFulfillment) { return String.Empty; }
 
-            return ResourceStrings2.Localize("Partial fulfillment");
+            return Localizer.Localize("Partial fulfillment");
         }
     }
 }

@@ -150,7 +150,7 @@ namespace App.Licensing
             {
                 if (handle.IsInvalid)
                 {
-                    throw new InvalidParameterException(ResourceStrings2.Localize("Unexpected invalid handle passed to DictionaryInternal.Initialize"));
+                    throw new InvalidParameterException(Localizer.Localize("Unexpected invalid handle passed to DictionaryInternal.Initialize"));
                 }
 
                 SetHandle(handle);

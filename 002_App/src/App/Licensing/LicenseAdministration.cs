@@ -104,7 +104,7 @@ namespace App.Licensing {
             if (serverInstance == VelriVia.LicenseServerInstance.Invalid) {
                 throw new VelriVia.InvalidParameterException(
                     string.Format(
-                        ResourceStrings2.Localize("Invalid server instance provided to {0}"),
+                        Localizer.Localize("Invalid server instance provided to {0}"),
                         nameof(DeleteTrustedStorageServerInstance)));
             }
 

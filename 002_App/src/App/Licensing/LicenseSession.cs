@@ -93,7 +93,7 @@ namespace App.Licensing
 		{
 			if (this.disposed)
 			{
-				throw new ObjectDisposedException("Context", string.Format(ResourceStrings2.Localize("Attempt to access {0} on disposed object."), memberName));
+				throw new ObjectDisposedException("Context", string.Format(Localizer.Localize("Attempt to access {0} on disposed object."), memberName));
 			}
 		}
 

@@ -33,7 +33,7 @@ namespace App.Licensing
 		{
 			if (identity == null || identity.Length == 0)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid identity parameter in GetLicensing()."));
+				throw new InvalidParameterException(Localizer.Localize("Invalid identity parameter in GetLicensing()."));
 			}
 			if (!string.IsNullOrEmpty(storagePath))
 			{
@@ -46,7 +46,7 @@ namespace App.Licensing
 				// no separator.
 				if (separator <= 0 || !Directory.Exists(storagePath.Substring(0, separator)))
 				{
-					throw new InvalidParameterException(ResourceStrings2.Localize("Invalid storage path parameter in GetLicensing()."));
+					throw new InvalidParameterException(Localizer.Localize("Invalid storage path parameter in GetLicensing()."));
 				}
 			}
 		}
@@ -170,7 +170,7 @@ namespace App.Licensing
 		{
 			if (this.disposed)
 			{
-				throw new ObjectDisposedException(ResourceStrings2.Localize("Licensing"), ResourceStrings2.Localize("Attempt to access LicenseManager on disposed object"));
+				throw new ObjectDisposedException(Localizer.Localize("Licensing"), Localizer.Localize("Attempt to access LicenseManager on disposed object"));
 			}
 		}
 
@@ -334,7 +334,7 @@ namespace App.Licensing
 			{
 				return this.GetErrorDescription((ErrorCode)code);
 			}
-			return ResourceStrings2.Localize("Unknown error.");
+			return Localizer.Localize("Unknown error.");
 		}
 
 		public string GetErrorDescription(ErrorCode code)

@@ -70,7 +70,7 @@ namespace App.Licensing
                 }
                 else
                 {
-                    throw new SvcSessionException(ResourceStrings2.Localize("Internal error") + string.Format(ResourceStrings2.Localize(", Error Type = {0}"), errorType) + ResourceStrings2.Localize(", please contact Welrotec support."));
+                    throw new SvcSessionException(Localizer.Localize("Internal error") + string.Format(Localizer.Localize(", Error Type = {0}"), errorType) + Localizer.Localize(", please contact Welrotec support."));
                 }
 
                 if (error != ProtocolError.Success)
@@ -89,7 +89,7 @@ namespace App.Licensing
                         errorText = EnumDescriptions.GetDescription(error);
                     }
 
-                    throw new SvcSessionException(string.Format(ResourceStrings2.Localize("Internal error: Error Type = {0}, please contact Welrotec support."), errorType));
+                    throw new SvcSessionException(string.Format(Localizer.Localize("Internal error: Error Type = {0}, please contact Welrotec support."), errorType));
                 }
 
                 return reader;

@@ -38,7 +38,7 @@ namespace App.Licensing
 			case LicenseSourceOption.ShortCode:
 				return typeof(ShortCodeLicenseSource);
 			default:
-				throw new Exception(ResourceStrings2.Localize("Unexpected value in ConvertOptionToType()"));
+				throw new Exception(Localizer.Localize("Unexpected value in ConvertOptionToType()"));
 			}
 		}
 
@@ -245,7 +245,7 @@ namespace App.Licensing
 		{
 			if (buffers == null || buffers.Count == 0)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid buffers in AddBufferLicenseSource()"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid buffers in AddBufferLicenseSource()"));
 			}
 			lock (sources)
 			{
@@ -255,7 +255,7 @@ namespace App.Licensing
 				{
 					if (!string.IsNullOrEmpty(current.Key) && this.FindSourceByName(current.Key) != null)
 					{
-						throw new InvalidParameterException(ResourceStrings2.Localize("Another license source with the same name already exists."));
+						throw new InvalidParameterException(Localizer.Localize("Another license source with the same name already exists."));
 					}
 				}
 				// Entries with a null or empty key skip the name check, so any number of unnamed
@@ -270,13 +270,13 @@ namespace App.Licensing
 		{
 			if (buffer == null || buffer.Length == 0)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid buffer in AddBufferLicenseSource()"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid buffer in AddBufferLicenseSource()"));
 			}
 			lock (sources)
 			{
 				if (!string.IsNullOrEmpty(name) && this.FindSourceByName(name) != null)
 				{
-					throw new InvalidParameterException(ResourceStrings2.Localize("Another license source with the same name already exists."));
+					throw new InvalidParameterException(Localizer.Localize("Another license source with the same name already exists."));
 				}
 				this.AddLicenseSource(new BufferLicenseSource(base.GetContext(), buffer, name));
 			}
@@ -285,7 +285,7 @@ namespace App.Licensing
 		{
 			if (buffer == null || buffer.Length == 0L)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid buffer in AddBufferLicenseSource()"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid buffer in AddBufferLicenseSource()"));
 			}
 			long num = buffer.Length;
 			byte[] array = new byte[num];
@@ -296,7 +296,7 @@ namespace App.Licensing
 		{
 			if (!System.IO.File.Exists(path))
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid path in AddBufferLicenseSource()"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid path in AddBufferLicenseSource()"));
 			}
 			this.AddBufferLicenseSource(System.IO.File.ReadAllBytes(path), name);
 		}
@@ -304,7 +304,7 @@ namespace App.Licensing
 		{
 			if (buffers == null || buffers.Count == 0)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid served buffers in AddServedBufferLicenseSource"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid served buffers in AddServedBufferLicenseSource"));
 			}
 			// Null or empty entries are skipped silently. Each remaining buffer takes the lock
 			// separately, so an exception part-way leaves the earlier buffers added.
@@ -320,7 +320,7 @@ namespace App.Licensing
 		{
 			if (buffer == null || buffer.Length == 0)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid buffer in AddServedBufferLicenseSource"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid buffer in AddServedBufferLicenseSource"));
 			}
 			ICapabilityResponse result;
 			lock (sources)
@@ -347,7 +347,7 @@ namespace App.Licensing
 		{
 			if (buffer == null || buffer.Length == 0L)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid stream in AddServedBufferLicenseSource"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid stream in AddServedBufferLicenseSource"));
 			}
 			long num = buffer.Length;
 			byte[] array = new byte[num];
@@ -358,7 +358,7 @@ namespace App.Licensing
 		{
 			if (!System.IO.File.Exists(path))
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid path in AddServedBufferLicenseSource"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid path in AddServedBufferLicenseSource"));
 			}
 			return this.AddServedBufferLicenseSource(System.IO.File.ReadAllBytes(path));
 		}
@@ -366,7 +366,7 @@ namespace App.Licensing
 		{
 			if (response == null)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid response in AddServedBufferLicenseSource"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid response in AddServedBufferLicenseSource"));
 			}
 			lock (sources)
 			{
@@ -393,7 +393,7 @@ namespace App.Licensing
 
             if (state.Source == null)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid parameter in AddLicenseSource()"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid parameter in AddLicenseSource()"));
 			}
 			// Callers hold the lock on sources. This method does not take it, and it appends to
 			// the list directly.
@@ -420,7 +420,7 @@ namespace App.Licensing
 		{
 			if (!System.IO.File.Exists(path))
 			{
-				throw new System.IO.FileNotFoundException(string.Format(ResourceStrings2.Localize("{0}(): Invalid license file path \"{1}\""), caller, path), path);
+				throw new System.IO.FileNotFoundException(string.Format(Localizer.Localize("{0}(): Invalid license file path \"{1}\""), caller, path), path);
 			}
 		}
 		internal bool Contains(LicenseSource source)
@@ -549,7 +549,7 @@ namespace App.Licensing
 					}
 					else
 					{
-						throw new InvalidParameterException(ResourceStrings2.Localize("Another license source with the same name already exists."));
+						throw new InvalidParameterException(Localizer.Localize("Another license source with the same name already exists."));
 					}
 				}
 				else
@@ -567,7 +567,7 @@ namespace App.Licensing
 		{
 			if (certificateStream == null || certificateStream.Length == 0L)
 			{
-				throw new InvalidParameterException(ResourceStrings2.Localize("Invalid certificateStream in AddCertificateLicenseSource()"));
+				throw new InvalidParameterException(Localizer.Localize("Invalid certificateStream in AddCertificateLicenseSource()"));
 			}
 			string certificate = new System.IO.StreamReader(certificateStream).ReadToEnd();
 			this.AddCertificateSource(certificate, name);
@@ -602,7 +602,7 @@ namespace App.Licensing
 				// instead of returning false.
 				if (responseDetails.Type != MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_BUFFER_CAPABILITY_RESPONSE)
 				{
-					throw new ResponseTypeInvalidException(1879048295, ResourceStrings2.Localize("Response is not a served buffer capability response."));
+					throw new ResponseTypeInvalidException(1879048295, Localizer.Localize("Response is not a served buffer capability response."));
 				}
 				LicenseFileSource responseGroupInMemory = this.FindHostSource(responseDetails.ServerId);
 				// True only when a source for the same server exists and both dates are present.
@@ -941,7 +941,7 @@ namespace LicenseSources
 		{
 			if (buffer == null || buffer.Length == 0)
 			{
-				throw new VelriVia.InvalidParameterException(ResourceStrings2.Localize("Buffer must not be null or empty"));
+				throw new VelriVia.InvalidParameterException(Localizer.Localize("Buffer must not be null or empty"));
 			}
 			// An empty name is stored as null, so unnamed sources never match a name lookup.
 			this.name = (string.IsNullOrEmpty(name) ? null : name);
@@ -1023,7 +1023,7 @@ namespace LicenseSources
 			// Only null is rejected here. An empty certificate string still reaches the handle.
 			if (certificate == null)
 			{
-				throw new VelriVia.InvalidParameterException(ResourceStrings2.Localize("Certificate string must not be null or empty"));
+				throw new VelriVia.InvalidParameterException(Localizer.Localize("Certificate string must not be null or empty"));
 			}
 			this.name = (string.IsNullOrEmpty(name) ? null : name);
 			this.SetHandle(new CertificateLicenseHandle(base.GetContext(), certificate, acquire));

@@ -21,7 +21,7 @@ namespace App.Licensing.Core
         {
             if (count < 0 || position + count > data.Length)
             {
-                throw new ByteStreamReaderException(ResourceStrings2.Localize("Attempt to read past the end of the data."));
+                throw new ByteStreamReaderException(Localizer.Localize("Attempt to read past the end of the data."));
             }
             long start = position;
             position += count;

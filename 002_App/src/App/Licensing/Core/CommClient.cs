@@ -77,7 +77,7 @@ namespace App.Licensing.Core
             SendBinaryMessageAsync(request, out response, out serverCode);
             if (serverCode < 200 || serverCode > 299)
             {
-                throw new ServerResponseException(string.Format(ResourceStrings2.Localize("The license server refused the request: HTTP {0}"), serverCode));
+                throw new ServerResponseException(string.Format(Localizer.Localize("The license server refused the request: HTTP {0}"), serverCode));
             }
         }
 
@@ -89,11 +89,11 @@ namespace App.Licensing.Core
         {
             if (request == null || request.Length == 0)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid request data provided to SendBinaryMessage"));
+                throw new InvalidParameterException(Localizer.Localize("Invalid request data provided to SendBinaryMessage"));
             }
             if (string.IsNullOrEmpty(Server))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("No license server address is set"));
+                throw new InvalidParameterException(Localizer.Localize("No license server address is set"));
             }
             Busy = true;
             try
@@ -151,7 +151,7 @@ namespace App.Licensing.Core
             }
             catch (Exception ex) when (ex is WebException || ex is IOException)
             {
-                throw new ClientCommException(string.Format(ResourceStrings2.Localize("The license server could not be reached: {0}"), ex.Message), ex);
+                throw new ClientCommException(string.Format(Localizer.Localize("The license server could not be reached: {0}"), ex.Message), ex);
             }
             finally
             {

@@ -17,7 +17,7 @@ namespace App.Licensing.Core
 			FieldInfo field = value.GetType().GetField(value.ToString());
 			if (field == null)
 			{
-				return ResourceStrings2.Localize("Unknown");
+				return Localizer.Localize("Unknown");
 			}
 			DescriptionAttribute[] array = (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
 			if (array == null || array.Length == 0)
@@ -25,7 +25,7 @@ namespace App.Licensing.Core
 				// Values without the attribute show their raw name, unlocalized.
 				return value.ToString();
 			}
-			return ResourceStrings2.Localize(array[0].Description);
+			return Localizer.Localize(array[0].Description);
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ internal static class FeatureCollectionFactory
 			LicenseSourceOption.Trials => new TrialLicenseSource(context), 
 			LicenseSourceOption.TrustedStorage => new ServerLicenseSource(context), 
 			LicenseSourceOption.ShortCode => new ShortCodeLicenseSource(context), 
-			_ => throw new InvalidParameterException(ResourceStrings2.Localize("Unsupported LicenseSourceOption provided in CreateLicenseSourceFromOption()")), 
+			_ => throw new InvalidParameterException(Localizer.Localize("Unsupported LicenseSourceOption provided in CreateLicenseSourceFromOption()")), 
 		};
 	}
 
@@ -67,7 +67,7 @@ internal static class FeatureCollectionFactory
 	{
 		if (instance == VelriVia.LicenseServerInstance.ELVAVEL_LICENSE_SERVER_TYPE_UNKNOWN)
 		{
-			throw new InvalidParameterException(ResourceStrings2.Localize("Invalid server instance in GetTrustedStorageFeatureCollection"));
+			throw new InvalidParameterException(Localizer.Localize("Invalid server instance in GetTrustedStorageFeatureCollection"));
 		}
 		LicenseSource source = null;
 		if (!isBorrow)
@@ -113,7 +113,7 @@ internal static class FeatureCollectionFactory
 	{
 		if (!File.Exists(path))
 		{
-			throw new InvalidParameterException(ResourceStrings2.Localize("Invalid path in GetFeatureCollectionFromFile"));
+			throw new InvalidParameterException(Localizer.Localize("Invalid path in GetFeatureCollectionFromFile"));
 		}
 		if (sourceType == LicenseSourceType.ELVAVEL_LICENSE_SOURCE_CERTIFICATE)
 		{

@@ -16,7 +16,7 @@ namespace App.Licensing.Core {
         protected LicenseContextBase(IProductContext context) {
             if (context == null) {
                 throw new VelriVia.InvalidParameterException(
-                    ResourceStrings2.Localize("Context cannot be null"));
+                    Localizer.Localize("Context cannot be null"));
             }
             this.context = context;
         }
@@ -46,7 +46,7 @@ namespace App.Licensing.Core {
             // never called, because handle is still null.
             if (handle.IsInvalid) {
                 throw new ObjectDisposedException(GetType().Name,
-                    ResourceStrings2.Localize("An attempt was made to call a method on an object that has been previously disposed."));
+                    Localizer.Localize("An attempt was made to call a method on an object that has been previously disposed."));
             }
         }
 

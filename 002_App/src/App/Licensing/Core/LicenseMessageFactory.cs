@@ -199,7 +199,7 @@ namespace App.Licensing.Core {
             byte[]? buffer = null;
             if (message is null) {
                 throw new VelriVia.InvalidParameterException(
-                    ResourceStrings2.Localize("Invalid null parameter in GenerateInformationMessage()"));
+                    Localizer.Localize("Invalid null parameter in GenerateInformationMessage()"));
             }
 
             // The boolean result is ignored, so the buffer may still be null when it is wrapped
@@ -224,7 +224,7 @@ namespace App.Licensing.Core {
             VelriVia.LicenseServerInstance serverInstance) {
             if (request is null) {
                 throw new VelriVia.InvalidParameterException(
-                    ResourceStrings2.Localize("Invalid null parameter in GenerateCapabilityRequest()"));
+                    Localizer.Localize("Invalid null parameter in GenerateCapabilityRequest()"));
             }
 
             byte[]? byteArray = null;
@@ -287,7 +287,7 @@ namespace App.Licensing.Core {
             if (data is null || data.Length == 0) {
                 throw new VelriVia.InvalidParameterException(
                     string.Format(
-                        ResourceStrings2.Localize(
+                        Localizer.Localize(
                             "Invalid null or empty capability response data provided to {0}"),
                         nameof(ProcessCapabilityResponse)));
             }

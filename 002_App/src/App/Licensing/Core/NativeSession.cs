@@ -25,7 +25,7 @@ namespace App.Licensing.Core
         internal ushort OpenSession(NativeCallback invoker, string libraryName, ushort sessionType, ushort sessionOptions, uint token, byte[] sessionData, byte[] payload, out byte[] response)
         {
             callback = invoker;
-            incompatibleLibraryText = string.Format(ResourceStrings2.Localize("Incompatible {0}{1}.dll"), libraryName, IntPtr.Size == 8 ? "64" : string.Empty);
+            incompatibleLibraryText = string.Format(Localizer.Localize("Incompatible {0}{1}.dll"), libraryName, IntPtr.Size == 8 ? "64" : string.Empty);
             response = null;
 
             using (ByteStreamWriter request = new ByteStreamWriter())
@@ -54,17 +54,17 @@ namespace App.Licensing.Core
                 ushort status = reader.ReadUInt16();
                 if (status != 4)
                 {
-                    ThrowSessionError(status, ResourceStrings2.Localize("Error while attempting to open session"));
+                    ThrowSessionError(status, Localizer.Localize("Error while attempting to open session"));
                 }
 
                 if ((returnedId = reader.ReadUInt16()) != 0)
                 {
-                    ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on session open, expected: {0}, received: {1}"), (ushort)0, returnedId);
+                    ThrowMismatch(Localizer.Localize("Invalid returned session id on session open, expected: {0}, received: {1}"), (ushort)0, returnedId);
                 }
 
                 if ((returnedToken = reader.ReadUInt32()) != token)
                 {
-                    ThrowMismatch(ResourceStrings2.Localize("Invalid returned token on session open, expected: x'{0:x}', received: x'{1:x}'"), token, returnedToken);
+                    ThrowMismatch(Localizer.Localize("Invalid returned token on session open, expected: x'{0:x}', received: x'{1:x}'"), token, returnedToken);
                 }
 
                 reader.ReadUInt16();
@@ -102,12 +102,12 @@ namespace App.Licensing.Core
 
             if (status != 4)
             {
-                ThrowSessionError(status, ResourceStrings2.Localize("Error while attempting to close session"));
+                ThrowSessionError(status, Localizer.Localize("Error while attempting to close session"));
             }
 
             if ((returnedId = reader.ReadUInt16()) != sessionId)
             {
-                ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on session close, expected: {0}, received: {1}"), sessionId, returnedId);
+                ThrowMismatch(Localizer.Localize("Invalid returned session id on session close, expected: {0}, received: {1}"), sessionId, returnedId);
             }
         }
 
@@ -132,7 +132,7 @@ namespace App.Licensing.Core
             ushort returnedId = 0;
             if ((returnedId = reader.ReadUInt16()) != sessionId)
             {
-                ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on call, expected: {0}, received: {1}"), sessionId, returnedId);
+                ThrowMismatch(Localizer.Localize("Invalid returned session id on call, expected: {0}, received: {1}"), sessionId, returnedId);
             }
 
             if (status == 4)
@@ -144,7 +144,7 @@ namespace App.Licensing.Core
             }
             else if (status != 6)
             {
-                ThrowSessionError(status, ResourceStrings2.Localize("Error while attempting call"));
+                ThrowSessionError(status, Localizer.Localize("Error while attempting call"));
             }
             else
             {
@@ -171,12 +171,12 @@ namespace App.Licensing.Core
                 returnedId = 0;
                 if ((returnedId = reader.ReadUInt16()) != sessionId)
                 {
-                    ThrowMismatch(ResourceStrings2.Localize("Invalid returned session id on collect, expected: {0}, received: {1}"), sessionId, returnedId);
+                    ThrowMismatch(Localizer.Localize("Invalid returned session id on collect, expected: {0}, received: {1}"), sessionId, returnedId);
                 }
 
                 if (status != 4)
                 {
-                    ThrowSessionError(status, ResourceStrings2.Localize("Error while attempting call"));
+                    ThrowSessionError(status, Localizer.Localize("Error while attempting call"));
                 }
 
                 var collected = new byte[reader.ReadUInt32()];
@@ -191,7 +191,7 @@ namespace App.Licensing.Core
         private void ThrowSessionError(ushort messageId, string context)
         {
             var message = new StringBuilder();
-            message.Append(string.Format(ResourceStrings2.Localize("MID={0}"), messageId));
+            message.Append(string.Format(Localizer.Localize("MID={0}"), messageId));
 
             if (messageId == 0)
             {
@@ -208,7 +208,7 @@ namespace App.Licensing.Core
                 ushort sessionId = reader.ReadUInt16();
                 ushort errorId = reader.ReadUInt16();
 
-                message.Append(string.Format(ResourceStrings2.Localize(", SID={0}, EID={1}"), sessionId, errorId));
+                message.Append(string.Format(Localizer.Localize(", SID={0}, EID={1}"), sessionId, errorId));
 
                 try
                 {
@@ -220,14 +220,14 @@ namespace App.Licensing.Core
                             case CategoryShort.One:
                                 uint versionToken = reader.ReadUInt32();
                                 ushort currentVersion = reader.ReadUInt16();
-                                message.Append(string.Format(ResourceStrings2.Localize(", Token=x'{0:x}', Current Version={1}"), versionToken, currentVersion));
-                                description = ResourceStrings2.Localize("Unsupported protocol version");
+                                message.Append(string.Format(Localizer.Localize(", Token=x'{0:x}', Current Version={1}"), versionToken, currentVersion));
+                                description = Localizer.Localize("Unsupported protocol version");
                                 prefix = incompatibleLibraryText;
                                 break;
                             case CategoryShort.Two:
                                 uint typeToken = reader.ReadUInt32();
-                                message.Append(string.Format(ResourceStrings2.Localize(", Token=x'{0:x}'"), typeToken));
-                                description = ResourceStrings2.Localize("Unsupported session type");
+                                message.Append(string.Format(Localizer.Localize(", Token=x'{0:x}'"), typeToken));
+                                description = Localizer.Localize("Unsupported session type");
                                 prefix = incompatibleLibraryText;
                                 break;
                             case CategoryShort.Three:
@@ -238,22 +238,22 @@ namespace App.Licensing.Core
                                 {
                                     data = new byte[optionsLength];
                                     Marshal.Copy(new IntPtr(buffer.ToInt64() + 14), data, 0, data.Length);
-                                    message.Append(string.Format(ResourceStrings2.Localize(", Token=x'{0:x}', Data=x'{1}'"), optionsToken, BitConverter.ToString(data).Replace("-", string.Empty)));
+                                    message.Append(string.Format(Localizer.Localize(", Token=x'{0:x}', Data=x'{1}'"), optionsToken, BitConverter.ToString(data).Replace("-", string.Empty)));
                                 }
                                 else
                                 {
-                                    message.Append(string.Format(ResourceStrings2.Localize(", Token=x'{0:x}'"), optionsToken));
+                                    message.Append(string.Format(Localizer.Localize(", Token=x'{0:x}'"), optionsToken));
                                 }
 
-                                description = ResourceStrings2.Localize("Unsupported session options");
+                                description = Localizer.Localize("Unsupported session options");
                                 prefix = incompatibleLibraryText;
                                 break;
                             case CategoryShort.Four:
-                                description = ResourceStrings2.Localize("Invalid session ID");
+                                description = Localizer.Localize("Invalid session ID");
                                 prefix = InternalErrorText;
                                 break;
                             case CategoryShort.Five:
-                                description = ResourceStrings2.Localize("Request failure");
+                                description = Localizer.Localize("Request failure");
                                 prefix = InternalErrorText;
 
                                 // Get additional error details.
@@ -269,7 +269,7 @@ namespace App.Licensing.Core
                                 }
                                 break;
                             case CategoryShort.Six:
-                                detail = ResourceStrings2.Localize("Tamper detected");
+                                detail = Localizer.Localize("Tamper detected");
 
                                 // Get tamper value from message.
                                 uint tamperLength = reader.ReadUInt32();
@@ -290,7 +290,7 @@ namespace App.Licensing.Core
                     }
                     else
                     {
-                        description = ResourceStrings2.Localize("Invalid error type returned");
+                        description = Localizer.Localize("Invalid error type returned");
                         prefix = InternalErrorText;
                     }
 
@@ -308,7 +308,7 @@ namespace App.Licensing.Core
 
                     if (!string.IsNullOrEmpty(prefix) && prefix.Equals(InternalErrorText))
                     {
-                        message.Append(ResourceStrings2.Localize(", please contact Welrotec support."));
+                        message.Append(Localizer.Localize(", please contact Welrotec support."));
                     }
                 }
                 catch
@@ -322,12 +322,12 @@ namespace App.Licensing.Core
 
         private void ThrowMismatch(string text, ushort expected, ushort received)
         {
-            throw new SessionException(string.Format(ResourceStrings2.Localize("Internal error: {0},{1}, please contact Welrotec support."), expected, received));
+            throw new SessionException(string.Format(Localizer.Localize("Internal error: {0},{1}, please contact Welrotec support."), expected, received));
         }
 
         private void ThrowMismatch(string text, uint expected, uint received)
         {
-            throw new SessionException(string.Format(ResourceStrings2.Localize("Internal error: x'{0:x}',x'{1:x}', please contact Welrotec support."), expected, received));
+            throw new SessionException(string.Format(Localizer.Localize("Internal error: x'{0:x}',x'{1:x}', please contact Welrotec support."), expected, received));
         }
 
         /// <summary>
@@ -400,7 +400,7 @@ namespace App.Licensing.Core
             }
             catch (Exception exc)
             {
-                throw new SessionException(string.Format(ResourceStrings2.Localize("Internal error: {0}, please contact Welrotec support."), exc.Message), exc);
+                throw new SessionException(string.Format(Localizer.Localize("Internal error: {0}, please contact Welrotec support."), exc.Message), exc);
             }
 
             if (rc == 0)
@@ -408,10 +408,10 @@ namespace App.Licensing.Core
                 return 0;
             }
 
-            throw new SessionException(string.Format(ResourceStrings2.Localize("Internal error: rc={0}, please contact Welrotec support."), rc));
+            throw new SessionException(string.Format(Localizer.Localize("Internal error: rc={0}, please contact Welrotec support."), rc));
         }
 
         private static readonly char[] NullTerminator = new char[1];
-        private static readonly string InternalErrorText = ResourceStrings2.Localize("Internal error");
+        private static readonly string InternalErrorText = Localizer.Localize("Internal error");
     }
 }

@@ -11,12 +11,12 @@ namespace App.Licensing.Core
         {
             if (stream.ReadUInt16() != (ushort)type)
             {
-                throw new TLVException(string.Format(ResourceStrings2.Localize("Unexpected type found on read: expected {0}."), (ushort)type));
+                throw new TLVException(string.Format(Localizer.Localize("Unexpected type found on read: expected {0}."), (ushort)type));
             }
 
             if (stream.ReadUInt32() != length)
             {
-                throw new TLVException(string.Format(ResourceStrings2.Localize("Unexpected length for given type {0} found on read."), (ushort)type));
+                throw new TLVException(string.Format(Localizer.Localize("Unexpected length for given type {0} found on read."), (ushort)type));
             }
         }
 
@@ -76,7 +76,7 @@ namespace App.Licensing.Core
         {
             if (stream.ReadUInt16() != (ushort)ResultCode.Thirty)
             {
-                throw new TLVException(ResourceStrings2.Localize("Unexpected type found on read of string data."));
+                throw new TLVException(Localizer.Localize("Unexpected type found on read of string data."));
             }
 
             uint length = stream.ReadUInt32();
@@ -97,7 +97,7 @@ namespace App.Licensing.Core
         {
             if (stream.ReadUInt16() != (ushort)ResultCode.Twenty)
             {
-                throw new TLVException(ResourceStrings2.Localize("Unexpected type found on read of byte data."));
+                throw new TLVException(Localizer.Localize("Unexpected type found on read of byte data."));
             }
 
             uint length = stream.ReadUInt32();

@@ -82,7 +82,7 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 	{
 		if (context == null)
 		{
-			throw new VelriVia.InvalidParameterException(ResourceStrings2.Localize("Context cannot be null"));
+			throw new VelriVia.InvalidParameterException(Localizer.Localize("Context cannot be null"));
 		}
 		LicenseFeature result = null;
 		ErrorDispatcher source = context.GetState();
@@ -110,11 +110,11 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 	{
 		if (context == null)
 		{
-			throw new VelriVia.InvalidParameterException(ResourceStrings2.Localize("Context cannot be null"));
+			throw new VelriVia.InvalidParameterException(Localizer.Localize("Context cannot be null"));
 		}
 		if (handle == IntPtr.Zero)
 		{
-			throw new VelriVia.InvalidParameterException(ResourceStrings2.Localize("feature parameter is not valid"));
+			throw new VelriVia.InvalidParameterException(Localizer.Localize("feature parameter is not valid"));
 		}
 		// Each date comes back as six separate parts that CreateDate joins into one value.
 		if (!context.GetCache().A((nint)context.GetHostContext().GetHandle(), handle, Convert.ToByte(withAcquisition), out name, out version, out vendorString, out issuer, out notice, out serialNumber, out int rawCount, out int rawAvailableCount, out int rawMaxCount, out uint expiration1, out uint expiration2, out uint expiration3, out uint expiration4, out uint expiration5, out uint expiration6, out uint entitlement1, out uint entitlement2, out uint entitlement3, out uint entitlement4, out uint entitlement5, out uint entitlement6, out uint final1, out uint final2, out uint final3, out uint final4, out uint final5, out uint final6, out uint issued1, out uint issued2, out uint issued3, out uint issued4, out uint issued5, out uint issued6, out uint start1, out uint start2, out uint start3, out uint start4, out uint start5, out uint start6, out acquisitionStatus, out servingStatus, out byte preview, out byte served, out byte metered, out byte meteredReusable, out int instance, out uint undoInterval, out int undoRemaining, (nint)dispatcher.GetErrorReport()))
@@ -324,16 +324,16 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 		if (IsPreview)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(ResourceStrings2.Localize("Type=preview"));
+			stringBuilder.Append(Localizer.Localize("Type=preview"));
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Count={0}"), IsUncounted ? ResourceStrings2.Localize("uncounted") : Count.ToString()));
+			stringBuilder.Append(string.Format(Localizer.Localize("Count={0}"), IsUncounted ? Localizer.Localize("uncounted") : Count.ToString()));
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Max Count={0}"), (maxCount == 2147483647L) ? ResourceStrings2.Localize("uncounted") : MaxCount.ToString()));
+			stringBuilder.Append(string.Format(Localizer.Localize("Max Count={0}"), (maxCount == 2147483647L) ? Localizer.Localize("uncounted") : MaxCount.ToString()));
 		}
 		else
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Count={0}"), IsUncounted ? ResourceStrings2.Localize("uncounted") : Count.ToString()));
+			stringBuilder.Append(string.Format(Localizer.Localize("Count={0}"), IsUncounted ? Localizer.Localize("uncounted") : Count.ToString()));
 		}
 		if (IsServed)
 		{
@@ -343,62 +343,62 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 		if (IsPerpetual || Expiration.HasValue)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Expiration={0}"), IsPerpetual ? ResourceStrings2.Localize("permanent") : Expiration.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
+			stringBuilder.Append(string.Format(Localizer.Localize("Expiration={0}"), IsPerpetual ? Localizer.Localize("permanent") : Expiration.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
 		}
 		if (IsPerpetualDate(finalExpiration) || FinalExpiration.HasValue)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Final Expiration={0}"), IsPerpetualDate(finalExpiration) ? ResourceStrings2.Localize("permanent") : FinalExpiration.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
+			stringBuilder.Append(string.Format(Localizer.Localize("Final Expiration={0}"), IsPerpetualDate(finalExpiration) ? Localizer.Localize("permanent") : FinalExpiration.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
 		}
 		if (IsPerpetualDate(entitlementExpiration) || EntitlementExpiration.HasValue)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Entitlement Expiration={0}"), IsPerpetualDate(entitlementExpiration) ? ResourceStrings2.Localize("permanent") : EntitlementExpiration.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
+			stringBuilder.Append(string.Format(Localizer.Localize("Entitlement Expiration={0}"), IsPerpetualDate(entitlementExpiration) ? Localizer.Localize("permanent") : EntitlementExpiration.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
 		}
 		if (IsMetered)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Model=metered{0}"), IsMeteredReusable ? " reusable" : string.Empty));
+			stringBuilder.Append(string.Format(Localizer.Localize("Model=metered{0}"), IsMeteredReusable ? " reusable" : string.Empty));
 			if (meteredUndoInterval.HasValue && meteredUndoInterval.Value.TotalSeconds > 0.0)
 			{
 				stringBuilder.Append(", ");
-				stringBuilder.Append(string.Format(ResourceStrings2.Localize(" Undo Interval={0}"), meteredUndoInterval.Value.TotalSeconds));
+				stringBuilder.Append(string.Format(Localizer.Localize(" Undo Interval={0}"), meteredUndoInterval.Value.TotalSeconds));
 			}
 		}
 		if (!string.IsNullOrEmpty(VendorString))
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Vendor String={0}"), VendorString));
+			stringBuilder.Append(string.Format(Localizer.Localize("Vendor String={0}"), VendorString));
 		}
 		if (!string.IsNullOrEmpty(Issuer))
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Issuer={0}"), Issuer));
+			stringBuilder.Append(string.Format(Localizer.Localize("Issuer={0}"), Issuer));
 		}
 		if (Issued.HasValue)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Issued={0}"), Issued.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
+			stringBuilder.Append(string.Format(Localizer.Localize("Issued={0}"), Issued.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
 		}
 		if (!string.IsNullOrEmpty(Notice))
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Notice={0}"), Notice));
+			stringBuilder.Append(string.Format(Localizer.Localize("Notice={0}"), Notice));
 		}
 		if (!string.IsNullOrEmpty(SerialNumber))
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("SN={0}"), SerialNumber));
+			stringBuilder.Append(string.Format(Localizer.Localize("SN={0}"), SerialNumber));
 		}
 		if (StartDate.HasValue)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("Start={0}"), StartDate.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
+			stringBuilder.Append(string.Format(Localizer.Localize("Start={0}"), StartDate.Value.ToString(CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern)));
 		}
 		if (ServerInstance != VelriVia.LicenseServerInstance.ELVAVEL_LICENSE_SERVER_TYPE_UNKNOWN)
 		{
 			stringBuilder.Append(", ");
-			stringBuilder.Append(string.Format(ResourceStrings2.Localize("License Server Instance={0}"), ServerInstance.ToString()));
+			stringBuilder.Append(string.Format(Localizer.Localize("License Server Instance={0}"), ServerInstance.ToString()));
 		}
 		stringBuilder.AppendLine(string.Empty);
 		stringBuilder.Append("     ");
@@ -406,11 +406,11 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 		// throw.
 		if (ValidStatusForAcquisition() == ErrorCode.ELVAVEL_SUCCESS)
 		{
-			stringBuilder.AppendLine(ResourceStrings2.Localize("Valid for acquisition"));
+			stringBuilder.AppendLine(Localizer.Localize("Valid for acquisition"));
 		}
 		else
 		{
-			string text = ResourceStrings2.Localize("unknown error");
+			string text = Localizer.Localize("unknown error");
 			try
 			{
 				text = EnumDescriptions.GetDescription(ValidStatusForAcquisition());
@@ -418,12 +418,12 @@ internal sealed class LicenseFeature : IFeature, IFeatureInformation, IExtendedL
 			catch
 			{
 			}
-			stringBuilder.AppendLine(string.Format(ResourceStrings2.Localize("Not valid for acquisition: {0}"), text));
+			stringBuilder.AppendLine(string.Format(Localizer.Localize("Not valid for acquisition: {0}"), text));
 		}
 		if (IsInGracePeriod)
 		{
 			stringBuilder.Append("     ");
-			stringBuilder.AppendLine(ResourceStrings2.Localize("In grace period"));
+			stringBuilder.AppendLine(Localizer.Localize("In grace period"));
 		}
 		return stringBuilder.ToString();
 	}

@@ -71,7 +71,7 @@ namespace App.Licensing.Storage
             // Check for invalid buffer ..
             if (responseBuffer == null)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("The responseBuffer parameter cannot be null"));
+                throw new InvalidParameterException(Localizer.Localize("The responseBuffer parameter cannot be null"));
             }
 
             this.Open(responseBuffer);

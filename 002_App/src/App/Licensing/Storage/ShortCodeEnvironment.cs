@@ -59,12 +59,12 @@ namespace App.Licensing.Storage
         {
             if (segmentSize < 0)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Segment size is invalid."));
+                throw new InvalidParameterException(Localizer.Localize("Segment size is invalid."));
             }
 
             if (encoding == ShortCodeEncoding.CUSTOM)
             {
-                throw new UsageException(ResourceStrings2.Localize("Character set must be specified for custom encoding or decoding."));
+                throw new UsageException(Localizer.Localize("Character set must be specified for custom encoding or decoding."));
             }
 
             this.encodingType = encoding;
@@ -76,7 +76,7 @@ namespace App.Licensing.Storage
         {
             if (string.IsNullOrEmpty(charset) || segmentSize < 0)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid parameter."));
+                throw new InvalidParameterException(Localizer.Localize("Invalid parameter."));
             }
 
             this.encodingType = ShortCodeEncoding.CUSTOM;
@@ -92,12 +92,12 @@ namespace App.Licensing.Storage
         {
             if (segmentSize < 0)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Segment size is invalid."));
+                throw new InvalidParameterException(Localizer.Localize("Segment size is invalid."));
             }
 
             if (decoding == ShortCodeEncoding.CUSTOM)
             {
-                throw new UsageException(ResourceStrings2.Localize("Character set must be specified for custom encoding or decoding."));
+                throw new UsageException(Localizer.Localize("Character set must be specified for custom encoding or decoding."));
             }
 
             // segmenter starts accepting new segment if either the decoding type or the
@@ -129,7 +129,7 @@ namespace App.Licensing.Storage
         {
             if (string.IsNullOrEmpty(charset) || segmentSize < 0)
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid parameter."));
+                throw new InvalidParameterException(Localizer.Localize("Invalid parameter."));
             }
 
             // segmenter starts accepting new segment if the segment size is changed ..
@@ -156,7 +156,7 @@ namespace App.Licensing.Storage
         {
             if ((templateData == null) || (templateData.Length == 0))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Invalid template data."));
+                throw new InvalidParameterException(Localizer.Localize("Invalid template data."));
             }
 
             using (License template = new License(licensingAdapter, templateData))
@@ -182,7 +182,7 @@ namespace App.Licensing.Storage
         {
             if ((string.IsNullOrEmpty(templateFile)) || (templateFile.Length == 0))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("The template file is invalid."));
+                throw new InvalidParameterException(Localizer.Localize("The template file is invalid."));
             }
 
             byte[] templateBinary = File.ReadAllBytes(templateFile);
@@ -235,17 +235,17 @@ namespace App.Licensing.Storage
         {
             if (decodingType == ShortCodeEncoding.USER)
             {
-                throw new UsageException(ResourceStrings2.Localize("String SetResponse method cannot be used with user decoded short code responses."));
+                throw new UsageException(Localizer.Localize("String SetResponse method cannot be used with user decoded short code responses."));
             }
 
             if ((responseData == null) || (responseData.Length == 0))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Response data is not valid."));
+                throw new InvalidParameterException(Localizer.Localize("Response data is not valid."));
             }
 
             if (this.decodingSegmentSize != 0)
             {
-                throw new UsageException(ResourceStrings2.Localize("String SetResponse method cannot be used with segmented short code responses."));
+                throw new UsageException(Localizer.Localize("String SetResponse method cannot be used with segmented short code responses."));
             }
 
             this.decodedResponse = ShortCodeDecoder.ReadShortCode(licensingAdapter, this.DecodingCharacters, 0, responseData);
@@ -260,7 +260,7 @@ namespace App.Licensing.Storage
         {
             if (decodingType == ShortCodeEncoding.USER)
             {
-                throw new UsageException(ResourceStrings2.Localize("AddResponseSegment method cannot be used with user decoded short code responses."));
+                throw new UsageException(Localizer.Localize("AddResponseSegment method cannot be used with user decoded short code responses."));
             }
 
             // Null or empty input is accepted only as the end marker after at least one full
@@ -269,18 +269,18 @@ namespace App.Licensing.Storage
             {
                 if ((responseData == null) || (responseData.Length == 0))
                 {
-                    throw new InvalidParameterException(ResourceStrings2.Localize("Response data is not valid."));
+                    throw new InvalidParameterException(Localizer.Localize("Response data is not valid."));
                 }
             }
 
             if (decodingSegmentSize == 0)
             {
-                throw new UsageException(ResourceStrings2.Localize("AddResponseSegment method cannot be used with unsegmented short code responses."));
+                throw new UsageException(Localizer.Localize("AddResponseSegment method cannot be used with unsegmented short code responses."));
             }
 
             if ((responseData != null) && (responseData.Length > decodingSegmentSize))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Length of response data is greater than segment size."));
+                throw new InvalidParameterException(Localizer.Localize("Length of response data is greater than segment size."));
             }
 
             if (string.IsNullOrEmpty(responseData) == true)
@@ -313,12 +313,12 @@ namespace App.Licensing.Storage
         {
             if (decodingType != ShortCodeEncoding.USER)
             {
-                throw new UsageException(ResourceStrings2.Localize("Binary SetResponse method can only be used with user decoded short code responses."));
+                throw new UsageException(Localizer.Localize("Binary SetResponse method can only be used with user decoded short code responses."));
             }
 
             if ((responseData == null) || (responseData.Length == 0))
             {
-                throw new InvalidParameterException(ResourceStrings2.Localize("Response data is not valid."));
+                throw new InvalidParameterException(Localizer.Localize("Response data is not valid."));
             }
 
             this.decodedResponse = responseData;
@@ -338,7 +338,7 @@ namespace App.Licensing.Storage
         {
             if (this.decodedResponse == null)
             {
-                throw new UsageException(ResourceStrings2.Localize("Short code response not set or incomplete."));
+                throw new UsageException(Localizer.Localize("Short code response not set or incomplete."));
             }
 
             using (ResponseReader response = new ResponseReader(licensingAdapter, decodedResponse))

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace App.Licensing.Core
 {
-    internal static class ResourceStrings2
+    internal static class Localizer
     {
         internal static string Localize(string text)
         {
