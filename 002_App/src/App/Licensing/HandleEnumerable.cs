@@ -10,7 +10,7 @@ namespace App.Licensing;
 /// </summary>
 internal sealed class HandleEnumerable : LicenseContextBase, IEnumerable<IntPtr>, IEnumerable
 {
-	public HandleEnumerable(IProductContext context, LicenseHandle3 listHandle)
+	public HandleEnumerable(IProductContext context, ListHandle listHandle)
 		: base(context)
 	{
 		SetHandle(listHandle);

@@ -44,7 +44,7 @@ namespace App.Licensing
 
 		private void AttachHandle()
 		{
-			this.SetHandle(new LicenseHandle4(base.GetContext()));
+			this.SetHandle(new LicenseSourceCollectionHandle(base.GetContext()));
 		}
 
 		protected override void DisposeCore(bool disposing)
@@ -677,9 +677,9 @@ namespace App.Licensing.Core
 namespace App.Licensing
 {
 #pragma warning disable
-	internal sealed class LicenseHandle4 : SafeContextHandle
+	internal sealed class LicenseSourceCollectionHandle : SafeContextHandle
 	{
-		public LicenseHandle4(IProductContext context) : base(context)
+		public LicenseSourceCollectionHandle(IProductContext context) : base(context)
 		{
 			base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.CreateHandle), this);
 		}
@@ -714,7 +714,7 @@ namespace App.Licensing
 		
 		private sealed class HandleReleaseState
 		{
-			public LicenseHandle4 Owner;
+			public LicenseSourceCollectionHandle Owner;
 			public bool Disposing;
 			
 			public HandleReleaseState()
@@ -793,7 +793,7 @@ namespace App.Licensing
 				{
 					// The feature handle enumeration is disposed when this block ends. Each
 					// feature is created while its native pointer is still valid.
-					using (HandleEnumerable handles = new HandleEnumerable(base.GetContext(), new LicenseHandle3(base.GetContext(), state.Handle)))
+					using (HandleEnumerable handles = new HandleEnumerable(base.GetContext(), new ListHandle(base.GetContext(), state.Handle)))
 					{
 						System.Collections.Generic.List<VelriVia.IFeature> list = new System.Collections.Generic.List<VelriVia.IFeature>();
 						foreach (System.IntPtr intPtr in handles)

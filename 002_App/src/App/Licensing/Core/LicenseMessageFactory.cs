@@ -65,7 +65,7 @@ namespace App.Licensing.Core {
         internal static VelriVia.ICapabilityRequestData BuildCapabilityRequest(
             IProductContext context,
             VelriVia.ICapabilityRequestOptions options) {
-            using (var request = new LicenseClient2(context)) {
+            using (var request = new CapabilityRequest(context)) {
                 // When no options are given, defaults come from the settings, so the Count checks
                 // below never see null options.
                 options ??= context.GetSettings().CreateCapabilityRequestOptions();

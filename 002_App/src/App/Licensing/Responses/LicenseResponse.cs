@@ -30,7 +30,7 @@ namespace App.Licensing.Responses
             // The message type is read from the raw buffer before the handle is built, so Type is
             // set even if handle creation throws.
             _Type = GetConfiguration().MessageType(buffer);
-            SetHandle(new LicenseHandle2(GetContext(), errors, buffer));
+            SetHandle(new LicenseResponseHandle(GetContext(), errors, buffer));
         }
 
         protected override void DisposeCore(bool disposing)
@@ -157,7 +157,7 @@ namespace App.Licensing.Responses
                 // Each feature is created from an item of the native collection while the
                 // collection handle is still open; the list is complete before the using block
                 // disposes it.
-                using (var featureCollectionHandle = new HandleEnumerable(GetContext(), new LicenseHandle3(GetContext(), featuresHandle)))
+                using (var featureCollectionHandle = new HandleEnumerable(GetContext(), new ListHandle(GetContext(), featuresHandle)))
                 {
                     var features = new List<IFeature>();
                     foreach (IntPtr item in featureCollectionHandle)

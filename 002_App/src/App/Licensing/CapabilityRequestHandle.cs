@@ -7,12 +7,12 @@ namespace App.Licensing
     /// Owns the native session handle. It is acquired in the constructor through the dispatcher and
     /// released once on dispose.
     /// </summary>
-    internal sealed class LicenseHandle : SafeContextHandle
+    internal sealed class CapabilityRequestHandle : SafeContextHandle
     {
         /// <summary>
         /// Constructor
         /// </summary>
-        internal LicenseHandle(IProductContext cg) : base(cg)
+        internal CapabilityRequestHandle(IProductContext cg) : base(cg)
         {
             AddCall();
         }

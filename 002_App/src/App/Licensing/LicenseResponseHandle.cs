@@ -7,15 +7,15 @@ namespace App.Licensing
     /// <summary>
     /// Wraps the native response handle.  C# internal class for copy operation functionality.
     /// </summary>
-    internal sealed class LicenseHandle2 : SafeContextHandle
+    internal sealed class LicenseResponseHandle : SafeContextHandle
     {
         /// <summary>
-        /// Initializes a new instance of the LicenseHandle2 class.
+        /// Initializes a new instance of the LicenseResponseHandle class.
         /// </summary>
         /// <param name="hConfig">The product context.</param>
         /// <param name="pRsp">The native client response.</param>
         /// <param name="secureData">The secure data to attach.</param>
-        internal LicenseHandle2(IProductContext hConfig, TransportHandle pRsp, byte[] secureData)
+        internal LicenseResponseHandle(IProductContext hConfig, TransportHandle pRsp, byte[] secureData)
             : base(hConfig)
         {
             // The native handle is created in the constructor, so a failure throws before the

@@ -7,17 +7,17 @@ namespace App.Licensing;
 /// Wraps a native handle and releases it through the store on dispose unless the owner asked to
 /// skip release.
 /// </summary>
-internal sealed class LicenseHandle3 : SafeContextHandle
+internal sealed class ListHandle : SafeContextHandle
 {
 	private bool skipRelease;
 
-	public LicenseHandle3(IProductContext context, IntPtr nativeHandle)
+	public ListHandle(IProductContext context, IntPtr nativeHandle)
 		: base(context)
 	{
 		AssignHandle(nativeHandle);
 	}
 
-	public LicenseHandle3(IProductContext context, IntPtr nativeHandle, bool skipRelease)
+	public ListHandle(IProductContext context, IntPtr nativeHandle, bool skipRelease)
 		: base(context)
 	{
 		AssignHandle(nativeHandle);

@@ -9,13 +9,13 @@ namespace App.Licensing
     /// Wraps one native licensing session. Every setter and activation passes this session's handle
     /// and goes through the shared dispatcher.
     /// </summary>
-    internal sealed class LicenseClient2 : LicenseContextBase, ILicenseSettings
+    internal sealed class CapabilityRequest : LicenseContextBase, ILicenseSettings
     {
         /// <summary>
         /// The native handle is acquired during construction, so a constructed instance already
         /// holds a session.
         /// </summary>
-        public LicenseClient2(IProductContext cg)
+        public CapabilityRequest(IProductContext cg)
             : base(cg)
         {
             InitializeHandle();
@@ -25,7 +25,7 @@ namespace App.Licensing
         {
             // The base qualifier and the cast pick the inherited SetHandle, not the HostIdFeature
             // overload declared below.
-            base.SetHandle((SafeContextHandle)new LicenseHandle(GetContext()));
+            base.SetHandle((SafeContextHandle)new CapabilityRequestHandle(GetContext()));
         }
 
         protected override void DisposeCore(bool disposing)
