@@ -23,9 +23,7 @@ namespace App.Licensing
 
         private void InitializeHandle()
         {
-            // The base qualifier and the cast pick the inherited SetHandle, not the HostIdFeature
-            // overload declared below.
-            base.SetHandle((SafeContextHandle)new CapabilityRequestHandle(GetContext()));
+            SetHandle(new CapabilityRequestHandle(GetContext()));
         }
 
         protected override void DisposeCore(bool disposing)
@@ -202,7 +200,7 @@ namespace App.Licensing
         /// Runs through VoidCall and passes no error report pointer. The enum goes over as its uint
         /// value.
         /// </summary>
-        internal void SetHostId(HostIdEnum id)
+        internal void SetHostIdType(HostIdEnum id)
         {
             GetDispatcher().Invoke(new ErrorDispatcher.VoidCall(() =>
             {
@@ -213,7 +211,7 @@ namespace App.Licensing
         /// <summary>
         /// A null argument is passed to native code as IntPtr.Zero.
         /// </summary>
-        internal void SetHandle(HostIdFeature c)
+        internal void SetHostId(HostIdFeature c)
         {
             GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() =>
             {

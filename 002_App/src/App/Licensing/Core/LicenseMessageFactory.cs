@@ -124,12 +124,12 @@ namespace App.Licensing.Core {
                 if (options.HostIdType is not null) {
                     if (options.HostId is not null) {
                         using var newHostId = new HostIdFeature(context, (VelriVia.HostIdEnum)options.HostIdType, options.HostId);
-                        request.SetHandle(newHostId);
+                        request.SetHostId(newHostId);
                     } else {
-                        request.SetHostId((VelriVia.HostIdEnum)options.HostIdType);
+                        request.SetHostIdType((VelriVia.HostIdEnum)options.HostIdType);
                     }
                 } else if (string.IsNullOrEmpty(context.GetSettings().GetHostNameValue())) {
-                    request.SetHostId(VelriVia.HostIdEnum.ELVAVEL_HOSTID_TYPE_ETHERNET);
+                    request.SetHostIdType(VelriVia.HostIdEnum.ELVAVEL_HOSTID_TYPE_ETHERNET);
                 }
 
                 // One-time activation excludes the borrow settings; a day granularity is left
