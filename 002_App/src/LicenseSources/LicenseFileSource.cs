@@ -13,7 +13,7 @@ namespace LicenseSources
    /// Wraps license file bytes in an OfflineActivation handle and caches the host id and expiry it
    /// reads, until SetIsInvalidated(true) clears them.
    /// </summary>
-   internal sealed class LicenseFileSource : global::App.Licensing.LicenseSource, IHostEntry
+   internal sealed class LicenseFileSource : global::App.Licensing.LicenseSource, IHostRecord
    {
       //privates
       bool isInvalidated;

@@ -146,12 +146,6 @@ namespace App.Licensing.Core
         object GetRawValue();
     }
 
-    internal interface IHostEntry
-    {
-        KeyValuePair<HostIdEnum, string> GetHostEntry();
-        DateTime? GetExpirationDate();
-    }
-
     /// <summary>
     /// Gives access to the settings, host context, transport, loader, error dispatcher, cache and
     /// sources that the licensing classes share. The settings object is also where a short code
