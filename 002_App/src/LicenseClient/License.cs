@@ -153,7 +153,7 @@ namespace LicenseClient
 
              // The interval is in seconds; each second is 10,000,000 ticks, so 90 becomes
              // 900,000,000 ticks, which is 1.5 minutes.
-             return new TimeSpan(consumptionInterval * 10000000L);	// returns seconds
+             return new TimeSpan(consumptionInterval * TimeSpan.TicksPerSecond);	// returns seconds
 			}
 		}
 
@@ -171,7 +171,7 @@ namespace LicenseClient
 
             // The remaining seconds are converted with the same tick factor; this is read only
             // when an undo interval exists.
-            return new TimeSpan(((MeteredLicenseHandle)this.GetHandle()).GetUndoIntervalRemaining() * 10000000L);
+            return new TimeSpan(((MeteredLicenseHandle)this.GetHandle()).GetUndoIntervalRemaining() * TimeSpan.TicksPerSecond);
          }
       }
 

@@ -1135,7 +1135,7 @@ namespace LicenseClient
             {
                 context.GetState().Invoke(new ErrorDispatcher.VoidCall(delegate
                 {
-                    ((RemoteHandleClient)context.GetCache()).SetVmDetectionEnabled(value);
+                    context.GetCache().SetVmDetectionEnabled(value);
                 }), this);
             }
         }
@@ -1446,14 +1446,14 @@ namespace LicenseClient
             {
                 return context.GetState().Invoke(new ErrorDispatcher.BoolCall(delegate
                 {
-                    return ((RemoteHandleClient)context.GetCache()).ProcessShortCodeResponse(context.GetHostContext().GetHandle(), context.GetTransport().GetHandle(), reqData.GetHandle(), tpl.GetHandle(), src.GetHandle(), context.GetState().GetErrorReport());
+                    return context.GetCache().ProcessShortCodeResponse(context.GetHostContext().GetHandle(), context.GetTransport().GetHandle(), reqData.GetHandle(), tpl.GetHandle(), src.GetHandle(), context.GetState().GetErrorReport());
                 }), this);
             }
             else
             {
                 return context.GetState().Invoke(new ErrorDispatcher.BoolCall(delegate
                 {
-                    return context.GetCache().ProcessShortCodeResponse(context.GetHostContext().GetHandle(), context.GetTransport().GetHandle(), reqData.GetHandle(), 3U, tpl.GetHandle(), src.GetHandle(), context.GetState().GetErrorReport());
+                    return context.GetCache().ProcessShortCodeResponse(context.GetHostContext().GetHandle(), context.GetTransport().GetHandle(), reqData.GetHandle(), (uint)HostIdEnum.ELVAVEL_HOSTID_TYPE_ETHERNET, tpl.GetHandle(), src.GetHandle(), context.GetState().GetErrorReport());
                 }), this);
             }
             

@@ -83,7 +83,7 @@ namespace LicenseSources
          {
             // The error code 0x70000035 means no host information; it returns an unknown type with
             // a null string instead of throwing.
-            if (plex.Code == 0x70000035)
+            if (plex.Code == (int)ErrorCode.FLXERR_ITEM_NOT_FOUND)
             {
                return new KeyValuePair<HostIdEnum, string>(HostIdEnum.ELVAVEL_HOSTID_TYPE_UNKNOWN, null);
             }

@@ -100,7 +100,7 @@ namespace RenneTia
         {
             // The code is read through the cache cast to RemoteHandleClient, so that cast must
             // hold.
-            return ((RemoteHandleClient)GetContext().GetCache()).GetErrorCode((IntPtr)GetDispatcher().GetErrorReport());
+            return GetContext().GetCache().GetErrorCode((IntPtr)GetDispatcher().GetErrorReport());
         }
 
         private int CategoryInternal()

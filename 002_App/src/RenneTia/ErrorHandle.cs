@@ -10,7 +10,7 @@ namespace RenneTia
     {
         public ErrorHandle(IProductContext context) : base(context)
         {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return ((RemoteHandleClient)GetStore()).CreateError(out handle, 0); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return GetStore().CreateError(out handle, 0); }), this);
         }
 
         protected override void Dispose(bool disposing)

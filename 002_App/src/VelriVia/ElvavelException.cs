@@ -183,7 +183,7 @@ namespace VelriVia {
                 string errorCode = global::App.Licensing.Core.EnumDescriptions.GetDescription((ErrorCode)this.Code);
                 // For this code the text also gets the back-office description of SystemCode, or a
                 // general back-office text when SystemCode is not a known value.
-                if ((this.Code == 1879048220)) {
+                if ((this.Code == (int)ErrorCode.FLXERR_RESPONSE_SERVER_ERROR)) {
                     errorCode = (errorCode + (" " 
                                 + (Enum.IsDefined(typeof(BackOfficeErrorCode), this.SystemCode) ? global::App.Licensing.Core.EnumDescriptions.GetDescription((BackOfficeErrorCode)this.SystemCode) : global::App.Licensing.Core.Localizer.Localize("Back office server error."))));
                 }

@@ -107,9 +107,7 @@ namespace App.Licensing
                 {
                     GetStore().ValidateCount(licenseCount);
 
-                    // The options path needs the store to be a RemoteHandleClient. Any other store
-                    // type throws InvalidCastException here.
-                    return ((RemoteHandleClient)GetStore()).
+                    return GetStore().
                         CheckOp276(
                             GetHandle(),
                             childId,

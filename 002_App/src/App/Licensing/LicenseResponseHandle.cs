@@ -42,7 +42,7 @@ namespace App.Licensing
                             // Writes the native handle straight into the SafeHandle field; on
                             // failure the handle is marked invalid so it is never freed.
                             bool boolRsp = this.GetStore().CreateRequestResponseHandle(
-                                out this.handle, (IntPtr)(SafeContextHandle)pRsp, secureData, attribList.GetHandle().DangerousGetHandle(), (IntPtr)this.GetDispatcher().GetErrorReport());
+                                out this.handle, (IntPtr)pRsp, secureData, attribList.GetHandle().DangerousGetHandle(), (IntPtr)this.GetDispatcher().GetErrorReport());
 
                             if (!boolRsp)
                             {

@@ -602,7 +602,7 @@ namespace App.Licensing
 				// instead of returning false.
 				if (responseDetails.Type != MessageTypeEnum.ELVAVEL_MESSAGE_TYPE_BUFFER_CAPABILITY_RESPONSE)
 				{
-					throw new ResponseTypeInvalidException(1879048295, Localizer.Localize("Response is not a served buffer capability response."));
+					throw new ResponseTypeInvalidException((int)ErrorCode.FLXERR_CAPABILITY_RESPONSE_TYPE_INVALID, Localizer.Localize("Response is not a served buffer capability response."));
 				}
 				LicenseFileSource responseGroupInMemory = this.FindHostSource(responseDetails.ServerId);
 				// True only when a source for the same server exists and both dates are present.
@@ -848,7 +848,7 @@ namespace App.Licensing
 		{
             var state = new ServerInstanceLoadState();
             state.Owner = this;
-			state.Instance = 1;
+			state.Instance = (int)VelriVia.LicenseServerInstance.Default;
 			
             base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(state.TryLoadServerInstance), this);
 			

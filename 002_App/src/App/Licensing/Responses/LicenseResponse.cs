@@ -206,7 +206,7 @@ namespace App.Licensing.Responses
                 {
                     // Error 0x70000035 is treated as "no server id" and yields an UNKNOWN type
                     // with a null string; every other error propagates.
-                    if (0x70000035 == ex.Code)
+                    if ((int)ErrorCode.FLXERR_ITEM_NOT_FOUND == ex.Code)
                     {
                         return new KeyValuePair<HostIdEnum, String>(HostIdEnum.ELVAVEL_HOSTID_TYPE_UNKNOWN, null);
                     }

@@ -109,7 +109,7 @@ namespace App.Licensing.Storage
 
             GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate()
             {
-                return ((RemoteHandleClient)GetStore()).GetResponsePublisherData(out buffer, (IntPtr)GetHandle(), (IntPtr)GetDispatcher().GetErrorReport());
+                return GetStore().GetResponsePublisherData(out buffer, (IntPtr)GetHandle(), (IntPtr)GetDispatcher().GetErrorReport());
             }), this);
 
             if ((buffer != null) && (buffer.Length != 0))

@@ -15,7 +15,7 @@ namespace App.Licensing.Storage {
     internal sealed class PrivateDataStore : LicenseContextBase, IEnumerable<byte[]>, IPrivateDataSource {
 
         public PrivateDataStore(IProductContext lib) : base(lib) { this.Initialize(); }
-        private void Initialize() { this.SetHandle((SafeContextHandle)new DataStoreHandle(base.GetContext())); }
+        private void Initialize() { this.SetHandle(new DataStoreHandle(base.GetContext())); }
 
         /// <summary>
         /// Reading an empty slot yields null instead of passing the native read error on, at the
@@ -94,7 +94,7 @@ namespace App.Licensing.Storage {
         private bool processed;
 
         public LicenseManager(IProductContext lib) : base(lib) { this.Initialize(); }
-        private void Initialize() { base.SetHandle((SafeContextHandle)new SessionHandle(base.GetContext())); this.validator = new ExpirationValidator(base.GetContext()); }
+        private void Initialize() { base.SetHandle(new SessionHandle(base.GetContext())); this.validator = new ExpirationValidator(base.GetContext()); }
         protected override void DisposeCore(bool disposing) { base.DisposeCore(disposing); }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace App.Licensing.Storage {
         public ShortCodeDecoder(IProductContext lib) : base(lib) { this.Open(ShortCodeEnvironment.GetEncodingName(ShortCodeEncoding.BASE34), 0); }
         public ShortCodeDecoder(IProductContext lib, string license_server, int port) : base(lib) { this.Open(license_server, port); }
 
-        private void Open(string license_server, int port) { this.SetHandle((SafeContextHandle)new ShortCodeHandle(this.GetContext(), license_server, port)); }
+        private void Open(string license_server, int port) { this.SetHandle(new ShortCodeHandle(this.GetContext(), license_server, port)); }
 
         /// <summary>
         /// A static variant that needs no instance handle; it uses the library state dispatcher
@@ -212,7 +212,7 @@ namespace App.Licensing.Storage {
         public LicenseBufferReader(IProductContext lib) : base(lib) { this.Open(ShortCodeEnvironment.GetEncodingName(ShortCodeEncoding.BASE34), 0); }
         public LicenseBufferReader(IProductContext lib, string license_server, int port) : base(lib) { this.Open(license_server, port); }
 
-        private void Open(string license_server, int port) { this.SetHandle((SafeContextHandle)new NameHandle(this.GetContext(), license_server, port)); }
+        private void Open(string license_server, int port) { this.SetHandle(new NameHandle(this.GetContext(), license_server, port)); }
         protected override void DisposeCore(bool disposing) { base.DisposeCore(disposing); }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace App.Licensing.Storage {
         /// half-built object holding the buffer.
         /// </summary>
         public License(IProductContext lib, byte[] buffer) : base(lib) { this.Load(buffer); this.tb = buffer; }
-        private void Load(byte[] buffer) { base.SetHandle((SafeContextHandle)new TemplateHandle(base.GetContext(), buffer)); }
+        private void Load(byte[] buffer) { base.SetHandle(new TemplateHandle(base.GetContext(), buffer)); }
         protected override void DisposeCore(bool disposing) { base.DisposeCore(disposing); }
 
         public int    Id                { get { int l = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.IntCall(() => l = this.GetStore().ac((IntPtr)this.GetHandle())), this); return l; } }
