@@ -8,7 +8,6 @@ using LicenseSources;
 
 namespace App.Licensing
 {
-#pragma warning disable
 	/// <summary>
 	/// This list holds the license sources for one product context. Every add and lookup that
 	/// changes or depends on the list takes the lock on sources.
@@ -622,7 +621,6 @@ namespace App.Licensing
 			}
 			return result;
 		}
-#pragma warning restore
 
         /// <summary>
         /// Enumeration does not take the lock on sources. Adding or clearing during a foreach can
@@ -669,14 +667,12 @@ namespace App.Licensing
 }
 namespace App.Licensing.Core
 {
-#pragma warning disable
 	internal class LicenseSourceList : System.Collections.Generic.List<App.Licensing.LicenseSource>
 	{
 	}
 }
 namespace App.Licensing
 {
-#pragma warning disable
 	internal sealed class LicenseSourceCollectionHandle : SafeContextHandle
 	{
 		public LicenseSourceCollectionHandle(IProductContext context) : base(context)
@@ -917,7 +913,6 @@ namespace App.Licensing
 }
 namespace LicenseSources
 {
-#pragma warning disable
 	internal sealed class BufferLicenseSource : App.Licensing.LicenseSource, IHostName
 	{
 		private string name;
@@ -1090,7 +1085,6 @@ namespace LicenseSources
 }
 namespace App.Licensing
 {
-#pragma warning disable
 	internal abstract class LicenseHandleBase : SafeContextHandle
 	{
 		protected abstract void InitializeHandle(bool p0);
