@@ -21,7 +21,7 @@ namespace VelriVia
         /// <param name="rightsIdOptions">Allows for specification of additional RightsId options for licensing. Provided by implementing IRightsIdOptions.</param>
         public RightsIdData(string rightsId, long copies, IRightsIdOptions rightsIdOptions)
         {
-            Intitalize(rightsId, copies, rightsIdOptions);
+            Initialize(rightsId, copies, rightsIdOptions);
         }
 
         /// <summary>
@@ -31,13 +31,13 @@ namespace VelriVia
         /// <param name="copies">Count of the number of copies of the license.</param>
         public RightsIdData(string rightsId, long copies)
         {
-            Intitalize(rightsId, copies, null);
+            Initialize(rightsId, copies, null);
         }
 
         /// <summary>
         /// Both constructors route here so an empty rights id is rejected before any field is set.
         /// </summary>
-        private void Intitalize(string rightsId, long copies, IRightsIdOptions rightsIdOptions)
+        private void Initialize(string rightsId, long copies, IRightsIdOptions rightsIdOptions)
         {
             if (string.IsNullOrEmpty(rightsId))
             {

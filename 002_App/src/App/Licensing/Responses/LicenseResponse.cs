@@ -260,7 +260,7 @@ namespace App.Licensing.Responses
             {
                 UInt32 returnValue = 0;
 
-                GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return StatusCollectionSizeReturnValueInternal(out returnValue); }), this);
+                GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(delegate { return StatusCollectionSizeInternal(out returnValue); }), this);
 
                 return returnValue;
             }
@@ -348,7 +348,7 @@ namespace App.Licensing.Responses
             return GetStore().GetServedTime((IntPtr)GetHandle(), out servedTime.second, out servedTime.first, (IntPtr)GetDispatcher().GetErrorReport());
         }
 
-        private Boolean StatusCollectionSizeReturnValueInternal(out UInt32 size)
+        private Boolean StatusCollectionSizeInternal(out UInt32 size)
         {
             return GetStore().GetStatusCount((IntPtr)GetHandle(), out size, (IntPtr)GetDispatcher().GetErrorReport());
         }
