@@ -744,7 +744,7 @@ namespace LicenseClient
             }
 
             LicenseSource source;
-            if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
+            if ((source = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
                 return source.GetAttributes();
             }
@@ -774,7 +774,7 @@ namespace LicenseClient
             }
 
             LicenseSource source;
-            if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
+            if ((source = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
                 return source.GetLicenseId();
             }
@@ -803,7 +803,7 @@ namespace LicenseClient
                 throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServerId"));
             }
 
-            LicenseSource found = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
+            LicenseSource found = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
             LicenseSource source = found;
             // A registered source that is not a server source falls through to the
             // temporary-source path.
@@ -835,7 +835,7 @@ namespace LicenseClient
                 throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServedTime"));
             }
 
-            LicenseSource found = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
+            LicenseSource found = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
             LicenseSource source = found;
             if (found != null && source is ServerLicenseSource)
             {
@@ -875,7 +875,7 @@ namespace LicenseClient
             }
 
             LicenseSource source;
-            if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
+            if ((source = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
                 return context.GetHostContext().GetLastServerUpdate(source);
             }
@@ -903,7 +903,7 @@ namespace LicenseClient
             }
 
             LicenseSource source;
-            if ((source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
+            if ((source = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance)) != null)
             {
                 return context.GetHostContext().GetNextServerUpdate(source);
             }
@@ -1416,7 +1416,7 @@ namespace LicenseClient
                 using (ResponseReader reader = new ResponseReader(context, resp))
                 {
                     AddShortCodeLicenseSource();
-                    LicenseSource source = context.GetIdentity().FindSource(LicenseSourceOption.ShortCode);
+                    LicenseSource source = context.GetLicenseSources().FindSource(LicenseSourceOption.ShortCode);
                     return ProcessShortCodeResponse(reader, tpl, source, resp, tplData);
                 }
             }

@@ -49,7 +49,7 @@ namespace App.Licensing {
         }
 
         private bool DeleteShortCodes() {
-            var source = context.GetIdentity().FindSource(VelriVia.LicenseSourceOption.ShortCode);
+            var source = context.GetLicenseSources().FindSource(VelriVia.LicenseSourceOption.ShortCode);
             // With no short-code source registered, IntPtr.Zero is passed in place of a source
             // handle.
             return Dispatcher.Invoke(
@@ -70,7 +70,7 @@ namespace App.Licensing {
         }
 
         private bool DeleteTrials() {
-            var source = context.GetIdentity().FindSource(VelriVia.LicenseSourceOption.Trials);
+            var source = context.GetLicenseSources().FindSource(VelriVia.LicenseSourceOption.Trials);
             return Dispatcher.Invoke(
                 new ErrorDispatcher.BoolCall(() =>
                     context.GetCache().DeleteTrials(context.GetHostContext().GetHandle(), source is not null ? source.GetHandle() : IntPtr.Zero, Dispatcher.GetErrorReport())),
@@ -84,7 +84,7 @@ namespace App.Licensing {
         );
 
         public void DeleteShortCode(int templateId) {
-            var source = context.GetIdentity().FindSource(VelriVia.LicenseSourceOption.ShortCode);
+            var source = context.GetLicenseSources().FindSource(VelriVia.LicenseSourceOption.ShortCode);
 
             // A temporary short-code source is created only when none is registered, and it is
             // disposed as soon as the option is set.
@@ -108,7 +108,7 @@ namespace App.Licensing {
                         nameof(DeleteTrustedStorageServerInstance)));
             }
 
-            var trustedStorage = (ServerLicenseSource)context.GetIdentity().FindSourceByInstance(VelriVia.LicenseSourceOption.TrustedStorage, serverInstance);
+            var trustedStorage = (ServerLicenseSource)context.GetLicenseSources().FindSourceByInstance(VelriVia.LicenseSourceOption.TrustedStorage, serverInstance);
             if (trustedStorage is null) {
                 // An unregistered instance gets a throwaway source that lives only for the
                 // StoreRecord call.

@@ -112,7 +112,7 @@ namespace App.Licensing
 			return this.licenseManager;
 		}
 
-		public LicenseSourceCollection GetIdentity()
+		public LicenseSourceCollection GetLicenseSources()
 		{
 			this.ThrowIfDisposed("LicenseManager");
 			return this.licenseManager.GetSourceRegistry();
@@ -135,7 +135,7 @@ namespace App.Licensing
 		/// has become invalid, and the disposed check is repeated under the lock because disposal
 		/// may have happened while waiting.
 		/// </summary>
-		public PrivateDataStore GetLoader()
+		public PrivateDataStore GetPrivateDataStore()
 		{
 			this.ThrowIfDisposed("PrivateDataSource");
 			if (this.privateDataStore == null || this.privateDataStore.IsHandleInvalid())

@@ -539,10 +539,10 @@ namespace App.Licensing
 			{
 				if (!string.IsNullOrEmpty(name))
 				{
-					// Name uniqueness is checked through the context's identity collection. An
+					// Name uniqueness is checked through the context's source collection. An
 					// empty or null name skips the check and creates an unnamed certificate
 					// source.
-					if (base.GetContext().GetIdentity().FindSourceByName(name) == null)
+					if (base.GetContext().GetLicenseSources().FindSourceByName(name) == null)
 					{
 						this.AddLicenseSource(new CertificateLicenseSource(base.GetContext(), certificate, name));
 					}
@@ -765,10 +765,10 @@ namespace App.Licensing
 			FeatureList features = null;
 			VelriVia.LicenseSourceType key;
 			bool flag;
-			// Features are suppressed for sources not held in the identity collection, except
+			// Features are suppressed for sources not held in the source collection, except
 			// buffer, certificate and served-buffer sources. Sources that are in the collection
 			// always get suppression.
-			if (!base.GetContext().GetIdentity().Contains(this))
+			if (!base.GetContext().GetLicenseSources().Contains(this))
 			{
 				VelriVia.LicenseSourceType sourceType = this.QuerySourceType();
 				key = sourceType;

@@ -194,7 +194,7 @@ namespace App.Licensing
 			get
 			{
 				this.ThrowIfDisposed();
-				return this.session.GetLoader();
+				return this.session.GetPrivateDataStore();
 			}
 		}
 

@@ -147,19 +147,19 @@ namespace App.Licensing.Core
     }
 
     /// <summary>
-    /// Gives access to the settings, host context, transport, loader, error dispatcher, cache and
-    /// sources that the licensing classes share. The settings object is also where a short code
-    /// environment removes itself on dispose.
+    /// Gives access to the settings, host context, transport, private data store, error
+    /// dispatcher, cache and sources that the licensing classes share. The settings object is also
+    /// where a short code environment removes itself on dispose.
     /// </summary>
     internal interface IProductContext
     {
         global::LicenseClient.LicenseManager GetSettings();
         global::App.Licensing.Storage.LicenseManager GetHostContext();
         global::App.Licensing.LicenseTransport GetTransport();
-        global::App.Licensing.Storage.PrivateDataStore GetLoader();
+        global::App.Licensing.Storage.PrivateDataStore GetPrivateDataStore();
         ErrorDispatcher GetState();
         global::App.Licensing.Storage.ActivationChannel GetCache();
-        global::App.Licensing.LicenseSourceCollection GetIdentity();
+        global::App.Licensing.LicenseSourceCollection GetLicenseSources();
     }
 
     #endregion

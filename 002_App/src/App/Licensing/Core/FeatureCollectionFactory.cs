@@ -46,7 +46,7 @@ internal static class FeatureCollectionFactory
 		}
 		// A source already held by the identity is used without a using block, so the identity
 		// keeps ownership and it is not disposed here.
-		LicenseSource source = context.GetIdentity().FindSource(option);
+		LicenseSource source = context.GetLicenseSources().FindSource(option);
 		if (source != null)
 		{
 			return source.GetFeatures();
@@ -72,7 +72,7 @@ internal static class FeatureCollectionFactory
 		LicenseSource source = null;
 		if (!isBorrow)
 		{
-			source = context.GetIdentity().FindSourceByInstance(LicenseSourceOption.TrustedStorage, instance);
+			source = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, instance);
 		}
 		if (source != null)
 		{
@@ -88,7 +88,7 @@ internal static class FeatureCollectionFactory
 	/// </summary>
 	internal static IFeatureCollection GetFeatureCollectionByName(IProductContext context, string name)
 	{
-		LicenseSource source = context.GetIdentity().FindSourceByName(name);
+		LicenseSource source = context.GetLicenseSources().FindSourceByName(name);
 		if (source == null)
 		{
 			return new FeatureList(new List<IFeature>());
@@ -98,7 +98,7 @@ internal static class FeatureCollectionFactory
 
 	internal static IFeatureCollection GetFeatureCollectionByHostId(IProductContext context, KeyValuePair<HostIdEnum, string> hostId)
 	{
-		LicenseSource source = context.GetIdentity().FindHostSource(hostId);
+		LicenseSource source = context.GetLicenseSources().FindHostSource(hostId);
 		if (source == null)
 		{
 			return new FeatureList(new List<IFeature>());

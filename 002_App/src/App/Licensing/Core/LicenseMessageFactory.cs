@@ -231,7 +231,7 @@ namespace App.Licensing.Core {
             // Invalid means no server-specific storage, so the overload without a trusted-storage
             // handle is used.
             if (serverInstance != VelriVia.LicenseServerInstance.Invalid) {
-                if (context.GetIdentity().FindSourceByInstance(VelriVia.LicenseSourceOption.TrustedStorage, serverInstance) is not {} trustedStorageHandle) {
+                if (context.GetLicenseSources().FindSourceByInstance(VelriVia.LicenseSourceOption.TrustedStorage, serverInstance) is not {} trustedStorageHandle) {
                     // A temporary source for an unregistered instance is disposed once the request
                     // bytes are generated.
                     using (var newTrustedStorageHandle = new ServerLicenseSource(context, serverInstance)) {
@@ -331,7 +331,7 @@ namespace App.Licensing.Core {
                     }
                 }
 
-                var trustedStorage = context.GetIdentity()
+                var trustedStorage = context.GetLicenseSources()
                     .FindSourceByInstance(VelriVia.LicenseSourceOption.TrustedStorage, lookupKey);
                 // Registered storage, or buffer sources, go through settings; otherwise a
                 // temporary source is used and processed under a lock.

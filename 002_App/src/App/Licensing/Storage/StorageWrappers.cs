@@ -121,10 +121,10 @@ namespace App.Licensing.Storage {
         /// </summary>
         internal void SetLicenseOption(LicenseSource ts, int days) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), (ushort)days, (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         /// <summary>
-        /// Nothing happens when no trusted storage source exists; the identity is only applied
+        /// Nothing happens when no trusted storage source exists; the sources are only applied
         /// while that source is locked.
         /// </summary>
-        internal void ProcessTrustedStorage() { LicenseSource ts; if ((ts = base.GetLicenseContext().FindSource(LicenseSourceOption.TrustedStorage)) != null) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyIdentity), this); } } }
+        internal void ProcessTrustedStorage() { LicenseSource ts; if ((ts = base.GetLicenseContext().FindSource(LicenseSourceOption.TrustedStorage)) != null) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyLicenseSources), this); } } }
         internal void StoreRecord(ServerLicenseSource fp) { lock (fp.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().g((IntPtr)this.GetHandle(), (IntPtr)fp.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         
         internal byte[] GetServerInstanceUuid(LicenseServerInstance instance) {
@@ -159,7 +159,7 @@ namespace App.Licensing.Storage {
         internal void SetHostType(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
 
         private bool ApplyServices() { return this.GetStore().F((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
-        private bool ApplyIdentity() { return this.GetStore().G((IntPtr)this.GetHandle(), (IntPtr)base.GetContext().GetIdentity().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
+        private bool ApplyLicenseSources() { return this.GetStore().G((IntPtr)this.GetHandle(), (IntPtr)base.GetContext().GetLicenseSources().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
         private String ReadHostName() { return this.GetStore().J((IntPtr)this.GetHandle()); }
         private String ReadHostType() { return this.GetStore().j((IntPtr)this.GetHandle()); }
     }
