@@ -148,7 +148,7 @@ namespace App.Licensing
 			return this.session.GetHostContext();
 		}
 
-		internal LicenseSourceCollection GetInternalLicenseManager()
+		internal LicenseSourceCollection GetInternalLicenseSources()
 		{
 			this.ThrowIfDisposed();
 			return this.session.GetSettings().GetSourceRegistry();
