@@ -73,12 +73,12 @@ namespace LicenseClient
         /// </summary>
         public ILicense Acquire(string licenseName)
         {
-            return AcquireLicense(licenseName, "0.0", 1, null, null);
+            return AcquireLicense(licenseName, License.DefaultVersion, 1, null, null);
         }
 
         public ILicense Acquire(string licenseName, long count)
         {
-            return AcquireLicense(licenseName, "0.0", count, null, null);
+            return AcquireLicense(licenseName, License.DefaultVersion, count, null, null);
         }
 
         public bool Return(ILicense license)
@@ -467,12 +467,12 @@ namespace LicenseClient
 
         public ICapabilityRequestData CreateCapabilityRequest(ICapabilityRequestOptions options)
         {
-            return (ICapabilityRequestData)LicenseMessageFactory.BuildCapabilityRequest(context, options);
+            return LicenseMessageFactory.BuildCapabilityRequest(context, options);
         }
 
         internal ICapabilityRequestData BuildCapabilityRequest(ILicenseSettings settings, LicenseServerInstance serverInstance)
         {
-            return (ICapabilityRequestData)LicenseMessageFactory.CreateCapabilityRequest(context, settings, serverInstance);
+            return LicenseMessageFactory.CreateCapabilityRequest(context, settings, serverInstance);
         }
 
         public ICapabilityResponse ProcessCapabilityResponse(string path)
@@ -593,22 +593,22 @@ namespace LicenseClient
 
         public IFeatureCollection GetFeatureCollection(LicenseSourceOption option, bool diagnostic)
         {
-            return (IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionFromOption(context, option, diagnostic);
+            return FeatureCollectionFactory.GetFeatureCollectionFromOption(context, option, diagnostic);
         }
 
         public IFeatureCollection GetTrustedStorageFeatureCollection(LicenseServerInstance serverInstance, bool diagnostic)
         {
-            return (IFeatureCollection)FeatureCollectionFactory.GetTrustedStorageFeatureCollection(context, serverInstance, diagnostic);
+            return FeatureCollectionFactory.GetTrustedStorageFeatureCollection(context, serverInstance, diagnostic);
         }
 
         public IFeatureCollection GetFeatureCollection(string name)
         {
-            return (IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionByName(context, name);
+            return FeatureCollectionFactory.GetFeatureCollectionByName(context, name);
         }
 
         public IFeatureCollection GetFeatureCollection(KeyValuePair<HostIdEnum, string> serverId)
         {
-            return (IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionByHostId(context, serverId);
+            return FeatureCollectionFactory.GetFeatureCollectionByHostId(context, serverId);
         }
 
         public IFeatureCollection GetFeatureCollection(byte[] buffer)
@@ -624,7 +624,7 @@ namespace LicenseClient
         {
             if (buffer != null && buffer.Length != 0)
             {
-                return (IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionFromBuffer(context, buffer, diagnostic);
+                return FeatureCollectionFactory.GetFeatureCollectionFromBuffer(context, buffer, diagnostic);
             }
             FeatureList result = new FeatureList(new List<IFeature>());
             return result;
@@ -634,7 +634,7 @@ namespace LicenseClient
         {
             if (!string.IsNullOrEmpty(certificateData))
             {
-                return (IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionFromCertificate(context, certificateData, diagnostic);
+                return FeatureCollectionFactory.GetFeatureCollectionFromCertificate(context, certificateData, diagnostic);
             }
             FeatureList result = new FeatureList(new List<IFeature>());
             return result;
@@ -659,12 +659,12 @@ namespace LicenseClient
                 long num = dataStream.Length;
                 byte[] array = new byte[num];
                 dataStream.Read(array, 0, (int)num);
-                return(IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionFromBuffer(context, array, diagnostic);
+                return FeatureCollectionFactory.GetFeatureCollectionFromBuffer(context, array, diagnostic);
             }
             else
             {
                 string data = new StreamReader(dataStream).ReadToEnd();
-                return (IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionFromCertificate(context, data, diagnostic);
+                return FeatureCollectionFactory.GetFeatureCollectionFromCertificate(context, data, diagnostic);
             }
         }
 
@@ -675,7 +675,7 @@ namespace LicenseClient
 
         public IFeatureCollection GetFeatureCollectionFromFile(LicenseSourceType type, string path, bool diagnostic)
         {
-            return (IFeatureCollection)FeatureCollectionFactory.GetFeatureCollectionFromFile(context, type, path, diagnostic);
+            return FeatureCollectionFactory.GetFeatureCollectionFromFile(context, type, path, diagnostic);
         }
 
         /// <summary>

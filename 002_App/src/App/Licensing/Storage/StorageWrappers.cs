@@ -281,7 +281,7 @@ namespace App.Licensing.Storage {
         /// The features come from a new native list on every read; the enumerable is disposed once
         /// the list has been copied into managed feature objects.
         /// </summary>
-        private IFeatureCollection ReadFeatures() { FeatureList features = null;  IntPtr features_handle = IntPtr.Zero; features_handle = base.GetDispatcher().Invoke(new ErrorDispatcher.IntPtrCall(this.GetFeaturesHandle), this); using (HandleEnumerable cfl = new HandleEnumerable(base.GetContext(), new ListHandle(base.GetContext(), features_handle, true))) { List<IFeature> fl = new List<IFeature>(); foreach (IntPtr ptr in cfl) { fl.Add((IFeature)LicenseFeature.Create(base.GetContext(), false, ptr)); } features = new FeatureList(fl); } return features; }
+        private IFeatureCollection ReadFeatures() { FeatureList features = null;  IntPtr features_handle = IntPtr.Zero; features_handle = base.GetDispatcher().Invoke(new ErrorDispatcher.IntPtrCall(this.GetFeaturesHandle), this); using (HandleEnumerable cfl = new HandleEnumerable(base.GetContext(), new ListHandle(base.GetContext(), features_handle, true))) { List<IFeature> fl = new List<IFeature>(); foreach (IntPtr ptr in cfl) { fl.Add(LicenseFeature.Create(base.GetContext(), false, ptr)); } features = new FeatureList(fl); } return features; }
         public IFeatureCollection FeatureCollection { get { return ReadFeatures(); } }
         /// <summary>
         /// A perpetual license gives null. The native expiry is read twice here, once for the
