@@ -748,11 +748,9 @@ namespace LicenseClient
             {
                 return source.GetAttributes();
             }
-            ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
-            source = serverSource;
-            using (serverSource)
+            using (ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance))
             {
-                return source.GetAttributes();
+                return serverSource.GetAttributes();
             }
         }
 
@@ -778,11 +776,9 @@ namespace LicenseClient
             {
                 return source.GetLicenseId();
             }
-            ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
-            source = serverSource;
-            using (serverSource)
+            using (ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance))
             {
-                return source.GetLicenseId();
+                return serverSource.GetLicenseId();
             }
         }
 
@@ -803,19 +799,16 @@ namespace LicenseClient
                 throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServerId"));
             }
 
-            LicenseSource found = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
-            LicenseSource source = found;
+            LicenseSource source = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
             // A registered source that is not a server source falls through to the
             // temporary-source path.
-            if (found != null && source is ServerLicenseSource)
+            if (source != null && source is ServerLicenseSource)
             {
                 return ((ServerLicenseSource)source).GetHostEntry();
             }
-            ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
-            source = serverSource;
-            using (serverSource)
+            using (ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance))
             {
-                return ((ServerLicenseSource)source).GetHostEntry();
+                return serverSource.GetHostEntry();
             }
         }
 
@@ -835,17 +828,14 @@ namespace LicenseClient
                 throw new InvalidParameterException(string.Format(Localizer.Localize("Invalid server instance provided to {0}"), "GetTrustedStorageServedTime"));
             }
 
-            LicenseSource found = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
-            LicenseSource source = found;
-            if (found != null && source is ServerLicenseSource)
+            LicenseSource source = context.GetLicenseSources().FindSourceByInstance(LicenseSourceOption.TrustedStorage, serverInstance);
+            if (source != null && source is ServerLicenseSource)
             {
                 return ((ServerLicenseSource)source).GetExpirationDate();
             }
-            ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
-            source = serverSource;
-            using (serverSource)
+            using (ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance))
             {
-                return ((ServerLicenseSource)source).GetExpirationDate();
+                return serverSource.GetExpirationDate();
             }
         }
 
@@ -879,11 +869,9 @@ namespace LicenseClient
             {
                 return context.GetHostContext().GetLastServerUpdate(source);
             }
-            ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
-            source = serverSource;
-            using (serverSource)
+            using (ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance))
             {
-                return context.GetHostContext().GetLastServerUpdate(source);
+                return context.GetHostContext().GetLastServerUpdate(serverSource);
             }
         }
 
@@ -907,11 +895,9 @@ namespace LicenseClient
             {
                 return context.GetHostContext().GetNextServerUpdate(source);
             }
-            ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance);
-            source = serverSource;
-            using (serverSource)
+            using (ServerLicenseSource serverSource = new ServerLicenseSource(context, serverInstance))
             {
-                return context.GetHostContext().GetNextServerUpdate(source);
+                return context.GetHostContext().GetNextServerUpdate(serverSource);
             }
         }
 
