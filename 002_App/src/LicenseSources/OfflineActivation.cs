@@ -24,22 +24,20 @@ namespace LicenseSources
     /// </summary>
     void Initialize(Byte[] pData, bool isReleased)
     {
-      Byte[] pData1 = pData;
-
       // A null buffer becomes an empty array so the store call never receives null.
-      if (pData1 == null)
+      if (pData == null)
       {
-        pData1 = new byte[0];
+        pData = new byte[0];
       }
 
       // Note that the command data is NOT copied.
       if (!isReleased)
       {
-        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().GetHandle(), pData1, GetDispatcher().GetErrorReport()); }), this);
+        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().GetHandle(), pData, GetDispatcher().GetErrorReport()); }), this);
       }
       else
       {
-        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().c(out handle, GetServices().GetHandle(), pData1, GetDispatcher().GetErrorReport()); }), this);
+        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().c(out handle, GetServices().GetHandle(), pData, GetDispatcher().GetErrorReport()); }), this);
       }
     }
   }
