@@ -1285,7 +1285,7 @@ namespace LicenseClient
             {
                 using (App.Licensing.Storage.License license = new App.Licensing.Storage.License(context, tplData))
                 {
-                    using (HostActivationHandle request = new HostActivationHandle(context, license.Id, hostIdString, requestHostIdType))
+                    using (ActivationRequest request = new ActivationRequest(context, license.Id, hostIdString, requestHostIdType))
                     {
                         if (shortCodeEnv.RequestPublisherData != null)
                         {
@@ -1304,7 +1304,7 @@ namespace LicenseClient
                 {
                     using (App.Licensing.Storage.License license = new App.Licensing.Storage.License(context, tplData))
                     {
-                        using (HostActivationHandle request = new HostActivationHandle(context, license.Id, hostIdString, requestHostIdType))
+                        using (ActivationRequest request = new ActivationRequest(context, license.Id, hostIdString, requestHostIdType))
                         {
                             if (shortCodeEnv.RequestPublisherData != null)
                             {

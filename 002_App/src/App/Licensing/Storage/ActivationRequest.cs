@@ -7,11 +7,11 @@ namespace App.Licensing.Storage
     /// <summary>
     /// A managed owner of an ActivationHandle that accepts extra activation data.
     /// </summary>
-    internal sealed class HostActivationHandle : LicenseContextBase
+    internal sealed class ActivationRequest : LicenseContextBase
     {
         #region Construction & Destruction
 
-        public HostActivationHandle(IProductContext licensingAdapter, int templateId, string hostName, HostIdEnum? hostIdType)
+        public ActivationRequest(IProductContext licensingAdapter, int templateId, string hostName, HostIdEnum? hostIdType)
                                     : base(licensingAdapter)
         {
             this.Create(templateId, hostName, hostIdType);
