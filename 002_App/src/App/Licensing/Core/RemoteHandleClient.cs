@@ -24,7 +24,7 @@ namespace App.Licensing.Core
 		/// handle only when the status is nonzero. On failure result stays IntPtr.Zero, so callers
 		/// must check the return value rather than test the handle.
 		/// </summary>
-		internal bool TryAllocateHandle( out IntPtr result, uint value )
+		internal bool CreateError( out IntPtr result, uint value )
 		{
 			result = IntPtr.Zero;
 			// The writer is disposed after the response, because nested using blocks dispose the
@@ -60,7 +60,7 @@ namespace App.Licensing.Core
 		/// Sends the current handle under opcode 2. The ref handle is replaced by the returned
 		/// UInt32 only on success; on failure it keeps the value the caller passed in.
 		/// </summary>
-		internal bool TryCloseHandle( ref IntPtr handle )
+		internal bool ReleaseError( ref IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -87,7 +87,7 @@ namespace App.Licensing.Core
 		/// The reply is a bare Int32 with no status byte, so this call has no in-band way to report
 		/// failure. Any value, including 0 or negative numbers, is passed straight back.
 		/// </summary>
-		internal int GetOp3Int( IntPtr handle )
+		internal int GetErrorCode( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -103,7 +103,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same request and reply shape as opcode 3; only the opcode number differs.
 		/// </summary>
-		internal int GetOp4Int( IntPtr handle )
+		internal int GetErrorCategory( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -119,7 +119,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same request and reply shape as opcode 3; only the opcode number differs.
 		/// </summary>
-		internal int GetOp5Int( IntPtr handle )
+		internal int GetErrorSubCode( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -135,7 +135,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same request and reply shape as opcode 3; only the opcode number differs.
 		/// </summary>
-		internal int GetOp6Int( IntPtr handle )
+		internal int GetErrorParameterCount( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -186,7 +186,7 @@ namespace App.Licensing.Core
 		/// Reads a UInt16 reply. The width is 2 bytes, unlike the UInt32 reads elsewhere, so
 		/// changing the read type would misalign any later field.
 		/// </summary>
-		internal ushort GetOp9UShort( IntPtr handle )
+		internal ushort GetErrorDetailsMaxLength( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -202,7 +202,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same shape as opcode 9, with a UInt16 reply and no status byte.
 		/// </summary>
-		internal ushort GetOp10UShort( IntPtr handle )
+		internal ushort GetErrorParameterMaxLength( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -218,7 +218,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Returns the reply string directly, with no status byte in front.
 		/// </summary>
-		internal string GetOp11String( IntPtr handle )
+		internal string GetErrorSubDetails( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -747,7 +747,7 @@ namespace App.Licensing.Core
 		/// Sends three handles, then the context. On failure result stays null, so callers must
 		/// check the return value before touching the array.
 		/// </summary>
-		internal bool TryOp38Bytes( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context )
+		internal bool GenerateInformationMessage( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -772,7 +772,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Sends four handles, then the context; the reply is only the status byte.
 		/// </summary>
-		internal bool CheckOp39( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context )
+		internal bool ProcessCapabilityResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -793,7 +793,7 @@ namespace App.Licensing.Core
 		/// Two handles, then two 32-bit values, then the context. Swapping value and value2 changes
 		/// the request without any type error.
 		/// </summary>
-		internal bool CheckOp40( IntPtr handle, IntPtr handle2, uint value, uint value2, IntPtr context )
+		internal bool CreateTimeMonitor( IntPtr handle, IntPtr handle2, uint value, uint value2, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -813,7 +813,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Sends handle and context; the reply is only the status byte.
 		/// </summary>
-		internal bool CheckOp41( IntPtr handle, IntPtr context )
+		internal bool FreeTimeMonitor( IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -832,7 +832,7 @@ namespace App.Licensing.Core
 		/// Convert.ToBoolean. On failure result is false, the same as a false value, so only the
 		/// return tells them apart.
 		/// </summary>
-		internal bool TryOp42Bool( IntPtr handle, out bool result, IntPtr context )
+		internal bool QueryTimeMonitor( IntPtr handle, out bool result, IntPtr context )
 		{
 			result = false;
 			using ( var request = new TlvWriter() )
@@ -855,7 +855,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 38: three handles, then the context. result stays null on failure.
 		/// </summary>
-		internal bool TryOp44Bytes( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context )
+		internal bool GenerateCapabilityRequest( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -953,7 +953,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 47, under a different opcode.
 		/// </summary>
-		internal bool CheckOp48( IntPtr handle, IntPtr handle2, IntPtr context )
+		internal bool DeleteShortCode( IntPtr handle, IntPtr handle2, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -971,7 +971,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; status-only reply.
 		/// </summary>
-		internal bool CheckOp49( IntPtr handle, IntPtr context )
+		internal bool DeletePrivateData( IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1169,7 +1169,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 57, under a different opcode.
 		/// </summary>
-		internal bool TryOp58Handle( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
+		internal bool CreateResponse( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -1300,7 +1300,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; on success a UInt32 goes into result, otherwise it stays 0.
 		/// </summary>
-		internal bool TryOp64UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool DictionaryLength( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -1609,7 +1609,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp79Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseFeatureOptions( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1852,7 +1852,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp92Handle( IntPtr handle )
+		internal IntPtr GetMachineDetails( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1884,7 +1884,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp94Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseRightsIdOptions( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1931,7 +1931,7 @@ namespace App.Licensing.Core
 		/// Sends handle, value, context. On success it reads an Int32, a string, then an Int32, in
 		/// that order. All three keep their defaults (0, null, 0) on failure.
 		/// </summary>
-		internal bool TryOp96( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context )
+		internal bool GetStatusListItem( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context )
 		{
 			result = 0;
 			result2 = null;
@@ -2022,7 +2022,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp100UInt( IntPtr handle )
+		internal uint GetResponseTemplateId( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2038,7 +2038,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp101UInt( IntPtr handle )
+		internal uint GetMachineType( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2054,7 +2054,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp102String( IntPtr handle )
+		internal string GetCorrelationId( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2070,7 +2070,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same reply shape as opcode 66: two strings, read in order, only on success.
 		/// </summary>
-		internal bool TryOp103Strings( IntPtr handle, out string result, out string result2, IntPtr context )
+		internal bool GetServerUris( IntPtr handle, out string result, out string result2, IntPtr context )
 		{
 			result = null;
 			result2 = null;
@@ -2098,7 +2098,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; result stays null on failure.
 		/// </summary>
-		internal bool TryOp104Bytes( IntPtr handle, out byte[] result, IntPtr context )
+		internal bool GetUuid( IntPtr handle, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -2329,7 +2329,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// On success it reads a string, then an Int32. The defaults are null and 0.
 		/// </summary>
-		internal bool TryOp116( IntPtr handle, uint value, out string result, out int result2, IntPtr context )
+		internal bool DictionaryGetInt( IntPtr handle, uint value, out string result, out int result2, IntPtr context )
 		{
 			result = null;
 			result2 = 0;
@@ -2358,7 +2358,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// On success it reads two strings, in order. Both stay null on failure.
 		/// </summary>
-		internal bool TryOp117( IntPtr handle, uint value, out string result, out string result2, IntPtr context )
+		internal bool DictionaryGetString( IntPtr handle, uint value, out string result, out string result2, IntPtr context )
 		{
 			result = null;
 			result2 = null;
@@ -2387,7 +2387,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, value, context; a UInt32 on success.
 		/// </summary>
-		internal bool TryOp118UInt( IntPtr handle, uint value, out uint result, IntPtr context )
+		internal bool DictionaryGetValueType( IntPtr handle, uint value, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -2411,7 +2411,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; a UInt32 on success.
 		/// </summary>
-		internal bool TryOp119UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetStatusListSize( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -2434,7 +2434,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Only the context is sent; result stays IntPtr.Zero on failure.
 		/// </summary>
-		internal bool TryOp120Handle( out IntPtr result, IntPtr context )
+		internal bool CreateStatusList( out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -2475,7 +2475,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Layout: handle, text, text2, context; status-only reply.
 		/// </summary>
-		internal bool CheckOp122( IntPtr handle, string text, string text2, IntPtr context )
+		internal bool DictionaryAddString( IntPtr handle, string text, string text2, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2494,7 +2494,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp123Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseStatusList( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2644,7 +2644,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, text, context; status-only reply.
 		/// </summary>
-		internal bool CheckOp130( IntPtr handle, string text, IntPtr context )
+		internal bool DictionaryRemoveKey( IntPtr handle, string text, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2663,7 +2663,7 @@ namespace App.Licensing.Core
 		/// Status byte, then a value byte, both through Convert.ToBoolean. result is false on
 		/// failure.
 		/// </summary>
-		internal bool TryOp131Bool( IntPtr handle, string text, out bool result, IntPtr context )
+		internal bool DictionaryContainsKey( IntPtr handle, string text, out bool result, IntPtr context )
 		{
 			result = false;
 			using ( var request = new TlvWriter() )
@@ -2710,7 +2710,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// The single reply byte is the value itself, not a status. Any nonzero byte gives true.
 		/// </summary>
-		internal bool GetOp133Bool( IntPtr handle )
+		internal bool IsFeatureEnabled( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2870,7 +2870,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Single-byte boolean reply with no separate status.
 		/// </summary>
-		internal bool GetOp143Bool( IntPtr handle )
+		internal bool IsRightsIdEnabled( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3109,7 +3109,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp155UInt( IntPtr handle )
+		internal uint GetHostIdType( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3125,7 +3125,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp156String( IntPtr handle )
+		internal string GetHostIdString( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3227,7 +3227,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Only the context is sent.
 		/// </summary>
-		internal bool TryOp162Handle( out IntPtr result, IntPtr context )
+		internal bool CreateFeatureOptions( out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -3284,7 +3284,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, data, context; status-only reply.
 		/// </summary>
-		internal bool CheckOp165( IntPtr handle, byte[] data, IntPtr context )
+		internal bool SubmitActivationData( IntPtr handle, byte[] data, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3348,7 +3348,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Only a string and the context are sent; status-only reply.
 		/// </summary>
-		internal bool CheckOp170( string text, IntPtr context )
+		internal bool SetHostId( string text, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3365,7 +3365,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 170.
 		/// </summary>
-		internal bool CheckOp171( string text, IntPtr context )
+		internal bool SetStoragePath( string text, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3382,7 +3382,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// The request is just the opcode and one flag byte, 1 or 0.
 		/// </summary>
-		internal void RunOp172( bool flag )
+		internal void SetVmDetectionEnabled( bool flag )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3437,7 +3437,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Data, then context; an Int32 on success.
 		/// </summary>
-		internal bool TryOp175Int( byte[] data, out int result, IntPtr context )
+		internal bool GetMessageType( byte[] data, out int result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -3460,7 +3460,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// The request carries only the opcode; the reply is a bare UInt32.
 		/// </summary>
-		internal uint GetOp177UInt()
+		internal uint GetMajor()
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3475,7 +3475,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Opcode only; bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp178UInt()
+		internal uint GetMinor()
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3490,7 +3490,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Opcode only; bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp179UInt()
+		internal uint GetBuild()
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3553,7 +3553,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Opcode only; bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp182UInt()
+		internal uint GetRevision()
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3568,7 +3568,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Opcode only; bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp183UInt()
+		internal uint GetFlags()
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3584,7 +3584,7 @@ namespace App.Licensing.Core
 		/// The request is only the opcode. There is no status byte, and six fields are always read:
 		/// three Int32 values, two strings and one Int32.
 		/// </summary>
-		internal void GetOp184Fields( out int result, out int result2, out int result3, out string result4, out string result5, out int result6 )
+		internal void GetVersion( out int result, out int result2, out int result3, out string result4, out string result5, out int result6 )
 		{
 			result = 0;
 			result2 = 0;
@@ -3662,7 +3662,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Only the context is sent.
 		/// </summary>
-		internal bool TryOp188Handle( out IntPtr result, IntPtr context )
+		internal bool CreateRightsIdOptions( out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -3784,7 +3784,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp194Handle( ref IntPtr handle, IntPtr context )
+		internal bool FreeResponse( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3855,7 +3855,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp197Handle( ref IntPtr handle, IntPtr context )
+		internal bool FreeVirtualMachineCodeProperties( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4071,7 +4071,7 @@ namespace App.Licensing.Core
 		/// The UInt16 code is written between the handle and the context, so it takes 2 bytes there
 		/// and not 4.
 		/// </summary>
-		internal bool TryOp208Handle( out IntPtr result, IntPtr handle, ushort code, IntPtr context )
+		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4095,7 +4095,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Layout: handle, UInt16 code, UInt32 value, context.
 		/// </summary>
-		internal bool TryOp209Handle( out IntPtr result, IntPtr handle, ushort code, uint value, IntPtr context )
+		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, uint value, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4120,7 +4120,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Layout: handle, UInt16 code, handle2, context.
 		/// </summary>
-		internal bool TryOp210Handle( out IntPtr result, IntPtr handle, ushort code, IntPtr handle2, IntPtr context )
+		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, IntPtr handle2, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4163,7 +4163,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Two handles, then the context; a byte array on success.
 		/// </summary>
-		internal bool TryOp212Bytes( out byte[] result, IntPtr handle, IntPtr handle2, IntPtr context )
+		internal bool GenerateShortCodeRequest( out byte[] result, IntPtr handle, IntPtr handle2, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -4271,7 +4271,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; a byte array on success.
 		/// </summary>
-		internal bool TryOp217Bytes( out byte[] result, IntPtr handle, IntPtr context )
+		internal bool GetResponsePublisherData( out byte[] result, IntPtr handle, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -4294,7 +4294,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Five handles, then the context; status-only reply.
 		/// </summary>
-		internal bool CheckOp218( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr context )
+		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4315,7 +4315,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Six handles, then the context; status-only reply.
 		/// </summary>
-		internal bool CheckOp219( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr handle6, IntPtr context )
+		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr handle6, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4338,7 +4338,7 @@ namespace App.Licensing.Core
 		/// Layout: three handles, a 32-bit value, two more handles, then the context. The value
 		/// sits in fourth place.
 		/// </summary>
-		internal bool CheckOp220( IntPtr handle, IntPtr handle2, IntPtr handle3, uint value, IntPtr handle4, IntPtr handle5, IntPtr context )
+		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, uint value, IntPtr handle4, IntPtr handle5, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4556,7 +4556,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp230Handle( IntPtr handle )
+		internal IntPtr GetVendorDictionary( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4572,7 +4572,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp231Handle( IntPtr handle )
+		internal IntPtr GetVirtualMachineInfo( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4748,7 +4748,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp240String( IntPtr handle )
+		internal string GetServerName( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4787,7 +4787,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Single-byte boolean reply.
 		/// </summary>
-		internal bool GetOp242Bool( IntPtr handle )
+		internal bool IsPreview( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4803,7 +4803,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Single-byte boolean reply.
 		/// </summary>
-		internal bool GetOp243Bool( IntPtr handle )
+		internal bool IsConfirmationRequestNeeded( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4819,7 +4819,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Single-byte boolean reply.
 		/// </summary>
-		internal bool GetOp244Bool( IntPtr handle )
+		internal bool IsCloneSuspect( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4910,7 +4910,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp249UInt( IntPtr handle )
+		internal uint GetRenewInterval( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -4949,7 +4949,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp251UInt( IntPtr handle )
+		internal uint GetVirtualMachineType( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -5045,7 +5045,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Layout: handle, data, handle2, context. The array sits between the two handles.
 		/// </summary>
-		internal bool TryOp256Handle( out IntPtr result, IntPtr handle, byte[] data, IntPtr handle2, IntPtr context )
+		internal bool CreateRequestResponseHandle( out IntPtr result, IntPtr handle, byte[] data, IntPtr handle2, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -5070,7 +5070,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Only the context is sent.
 		/// </summary>
-		internal bool TryOp257Handle( out IntPtr result, IntPtr context )
+		internal bool GetVirtualMachineCodeProperties( out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -5092,7 +5092,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp258Handle( ref IntPtr handle, IntPtr context )
+		internal bool FreeRequestResponseHandle( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -5114,7 +5114,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; a UInt32 on success.
 		/// </summary>
-		internal bool TryOp259UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetStatusCount( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -5138,7 +5138,7 @@ namespace App.Licensing.Core
 		/// Same request and reply layout as opcode 96: an Int32, a string, then an Int32, all only
 		/// on success.
 		/// </summary>
-		internal bool TryOp260( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context )
+		internal bool GetStatusInformation( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context )
 		{
 			result = 0;
 			result2 = null;
@@ -5258,7 +5258,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; the handle comes back in result.
 		/// </summary>
-		internal bool TryOp265Handle( IntPtr handle, out IntPtr result, IntPtr context )
+		internal bool GetFeatures( IntPtr handle, out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -5281,7 +5281,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same reply shape as opcode 148: two UInt32 values on success.
 		/// </summary>
-		internal bool TryOp266UInts( IntPtr handle, out uint result, out uint result2, IntPtr context )
+		internal bool GetServedTime( IntPtr handle, out uint result, out uint result2, IntPtr context )
 		{
 			result = 0;
 			result2 = 0;
@@ -5309,7 +5309,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same shape as opcode 265.
 		/// </summary>
-		internal bool TryOp267Handle( IntPtr handle, out IntPtr result, IntPtr context )
+		internal bool GetServerId( IntPtr handle, out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -5529,7 +5529,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare Int32 reply.
 		/// </summary>
-		internal int GetOp278Int( IntPtr handle )
+		internal int GetServerInstance( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -5634,7 +5634,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Four handles, then the context; a byte array on success.
 		/// </summary>
-		internal bool TryOp283Bytes( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, out byte[] result, IntPtr context )
+		internal bool GenerateCapabilityRequest( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -5935,7 +5935,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp299Handle( IntPtr handle )
+		internal IntPtr GetHostIds( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -6038,7 +6038,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// The request is only the opcode; the reply is one boolean byte.
 		/// </summary>
-		internal bool GetOp305Bool()
+		internal bool IsContainerized()
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -6076,7 +6076,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// There is no status byte: six UInt32 values are always read, in the declared order.
 		/// </summary>
-		internal void GetOp307UInts( IntPtr handle, out uint result, out uint result2, out uint result3, out uint result4, out uint result5, out uint result6 )
+		internal void ReadDate( IntPtr handle, out uint result, out uint result2, out uint result3, out uint result4, out uint result5, out uint result6 )
 		{
 			result = 0;
 			result2 = 0;
@@ -6211,7 +6211,7 @@ namespace App.Licensing.Core
 		/// The request is only the opcode. The single reply byte is returned as is, not converted
 		/// to bool.
 		/// </summary>
-		internal byte GetOp310Byte()
+		internal byte GetVirtualMachineType()
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -6242,46 +6242,17 @@ namespace App.Licensing.Core
 		#region Store names
 		// The names the wrappers call, each forwarding to the one opcode method it stands for
 		// (the opcode table is shared with the native stand-in).
-		internal bool CreateTimeMonitor( IntPtr handle, IntPtr handle2, uint value, uint value2, IntPtr context ) => CheckOp40( handle, handle2, value, value2, context );
-		internal bool FreeTimeMonitor( IntPtr handle, IntPtr context ) => CheckOp41( handle, context );
-		internal bool QueryTimeMonitor( IntPtr handle, out bool result, IntPtr context ) => TryOp42Bool( handle, out result, context );
-		internal bool GenerateInformationMessage( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context ) => TryOp38Bytes( handle, handle2, handle3, out result, context );
-		internal bool GenerateCapabilityRequest( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, out byte[] result, IntPtr context ) => TryOp283Bytes( handle, handle2, handle3, handle4, out result, context );
-		internal bool GenerateCapabilityRequest( IntPtr handle, IntPtr handle2, IntPtr handle3, out byte[] result, IntPtr context ) => TryOp44Bytes( handle, handle2, handle3, out result, context );
-		internal bool ProcessCapabilityResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context ) => CheckOp39( handle, handle2, handle3, handle4, context );
 		internal bool CreateDictionary( out IntPtr result, IntPtr context ) => TryOp107Handle( out result, context );
 		internal bool ReleaseDictionary( ref IntPtr handle, IntPtr context ) => TryOp13Handle( ref handle, context );
-		internal bool DictionaryContainsKey( IntPtr handle, string text, out bool result, IntPtr context ) => TryOp131Bool( handle, text, out result, context );
-		internal bool DictionaryRemoveKey( IntPtr handle, string text, IntPtr context ) => CheckOp130( handle, text, context );
 		internal bool DictionaryRemoveIndex( IntPtr handle, uint value, IntPtr context ) => CheckOp114( handle, value, context );
-		internal bool DictionaryAddString( IntPtr handle, string text, string text2, IntPtr context ) => CheckOp122( handle, text, text2, context );
 		internal bool DictionaryAddInt( IntPtr handle, string text, int number, IntPtr context ) => CheckOp109( handle, text, number, context );
-		internal bool DictionaryLength( IntPtr handle, out uint result, IntPtr context ) => TryOp64UInt( handle, out result, context );
-		internal bool DictionaryGetInt( IntPtr handle, uint value, out string result, out int result2, IntPtr context ) => TryOp116( handle, value, out result, out result2, context );
-		internal bool DictionaryGetString( IntPtr handle, uint value, out string result, out string result2, IntPtr context ) => TryOp117( handle, value, out result, out result2, context );
-		internal bool DictionaryGetValueType( IntPtr handle, uint value, out uint result, IntPtr context ) => TryOp118UInt( handle, value, out result, context );
-		internal bool CreateFeatureOptions( out IntPtr result, IntPtr context ) => TryOp162Handle( out result, context );
-		internal bool ReleaseFeatureOptions( ref IntPtr handle, IntPtr context ) => TryOp79Handle( ref handle, context );
-		internal bool IsFeatureEnabled( IntPtr handle ) => GetOp133Bool( handle );
 		internal bool SetFeatureEnabled( IntPtr handle, bool flag, IntPtr context ) => CheckOp190( handle, flag, context );
 		internal bool b( IntPtr handle, out uint result, IntPtr context ) => TryOp27UInt( handle, out result, context );
 		internal bool B( IntPtr handle, out IntPtr result, uint value, IntPtr context ) => TryOp28Handle( handle, out result, value, context );
-		internal string aa( IntPtr handle ) => GetOp156String( handle );
-		internal uint aA( IntPtr handle ) => GetOp155UInt( handle );
-		internal bool DeletePrivateData( IntPtr handle, IntPtr context ) => CheckOp49( handle, context );
-		internal bool DeleteShortCode( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp48( handle, handle2, context );
+		internal string aa( IntPtr handle ) => GetHostIdString( handle );
+		internal uint aA( IntPtr handle ) => GetHostIdType( handle );
 		internal bool DeleteTrials( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp106( handle, handle2, context );
-		internal bool CreateRequestResponseHandle( out IntPtr result, IntPtr handle, byte[] data, IntPtr handle2, IntPtr context ) => TryOp256Handle( out result, handle, data, handle2, context );
-		internal bool FreeRequestResponseHandle( ref IntPtr handle, IntPtr context ) => TryOp258Handle( ref handle, context );
 		internal bool d( ref IntPtr handle, IntPtr context ) => TryOp26Handle( ref handle, context );
-		internal uint GetBuild() => GetOp179UInt();
-		internal uint GetRevision() => GetOp182UInt();
-		internal uint GetFlags() => GetOp183UInt();
-		internal uint GetMajor() => GetOp177UInt();
-		internal uint GetMinor() => GetOp178UInt();
-		internal bool SetHostId( string text, IntPtr context ) => CheckOp170( text, context );
-		internal bool SetStoragePath( string text, IntPtr context ) => CheckOp171( text, context );
-		internal void GetVersion( out int result, out int result2, out int result3, out string result4, out string result5, out int result6 ) => GetOp184Fields( out result, out result2, out result3, out result4, out result5, out result6 );
 		internal int m( IntPtr handle ) => GetOp91Int( handle );
 		internal bool ai( IntPtr handle ) => GetOp245Bool( handle );
 		internal bool aI( IntPtr handle ) => GetOp255Bool( handle );
@@ -6293,40 +6264,8 @@ namespace App.Licensing.Core
 		internal bool F( IntPtr handle, out uint result, IntPtr context ) => TryOp68UInt( handle, out result, context );
 		internal bool A( IntPtr handle, out IntPtr result, IntPtr handle2, string text, string text2, int number, string text3, string text4, IntPtr context ) => TryOp32Handle( handle, out result, handle2, text, text2, number, text3, text4, context );
 		internal bool A( IntPtr handle, IntPtr handle2, byte mode, out string text1, out string text2, out string text3, out string text4, out string text5, out string text6, out int number1, out int number2, out int number3, out uint value1, out uint value2, out uint value3, out uint value4, out uint value5, out uint value6, out uint value7, out uint value8, out uint value9, out uint value10, out uint value11, out uint value12, out uint value13, out uint value14, out uint value15, out uint value16, out uint value17, out uint value18, out uint value19, out uint value20, out uint value21, out uint value22, out uint value23, out uint value24, out uint value25, out uint value26, out uint value27, out uint value28, out uint value29, out uint value30, out int number4, out int number5, out byte byte1, out byte byte2, out byte byte3, out byte byte4, out int number6, out uint value31, out int number7, IntPtr context ) => TryOp308Parameters( handle, handle2, mode, out text1, out text2, out text3, out text4, out text5, out text6, out number1, out number2, out number3, out value1, out value2, out value3, out value4, out value5, out value6, out value7, out value8, out value9, out value10, out value11, out value12, out value13, out value14, out value15, out value16, out value17, out value18, out value19, out value20, out value21, out value22, out value23, out value24, out value25, out value26, out value27, out value28, out value29, out value30, out number4, out number5, out byte1, out byte2, out byte3, out byte4, out number6, out value31, out number7, context );
-		internal bool GetServerUris( IntPtr handle, out string result, out string result2, IntPtr context ) => TryOp103Strings( handle, out result, out result2, context );
-		internal string GetServerName( IntPtr handle ) => GetOp240String( handle );
-		internal IntPtr GetVirtualMachineInfo( IntPtr handle ) => GetOp231Handle( handle );
-		internal IntPtr GetVendorDictionary( IntPtr handle ) => GetOp230Handle( handle );
-		internal bool GetFeatures( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp265Handle( handle, out result, context );
-		internal uint GetVirtualMachineType( IntPtr handle ) => GetOp251UInt( handle );
-		internal bool GetUuid( IntPtr handle, out byte[] result, IntPtr context ) => TryOp104Bytes( handle, out result, context );
-		internal string GetCorrelationId( IntPtr handle ) => GetOp102String( handle );
-		internal uint GetHostIdType( IntPtr handle ) => GetOp155UInt( handle );
-		internal string GetHostIdString( IntPtr handle ) => GetOp156String( handle );
-		internal bool GetServerId( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp267Handle( handle, out result, context );
-		internal bool GetServedTime( IntPtr handle, out uint result, out uint result2, IntPtr context ) => TryOp266UInts( handle, out result, out result2, context );
-		internal bool GetStatusCount( IntPtr handle, out uint result, IntPtr context ) => TryOp259UInt( handle, out result, context );
-		internal uint GetRenewInterval( IntPtr handle ) => GetOp249UInt( handle );
-		internal IntPtr GetHostIds( IntPtr handle ) => GetOp299Handle( handle );
-		internal bool IsPreview( IntPtr handle ) => GetOp242Bool( handle );
-		internal bool IsConfirmationRequestNeeded( IntPtr handle ) => GetOp243Bool( handle );
-		internal bool IsCloneSuspect( IntPtr handle ) => GetOp244Bool( handle );
-		internal int GetServerInstance( IntPtr handle ) => GetOp278Int( handle );
-		internal bool GetStatusInformation( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context ) => TryOp260( handle, value, out result, out result2, out result3, context );
-		internal bool CreateRightsIdOptions( out IntPtr result, IntPtr context ) => TryOp188Handle( out result, context );
-		internal bool ReleaseRightsIdOptions( ref IntPtr handle, IntPtr context ) => TryOp94Handle( ref handle, context );
-		internal bool IsRightsIdEnabled( IntPtr handle ) => GetOp143Bool( handle );
 		internal bool SetRightsIdEnabled( IntPtr handle, bool flag, IntPtr context ) => CheckOp192( handle, flag, context );
-		internal bool CreateStatusList( out IntPtr result, IntPtr context ) => TryOp120Handle( out result, context );
-		internal bool ReleaseStatusList( ref IntPtr handle, IntPtr context ) => TryOp123Handle( ref handle, context );
-		internal bool GetStatusListItem( IntPtr handle, uint value, out int result, out string result2, out int result3, IntPtr context ) => TryOp96( handle, value, out result, out result2, out result3, context );
-		internal bool GetStatusListSize( IntPtr handle, out uint result, IntPtr context ) => TryOp119UInt( handle, out result, context );
-		internal void ReadDate( IntPtr handle, out uint result, out uint result2, out uint result3, out uint result4, out uint result5, out uint result6 ) => GetOp307UInts( handle, out result, out result2, out result3, out result4, out result5, out result6 );
 		internal bool FreeActivationRequest( ref IntPtr handle, IntPtr context ) => TryOp108Handle( ref handle, context );
-		internal bool SubmitActivationData( IntPtr handle, byte[] data, IntPtr context ) => CheckOp165( handle, data, context );
-		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, IntPtr handle2, IntPtr context ) => TryOp210Handle( out result, handle, code, handle2, context );
-		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, uint value, IntPtr context ) => TryOp209Handle( out result, handle, code, value, context );
-		internal bool CreateActivationRequest( out IntPtr result, IntPtr handle, ushort code, IntPtr context ) => TryOp208Handle( out result, handle, code, context );
 		internal bool A( IntPtr handle, IntPtr handle2, byte[] data, out bool result, out uint result2, IntPtr context ) => TryOp45( handle, handle2, data, out result, out result2, context );
 		internal bool A( IntPtr handle, IntPtr handle2, string text, string text2, out int result, IntPtr context ) => TryOp51Int( handle, handle2, text, text2, out result, context );
 		internal bool A( IntPtr handle, IntPtr handle2, byte[] data, IntPtr handle3, IntPtr context ) => CheckOp46( handle, handle2, data, handle3, context );
@@ -6369,14 +6308,6 @@ namespace App.Licensing.Core
 		internal bool D( IntPtr handle, out uint result, IntPtr context ) => TryOp98UInt( handle, out result, context );
 		internal bool g( ref IntPtr handle, IntPtr context ) => TryOp189Handle( ref handle, context );
 		internal bool b( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp59Handle( out result, handle, context );
-		internal bool GetResponsePublisherData( out byte[] result, IntPtr handle, IntPtr context ) => TryOp217Bytes( out result, handle, context );
-		internal bool CreateResponse( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp58Handle( out result, handle, data, context );
-		internal bool FreeResponse( ref IntPtr handle, IntPtr context ) => TryOp194Handle( ref handle, context );
-		internal uint GetResponseTemplateId( IntPtr handle ) => GetOp100UInt( handle );
-		internal bool FreeVirtualMachineCodeProperties( ref IntPtr handle, IntPtr context ) => TryOp197Handle( ref handle, context );
-		internal bool GetVirtualMachineCodeProperties( out IntPtr result, IntPtr context ) => TryOp257Handle( out result, context );
-		internal uint GetMachineType( IntPtr handle ) => GetOp101UInt( handle );
-		internal IntPtr GetMachineDetails( IntPtr handle ) => GetOp92Handle( handle );
 		internal bool a( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp95Handle( out result, handle, data, context );
 		internal bool A( out IntPtr result, IntPtr handle, string text, IntPtr context ) => TryOp226Handle( out result, handle, text, context );
 		internal bool a( out IntPtr result, IntPtr handle, string text, IntPtr context ) => TryOp227Handle( out result, handle, text, context );
@@ -6402,16 +6333,8 @@ namespace App.Licensing.Core
 		internal IntPtr h( IntPtr handle ) => GetOp174Handle( handle );
 		internal string I( IntPtr handle ) => GetOp71String( handle );
 		internal string i( IntPtr handle ) => GetOp72String( handle );
-		internal bool GetMessageType( byte[] data, out int result, IntPtr context ) => TryOp175Int( data, out result, context );
-		internal void SetVmDetectionEnabled( bool flag ) => RunOp172( flag );
-		internal bool GenerateShortCodeRequest( out byte[] result, IntPtr handle, IntPtr handle2, IntPtr context ) => TryOp212Bytes( out result, handle, handle2, context );
-		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr handle6, IntPtr context ) => CheckOp219( handle, handle2, handle3, handle4, handle5, handle6, context );
-		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr handle5, IntPtr context ) => CheckOp218( handle, handle2, handle3, handle4, handle5, context );
-		internal bool ProcessShortCodeResponse( IntPtr handle, IntPtr handle2, IntPtr handle3, uint value, IntPtr handle4, IntPtr handle5, IntPtr context ) => CheckOp220( handle, handle2, handle3, value, handle4, handle5, context );
-		internal bool IsContainerized() => GetOp305Bool();
-		internal byte GetVirtualMachineType() => GetOp310Byte();
 		internal bool a( IntPtr handle, out uint result, out uint result2, IntPtr context ) => TryOp268UInts( handle, out result, out result2, context );
-		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context ) => CheckOp39( handle, handle2, handle3, handle4, context );
+		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context ) => ProcessCapabilityResponse( handle, handle2, handle3, handle4, context );
 		internal bool D( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp61Handle( handle, out result, context );
 		internal bool D( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp214Handle( out result, handle, data, context );
 		internal bool c( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp263Handle( out result, handle, data, context );
@@ -6425,15 +6348,6 @@ namespace App.Licensing.Core
 		internal bool c( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp132Handle( out result, handle, context );
 		internal bool a( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp144Handle( out result, handle, context );
 		internal bool D( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp222Handle( out result, handle, context );
-		internal int GetErrorCode( IntPtr handle ) => GetOp3Int( handle );
-		internal int GetErrorCategory( IntPtr handle ) => GetOp4Int( handle );
-		internal int GetErrorSubCode( IntPtr handle ) => GetOp5Int( handle );
-		internal string GetErrorSubDetails( IntPtr handle ) => GetOp11String( handle );
-		internal int GetErrorParameterCount( IntPtr handle ) => GetOp6Int( handle );
-		internal ushort GetErrorDetailsMaxLength( IntPtr handle ) => GetOp9UShort( handle );
-		internal ushort GetErrorParameterMaxLength( IntPtr handle ) => GetOp10UShort( handle );
-		internal bool CreateError( out IntPtr result, uint value ) => TryAllocateHandle( out result, value );
-		internal bool ReleaseError( ref IntPtr handle ) => TryCloseHandle( ref handle );
 		#endregion
 
 		/// <summary>
