@@ -410,17 +410,17 @@ namespace LicenseClient
 
       string QueryName()
       {
-         return GetStore().L(GetHandle());
+         return GetStore().GetLicenseName(GetHandle());
       }
 
       string QueryVersion()
       {
-         return GetStore().l(GetHandle());
+         return GetStore().GetLicenseVersion(GetHandle());
       }
 
       DateTime? QueryIssued()
       {
-         return GetStore().ParseDateFromHandle(GetStore().f(GetHandle()));
+         return GetStore().ParseDateFromHandle(GetStore().GetLicenseIssued(GetHandle()));
       }
 
       bool QueryIsPerpetual()
@@ -439,37 +439,37 @@ namespace LicenseClient
 
       string QueryVendorString()
       {
-         return GetStore().k(GetHandle());
+         return GetStore().GetLicenseVendorString(GetHandle());
       }
 
       string QueryIssuer()
       {
-         return GetStore().G(GetHandle());
+         return GetStore().GetLicenseIssuer(GetHandle());
       }
 
       string QueryNotice()
       {
-         return GetStore().g(GetHandle());
+         return GetStore().GetLicenseNotice(GetHandle());
       }
 
       string QuerySerialNumber()
       {
-         return GetStore().H(GetHandle());
+         return GetStore().GetLicenseSerialNumber(GetHandle());
       }
 
       DateTime? QueryStartDate()
       {
-         return GetStore().ParseDateFromHandle(GetStore().h(GetHandle()));
+         return GetStore().ParseDateFromHandle(GetStore().GetLicenseStartDate(GetHandle()));
       }
 
       string QueryRequestorId()
       {
-         return GetStore().I(GetHandle());
+         return GetStore().GetLicenseRequestorId(GetHandle());
       }
 
       string QueryAcquisitionId()
       {
-         return GetStore().i(GetHandle());
+         return GetStore().GetLicenseAcquisitionId(GetHandle());
       }
 	}
 }

@@ -67,7 +67,7 @@ namespace LicenseSources
          // reset below must run as one step.
          lock (GetRawValue())
          {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(GetContext().GetHostContext().GetHandle(), GetContext().GetTransport().GetHandle(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().ProcessCapabilityResponse(GetContext().GetHostContext().GetHandle(), GetContext().GetTransport().GetHandle(), bundle.GetHandle(), GetHandle(), GetDispatcher().GetErrorReport()); }), this);
             // Setting true then false clears the cached host id and expiry, then leaves the source
             // valid so the next getter queries again.
             SetIsInvalidated(true);    // state not yet valid
@@ -93,9 +93,9 @@ namespace LicenseSources
 
          // Any store failure surfaces through the dispatcher before the cache flag is set, so a
          // failed read is retried on the next call.
-         GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(GetHandle(), out hostHandle, GetDispatcher().GetErrorReport()); }), this);
-         hostType = (HostIdEnum)GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(() => { return GetStore().aA((IntPtr)hostHandle); }), this);
-         hostString = GetDispatcher().Invoke(new ErrorDispatcher.StringCall(() => { return GetStore().aa((IntPtr)hostHandle); }), this);
+         GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().GetLicenseSourceHostId(GetHandle(), out hostHandle, GetDispatcher().GetErrorReport()); }), this);
+         hostType = (HostIdEnum)GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(() => { return GetStore().GetHostIdType((IntPtr)hostHandle); }), this);
+         hostString = GetDispatcher().Invoke(new ErrorDispatcher.StringCall(() => { return GetStore().GetHostIdString((IntPtr)hostHandle); }), this);
 
          // if we've gotten here without an exception - mark the hostid as valid and create a new kvp w/ the dereferenced values
          isHostIdValid = true;

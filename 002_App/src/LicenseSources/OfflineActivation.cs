@@ -33,11 +33,11 @@ namespace LicenseSources
       // Note that the command data is NOT copied.
       if (!isReleased)
       {
-        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().GetHandle(), pData, GetDispatcher().GetErrorReport()); }), this);
+        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().LoadLicenseFileSource(out handle, GetServices().GetHandle(), pData, GetDispatcher().GetErrorReport()); }), this);
       }
       else
       {
-        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().c(out handle, GetServices().GetHandle(), pData, GetDispatcher().GetErrorReport()); }), this);
+        GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().AcquireLicenseFileSource(out handle, GetServices().GetHandle(), pData, GetDispatcher().GetErrorReport()); }), this);
       }
     }
   }

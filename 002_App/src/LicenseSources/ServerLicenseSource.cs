@@ -65,7 +65,7 @@ namespace LicenseSources
 
          // licenseInstance starts as String.Empty, so that value is returned if the store leaves
          // the out value untouched.
-         GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(GetHandle(), out licenseInstance, GetDispatcher().GetErrorReport()); }), this);
+         GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().GetLicenseSourceInstance(GetHandle(), out licenseInstance, GetDispatcher().GetErrorReport()); }), this);
 
          return licenseInstance;
       }
@@ -77,7 +77,7 @@ namespace LicenseSources
 
          try
          {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(GetHandle(), out hostInfoHandle, GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().GetLicenseSourceHostId(GetHandle(), out hostInfoHandle, GetDispatcher().GetErrorReport()); }), this);
          }
          catch (PublicLicensingException plex)
          {
@@ -91,8 +91,8 @@ namespace LicenseSources
             throw;
          }
 
-         HostIdEnum hostType = (HostIdEnum)GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(() => { return GetStore().aA(hostInfoHandle); }), this);
-         String hostString = GetDispatcher().Invoke(new ErrorDispatcher.StringCall(() => { return GetStore().aa(hostInfoHandle); }), this);
+         HostIdEnum hostType = (HostIdEnum)GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(() => { return GetStore().GetHostIdType(hostInfoHandle); }), this);
+         String hostString = GetDispatcher().Invoke(new ErrorDispatcher.StringCall(() => { return GetStore().GetHostIdString(hostInfoHandle); }), this);
 
          return new KeyValuePair<HostIdEnum, string>(hostType, hostString);
       }
@@ -131,7 +131,7 @@ namespace LicenseSources
          // Both addresses start as null so an absent backup comes back as null.
          RenneTia.URIInformation retval = new RenneTia.URIInformation(null, null);
 
-         GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(GetHandle(), out retval.Main, out retval.Backup, GetDispatcher().GetErrorReport()); }), this);
+         GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().GetLicenseSourceServerUris(GetHandle(), out retval.Main, out retval.Backup, GetDispatcher().GetErrorReport()); }), this);
 
          return retval;
       }
@@ -143,7 +143,7 @@ namespace LicenseSources
 
          // Returns null both when the call fails and when the data is empty, so callers see one
          // "no data" value.
-         if (GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(GetHandle(), out RawData, GetDispatcher().GetErrorReport()); }), this))
+         if (GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().GetLicenseSourceRawData(GetHandle(), out RawData, GetDispatcher().GetErrorReport()); }), this))
          {
             if (RawData != null && RawData.Length > 0)
             {
@@ -162,7 +162,7 @@ namespace LicenseSources
       {
          uint retval;
 
-         GetStore().a(GetHandle(), out retval, GetDispatcher().GetErrorReport());
+         GetStore().GetLicenseSourceServerValue(GetHandle(), out retval, GetDispatcher().GetErrorReport());
 
          return retval;
       }
@@ -185,11 +185,11 @@ namespace LicenseSources
          if (!isReleased)
          {
             // The licenseServerInstance value is passed to the native call as its Int32 value.
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().A(out handle, GetServices().GetHandle(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().LoadServerSource(out handle, GetServices().GetHandle(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
          }
          else
          {
-            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().a(out handle, GetServices().GetHandle(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
+            GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().AcquireServerSource(out handle, GetServices().GetHandle(), (Int32)licenseServerInstance, GetDispatcher().GetErrorReport()); }), this);
          }
       }
    }

@@ -44,11 +44,11 @@ namespace LicenseSources
 		{
         if (!releaseAll)
         {
-          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().C(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().LoadShortCodeSource(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
         }
         else
         {
-          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().c(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().AcquireShortCodeSource(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
         }
 	    }
 	}

@@ -42,11 +42,11 @@ namespace LicenseSources
 		{
         if (!releaseAll)
         {
-          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().a(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().LoadTrialSource(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
         }
         else
         {
-          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().D(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
+          GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().AcquireTrialSource(out handle, GetServices().GetHandle(), GetDispatcher().GetErrorReport()); }), this);
         }
 		}
 	}

@@ -24,7 +24,7 @@ internal sealed class HandleEnumerable : LicenseContextBase, IEnumerable<IntPtr>
 	internal uint GetCount()
 	{
 		uint count = 0u;
-		GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => GetStore().b((nint)GetHandle(), out count, (nint)GetDispatcher().GetErrorReport())), this);
+		GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => GetStore().GetListCount((nint)GetHandle(), out count, (nint)GetDispatcher().GetErrorReport())), this);
 		return count;
 	}
 
@@ -32,7 +32,7 @@ internal sealed class HandleEnumerable : LicenseContextBase, IEnumerable<IntPtr>
 	{
 		IntPtr value = IntPtr.Zero;
 		element = IntPtr.Zero;
-		if (!GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => GetStore().B((nint)GetHandle(), out value, index, (nint)GetDispatcher().GetErrorReport())), this))
+		if (!GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => GetStore().GetListElement((nint)GetHandle(), out value, index, (nint)GetDispatcher().GetErrorReport())), this))
 		{
 			return false;
 		}

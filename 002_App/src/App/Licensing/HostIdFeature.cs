@@ -58,11 +58,11 @@ internal sealed class HostIdFeature : LicenseContextBase
 
 	private string ReadHostIdValue()
 	{
-		return GetStore().aa((nint)GetHandle());
+		return GetStore().GetHostIdString((nint)GetHandle());
 	}
 
 	private uint ReadHostIdType()
 	{
-		return GetStore().aA((nint)GetHandle());
+		return GetStore().GetHostIdType((nint)GetHandle());
 	}
 }

@@ -641,7 +641,7 @@ namespace App.Licensing
         private uint QueryStatus()
         {
             uint option = 0u;
-            GetStore().B(this.GetHandle(), out option, base.GetDispatcher().GetErrorReport());
+            GetStore().GetLicenseSourceCollectionStatus(this.GetHandle(), out option, base.GetDispatcher().GetErrorReport());
             return option;
         }
 
@@ -656,7 +656,7 @@ namespace App.Licensing
 
 			internal bool TryAdd()
 			{
-				return Collection.GetStore().A(Collection.GetHandle(), Source.GetHandle(), Collection.GetDispatcher().GetErrorReport());
+				return Collection.GetStore().AddLicenseSource(Collection.GetHandle(), Source.GetHandle(), Collection.GetDispatcher().GetErrorReport());
 			}
 		}
 
@@ -705,7 +705,7 @@ namespace App.Licensing
 		}
 		private bool CreateHandle()
 		{
-			return this.GetStore().a(out handle, base.GetDispatcher().GetErrorReport());
+			return this.GetStore().CreateLicenseSourceCollection(out handle, base.GetDispatcher().GetErrorReport());
 		}
 		
 		private sealed class HandleReleaseState
@@ -721,7 +721,7 @@ namespace App.Licensing
 			{
 				// A null error-report pointer is passed when not disposing, so the release does
 				// not touch the managed error report object.
-				return Owner.GetStore().B(ref Owner.handle, this.Disposing ? Owner.GetDispatcher().GetErrorReport().DangerousGetHandle() : System.IntPtr.Zero);
+				return Owner.GetStore().ReleaseLicenseSourceCollection(ref Owner.handle, this.Disposing ? Owner.GetDispatcher().GetErrorReport().DangerousGetHandle() : System.IntPtr.Zero);
 			}
 		
 		}
@@ -858,12 +858,12 @@ namespace App.Licensing
 		
 		private uint ReadSourceType()
 		{
-			return GetStore().K(this.GetHandle());
+			return GetStore().GetLicenseSourceType(this.GetHandle());
 		}
 		
         private nint ReadAttributesHandle()
 		{
-			return GetStore().aB(this.GetHandle());
+			return GetStore().GetLicenseSourceAttributes(this.GetHandle());
 		}
 	
         private sealed class FeatureLoadState
@@ -877,7 +877,7 @@ namespace App.Licensing
 			
 			internal bool TryLoadFeatures()
 			{
-				return Owner.GetStore().b(Owner.GetHandle(), out Handle, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().GetLicenseSourceFeatures(Owner.GetHandle(), out Handle, Owner.GetDispatcher().GetErrorReport());
 			}
 		}
 		private sealed class NameLoadState
@@ -891,7 +891,7 @@ namespace App.Licensing
 			
 			internal bool TryLoadName()
 			{
-				return Owner.GetStore().a(Owner.GetHandle(), out Name, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().GetLicenseSourceName(Owner.GetHandle(), out Name, Owner.GetDispatcher().GetErrorReport());
 			}
 		}
 		private sealed class ServerInstanceLoadState
@@ -905,7 +905,7 @@ namespace App.Licensing
 			
 			internal bool TryLoadServerInstance()
 			{
-				return Owner.GetStore().B(Owner.GetHandle(), out Instance, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().GetLicenseSourceServerInstance(Owner.GetHandle(), out Instance, Owner.GetDispatcher().GetErrorReport());
 			}
 		
 		}
@@ -992,11 +992,11 @@ namespace LicenseSources
 			
 			internal bool TryLoadBuffer()
 			{
-				return Owner.GetStore().A(out Owner.handle, Owner.GetServices().GetHandle(), Buffer, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().LoadBufferSource(out Owner.handle, Owner.GetServices().GetHandle(), Buffer, Owner.GetDispatcher().GetErrorReport());
 			}
 			internal bool TryAcquireBuffer()
 			{
-				return Owner.GetStore().a(out Owner.handle, Owner.GetServices().GetHandle(), Buffer, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().AcquireBufferSource(out Owner.handle, Owner.GetServices().GetHandle(), Buffer, Owner.GetDispatcher().GetErrorReport());
 			}
 		
 		}
@@ -1072,12 +1072,12 @@ namespace LicenseSources
 			
 			internal bool TryLoadCertificate()
 			{
-				return Owner.GetStore().A(out Owner.handle, Owner.GetServices().GetHandle(), Certificate, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().LoadCertificateSource(out Owner.handle, Owner.GetServices().GetHandle(), Certificate, Owner.GetDispatcher().GetErrorReport());
 			}
 			
 			internal bool TryAcquireCertificate()
 			{
-				return Owner.GetStore().a(out Owner.handle, Owner.GetServices().GetHandle(), Certificate, Owner.GetDispatcher().GetErrorReport());
+				return Owner.GetStore().AcquireCertificateSource(out Owner.handle, Owner.GetServices().GetHandle(), Certificate, Owner.GetDispatcher().GetErrorReport());
 			}
 		
 		}
@@ -1135,7 +1135,7 @@ namespace App.Licensing
 			{
 				// A null error-report pointer is passed when not disposing, so the managed error
 				// report is left untouched.
-				bool num = Owner.GetStore().D(ref Owner.handle, this.Disposing ? Owner.GetDispatcher().GetErrorReport().DangerousGetHandle() : System.IntPtr.Zero);
+				bool num = Owner.GetStore().ReleaseLicenseSource(ref Owner.handle, this.Disposing ? Owner.GetDispatcher().GetErrorReport().DangerousGetHandle() : System.IntPtr.Zero);
 				if (num)
 				{
 					Owner.SetHandleAsInvalid();

@@ -42,7 +42,7 @@ internal sealed class ListHandle : SafeContextHandle
 			{
 				// An error report is only passed while disposing explicitly; from a finalizer a
 				// zero pointer is passed instead.
-				return GetStore().d(ref handle, disposing ? GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero);
+				return GetStore().ReleaseList(ref handle, disposing ? GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero);
 			}), this);
 		}
 		base.Dispose(disposing);

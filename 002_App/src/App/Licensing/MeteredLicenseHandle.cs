@@ -53,7 +53,7 @@ namespace App.Licensing
 
          // Time remaining in the undo window, in seconds; the value stays 0 if the store call
          // fails.
-         base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().F(handle, out ru, GetDispatcher().GetErrorReport()); }), this);
+         base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { return GetStore().GetLicenseUndoIntervalRemaining(handle, out ru, GetDispatcher().GetErrorReport()); }), this);
 
          return ru;
       }
@@ -72,7 +72,7 @@ namespace App.Licensing
 
                // Count is truncated to int for the native call; a null or empty version or vendor
                // string is sent as String.Empty.
-               return GetStore().A(GetEngine().GetHandle(), out handle, GetLicenseContext().GetHandle(), name, expDate, (int)count,
+               return GetStore().AcquireLicense(GetEngine().GetHandle(), out handle, GetLicenseContext().GetHandle(), name, expDate, (int)count,
                   String.IsNullOrEmpty(versionModel) ? String.Empty : versionModel,
                   String.IsNullOrEmpty(vendorString) ? String.Empty : vendorString, 
                   GetDispatcher().GetErrorReport()); 
@@ -107,22 +107,22 @@ namespace App.Licensing
       
 		Int32 QueryCount()
 		{
-			return GetStore().m(handle);
+			return GetStore().GetLicenseCount(handle);
 		}
 
 		Boolean QueryIsMetered()
 		{
-			return GetStore().ai(handle);
+			return GetStore().IsLicenseMetered(handle);
 		}
 
 		Boolean QueryIsReusable()
 		{
-			return GetStore().aI(handle);
+			return GetStore().IsLicenseReusable(handle);
 		}
 
 		UInt32 QueryUndoInterval()
 		{
-			return GetStore().aj(handle);
+			return GetStore().GetLicenseUndoInterval(handle);
 		}
 
 		Boolean QueryIsStale()
@@ -138,11 +138,11 @@ namespace App.Licensing
          // fewer uses the single return call.
          if (this.GetCount() > global::LicenseClient.License.DefaultCount)
          {
-            retval = GetStore().a(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
+            retval = GetStore().ReturnMultiSeatLicense(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
          }
          else
          {
-            retval = GetStore().A(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
+            retval = GetStore().ReturnLicense(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
          }
 
 			// The handle is disposed only after a successful return; a failed return keeps it for
@@ -156,7 +156,7 @@ namespace App.Licensing
 
 		Boolean ReleaseHandleCore()
 		{
-			Boolean retval = GetStore().c(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
+			Boolean retval = GetStore().ReleaseLicense(GetEngine().GetHandle(), ref handle, GetDispatcher().GetErrorReport());
 
 			// As with return, the handle is disposed only when the release succeeds.
 			if (retval)

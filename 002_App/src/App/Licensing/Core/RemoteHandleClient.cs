@@ -314,7 +314,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Only the context is sent, with no input handle. result stays IntPtr.Zero on failure.
 		/// </summary>
-		internal bool TryOp16Handle( out IntPtr result, IntPtr context )
+		internal bool CreateSession( out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -337,7 +337,7 @@ namespace App.Licensing.Core
 		/// Same layout as opcode 13: handle, then context; the ref handle is updated only on
 		/// success.
 		/// </summary>
-		internal bool TryOp17Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseSession( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -360,7 +360,7 @@ namespace App.Licensing.Core
 		/// Three 32-bit fields are sent in order: handle, handle2, context. The whole result is the
 		/// single status byte, and nothing else is read.
 		/// </summary>
-		internal bool CheckOp18( IntPtr handle, IntPtr handle2, IntPtr context )
+		internal bool ApplyHostServices( IntPtr handle, IntPtr handle2, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -395,7 +395,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp20String( IntPtr handle )
+		internal string GetHostName( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -411,7 +411,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp21String( IntPtr handle )
+		internal string GetHostType( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -427,7 +427,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp22String( IntPtr handle )
+		internal string GetLicenseName( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -443,7 +443,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply, with no status byte.
 		/// </summary>
-		internal IntPtr GetOp23Handle( IntPtr handle )
+		internal IntPtr GetTemplateFeatures( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -459,7 +459,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp24String( IntPtr handle )
+		internal string GetLicenseVersion( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -475,7 +475,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp25String( IntPtr handle )
+		internal string GetLicenseVendorString( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -491,7 +491,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp26Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseList( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -514,7 +514,7 @@ namespace App.Licensing.Core
 		/// Sends handle then context. result keeps 0 on failure, which cannot be told apart from a
 		/// returned 0 without the return value.
 		/// </summary>
-		internal bool TryOp27UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetListCount( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -538,7 +538,7 @@ namespace App.Licensing.Core
 		/// The 32-bit value sits between the handle and the context. On success a handle is read
 		/// into result.
 		/// </summary>
-		internal bool TryOp28Handle( IntPtr handle, out IntPtr result, uint value, IntPtr context )
+		internal bool GetListElement( IntPtr handle, out IntPtr result, uint value, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -562,7 +562,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Only the context is sent. result stays IntPtr.Zero on failure.
 		/// </summary>
-		internal bool TryOp29Handle( out IntPtr result, IntPtr context )
+		internal bool CreateLicenseSourceCollection( out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -584,7 +584,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp30Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseLicenseSourceCollection( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -634,7 +634,7 @@ namespace App.Licensing.Core
 		/// Layout: handle, handle2, text, text2, Int32 number, text3, text4, context, which is nine
 		/// fields after the opcode. The Int32 sits between the two string pairs.
 		/// </summary>
-		internal bool TryOp32Handle( IntPtr handle, out IntPtr result, IntPtr handle2, string text, string text2, int number, string text3, string text4, IntPtr context )
+		internal bool AcquireLicense( IntPtr handle, out IntPtr result, IntPtr handle2, string text, string text2, int number, string text3, string text4, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -664,7 +664,7 @@ namespace App.Licensing.Core
 		/// target is both sent and replaced. It goes out after handle and before context, and it is
 		/// overwritten only when the status is nonzero.
 		/// </summary>
-		internal bool TryOp33Handle( IntPtr handle, ref IntPtr target, IntPtr context )
+		internal bool ReturnMultiSeatLicense( IntPtr handle, ref IntPtr target, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -687,7 +687,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout and ref behaviour as opcode 33, under a different opcode.
 		/// </summary>
-		internal bool TryOp34Handle( IntPtr handle, ref IntPtr target, IntPtr context )
+		internal bool ReturnLicense( IntPtr handle, ref IntPtr target, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -710,7 +710,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Sends handle, string, context; the status byte is the whole result.
 		/// </summary>
-		internal bool CheckOp35String( IntPtr handle, string text, IntPtr context )
+		internal bool SetHostName( IntPtr handle, string text, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -728,7 +728,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 35, under a different opcode.
 		/// </summary>
-		internal bool CheckOp36String( IntPtr handle, string text, IntPtr context )
+		internal bool SetHostType( IntPtr handle, string text, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -935,7 +935,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Two handles, then the context; status-only reply.
 		/// </summary>
-		internal bool CheckOp47( IntPtr handle, IntPtr handle2, IntPtr context )
+		internal bool AddLicenseSource( IntPtr handle, IntPtr handle2, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -989,7 +989,7 @@ namespace App.Licensing.Core
 		/// Handle and context in; on success a new handle goes into result, and the input handle is
 		/// left untouched.
 		/// </summary>
-		internal bool TryOp50Handle( IntPtr handle, out IntPtr result, IntPtr context )
+		internal bool GetLicenseSourceFeatures( IntPtr handle, out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -1013,7 +1013,7 @@ namespace App.Licensing.Core
 		/// Layout: handle, handle2, text, text2, context. On success an Int32 is read; on failure
 		/// result stays 0.
 		/// </summary>
-		internal bool TryOp51Int( IntPtr handle, IntPtr handle2, string text, string text2, out int result, IntPtr context )
+		internal bool GetFeatureVendorId( IntPtr handle, IntPtr handle2, string text, string text2, out int result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -1039,7 +1039,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Three handles, then the context; on success a UInt32 is read.
 		/// </summary>
-		internal bool TryOp52UInt( IntPtr handle, IntPtr handle2, IntPtr handle3, out uint result, IntPtr context )
+		internal bool GetSecondsSinceServerUpdate( IntPtr handle, IntPtr handle2, IntPtr handle3, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -1064,7 +1064,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 52, but it reads a signed Int32.
 		/// </summary>
-		internal bool TryOp53Int( IntPtr handle, IntPtr handle2, IntPtr handle3, out int result, IntPtr context )
+		internal bool GetSecondsToServerUpdate( IntPtr handle, IntPtr handle2, IntPtr handle3, out int result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -1089,7 +1089,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp54String( IntPtr handle )
+		internal string GetLicenseIssuer( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1105,7 +1105,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp55String( IntPtr handle )
+		internal string GetLicenseNotice( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1121,7 +1121,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Two handles, then the context; result stays null on failure.
 		/// </summary>
-		internal bool TryOp56Bytes( IntPtr handle, IntPtr handle2, out byte[] result, IntPtr context )
+		internal bool GetHostUuid( IntPtr handle, IntPtr handle2, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -1145,7 +1145,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle, data, context; result stays IntPtr.Zero on failure.
 		/// </summary>
-		internal bool TryOp57Handle( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
+		internal bool LoadTemplate( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -1193,7 +1193,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the handle comes back in result, not through a ref.
 		/// </summary>
-		internal bool TryOp59Handle( out IntPtr result, IntPtr handle, IntPtr context )
+		internal bool CreatePrivateDataStore( out IntPtr result, IntPtr handle, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -1216,7 +1216,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp60Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseLicenseSource( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1238,7 +1238,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 59, with the out parameter placed second in the signature.
 		/// </summary>
-		internal bool TryOp61Handle( IntPtr handle, out IntPtr result, IntPtr context )
+		internal bool GetLicenseSourceHostId( IntPtr handle, out IntPtr result, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -1261,7 +1261,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same wire layout as opcode 59.
 		/// </summary>
-		internal bool TryOp62Handle( out IntPtr result, IntPtr handle, IntPtr context )
+		internal bool LoadShortCodeSource( out IntPtr result, IntPtr handle, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -1284,7 +1284,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp63UInt( IntPtr handle )
+		internal uint GetTemplateMachineType( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1323,7 +1323,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// On failure result stays null, not empty, so null marks failure here.
 		/// </summary>
-		internal bool TryOp65String( IntPtr handle, out string result, IntPtr context )
+		internal bool GetLicenseSourceName( IntPtr handle, out string result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -1347,7 +1347,7 @@ namespace App.Licensing.Core
 		/// On success two strings follow the status byte, read as result and then result2. Both
 		/// stay null on failure.
 		/// </summary>
-		internal bool TryOp66Strings( IntPtr handle, out string result, out string result2, IntPtr context )
+		internal bool GetLicenseSourceServerUris( IntPtr handle, out string result, out string result2, IntPtr context )
 		{
 			result = null;
 			result2 = null;
@@ -1376,7 +1376,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; result stays null on failure.
 		/// </summary>
-		internal bool TryOp67Bytes( IntPtr handle, out byte[] result, IntPtr context )
+		internal bool GetLicenseSourceRawData( IntPtr handle, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -1399,7 +1399,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same shape as opcode 64.
 		/// </summary>
-		internal bool TryOp68UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetLicenseUndoIntervalRemaining( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -1446,7 +1446,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp70String( IntPtr handle )
+		internal string GetLicenseSerialNumber( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1462,7 +1462,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp71String( IntPtr handle )
+		internal string GetLicenseRequestorId( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1478,7 +1478,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare string reply.
 		/// </summary>
-		internal string GetOp72String( IntPtr handle )
+		internal string GetLicenseAcquisitionId( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1510,7 +1510,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare Int32 reply.
 		/// </summary>
-		internal int GetOp74Int( IntPtr handle )
+		internal int GetTemplateId( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1631,7 +1631,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; a UInt32 on success.
 		/// </summary>
-		internal bool TryOp80UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetPrivateDataMaxItemSize( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -1820,7 +1820,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp90Handle( IntPtr handle )
+		internal IntPtr GetTemplateAttributes( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1836,7 +1836,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare Int32 reply.
 		/// </summary>
-		internal int GetOp91Int( IntPtr handle )
+		internal int GetLicenseCount( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1868,7 +1868,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp93Handle( IntPtr handle )
+		internal IntPtr GetLicenseSourceAttributes( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1906,7 +1906,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 57.
 		/// </summary>
-		internal bool TryOp95Handle( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
+		internal bool AcquireBufferSource( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -1967,7 +1967,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp97Handle( IntPtr handle )
+		internal IntPtr GetLicenseIssued( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -1983,7 +1983,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; a UInt32 on success.
 		/// </summary>
-		internal bool TryOp98UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetPrivateDataMaxItemCount( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -2687,7 +2687,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; the handle comes back in result.
 		/// </summary>
-		internal bool TryOp132Handle( out IntPtr result, IntPtr handle, IntPtr context )
+		internal bool AcquireShortCodeSource( out IntPtr result, IntPtr handle, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -2726,7 +2726,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp134UInt( IntPtr handle )
+		internal uint GetLicenseSourceType( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2742,7 +2742,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare UInt32 reply.
 		/// </summary>
-		internal uint GetOp135UInt( IntPtr handle )
+		internal uint GetLicenseUndoInterval( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2886,7 +2886,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; the handle comes back in result.
 		/// </summary>
-		internal bool TryOp144Handle( out IntPtr result, IntPtr handle, IntPtr context )
+		internal bool LoadTrialSource( out IntPtr result, IntPtr handle, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -2909,7 +2909,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp145Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseShortCodeDecoder( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2931,7 +2931,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Layout: handle, value, data, context; status-only reply.
 		/// </summary>
-		internal bool CheckOp146( IntPtr handle, uint value, byte[] data, IntPtr context )
+		internal bool WritePrivateDataItem( IntPtr handle, uint value, byte[] data, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2950,7 +2950,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 146.
 		/// </summary>
-		internal bool CheckOp147( IntPtr handle, uint value, byte[] data, IntPtr context )
+		internal bool AddPrivateDataItem( IntPtr handle, uint value, byte[] data, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -2969,7 +2969,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// On success two UInt32 values follow, read in order. Both stay 0 on failure.
 		/// </summary>
-		internal bool TryOp148UInts( IntPtr handle, out uint result, out uint result2, IntPtr context )
+		internal bool GetPrivateDataCreationTime( IntPtr handle, out uint result, out uint result2, IntPtr context )
 		{
 			result = 0;
 			result2 = 0;
@@ -2997,7 +2997,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, value, context; a byte array on success, otherwise null.
 		/// </summary>
-		internal bool TryOp150Bytes( IntPtr handle, uint value, out byte[] result, IntPtr context )
+		internal bool ReadPrivateDataItem( IntPtr handle, uint value, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -3039,7 +3039,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, value, context; on success a second byte gives the boolean value.
 		/// </summary>
-		internal bool TryOp152Bool( IntPtr handle, uint value, out bool result, IntPtr context )
+		internal bool PrivateDataItemExists( IntPtr handle, uint value, out bool result, IntPtr context )
 		{
 			result = false;
 			using ( var request = new TlvWriter() )
@@ -3063,7 +3063,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; a UInt32 on success.
 		/// </summary>
-		internal bool TryOp153UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetLicenseSourceCollectionStatus( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -3086,7 +3086,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same shape as opcode 153.
 		/// </summary>
-		internal bool TryOp154UInt( IntPtr handle, out uint result, IntPtr context )
+		internal bool GetLicenseSourceServerValue( IntPtr handle, out uint result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -3205,7 +3205,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp160Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleaseTemplate( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3421,7 +3421,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Bare handle reply.
 		/// </summary>
-		internal IntPtr GetOp174Handle( IntPtr handle )
+		internal IntPtr GetLicenseStartDate( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3684,7 +3684,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// handle then context; the ref handle is replaced only on success.
 		/// </summary>
-		internal bool TryOp189Handle( ref IntPtr handle, IntPtr context )
+		internal bool ReleasePrivateDataStore( ref IntPtr handle, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3760,7 +3760,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// No handle is sent: text, value, context. On success a handle goes into result.
 		/// </summary>
-		internal bool TryOp193Handle( out IntPtr result, string text, uint value, IntPtr context )
+		internal bool CreateShortCodeDecoder( out IntPtr result, string text, uint value, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -3806,7 +3806,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Layout: text, value, data, context. result stays null on failure.
 		/// </summary>
-		internal bool TryOp195Bytes( out byte[] result, string text, uint value, byte[] data, IntPtr context )
+		internal bool ReadLicenseBuffer( out byte[] result, string text, uint value, byte[] data, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -3831,7 +3831,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 193.
 		/// </summary>
-		internal bool TryOp196Handle( out IntPtr result, string text, uint value, IntPtr context )
+		internal bool CreateLicenseBufferReader( out IntPtr result, string text, uint value, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -3877,7 +3877,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, text, context; status-only reply.
 		/// </summary>
-		internal bool CheckOp198( IntPtr handle, string text, IntPtr context )
+		internal bool ValidateShortCode( IntPtr handle, string text, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -3895,7 +3895,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, text, context; a byte array on success.
 		/// </summary>
-		internal bool TryOp199Bytes( out byte[] result, IntPtr handle, string text, IntPtr context )
+		internal bool DecodeShortCode( out byte[] result, IntPtr handle, string text, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -3919,7 +3919,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Layout: text, value, text2, context. The two strings are separated by the 32-bit value.
 		/// </summary>
-		internal bool TryOp200Bytes( out byte[] result, string text, uint value, string text2, IntPtr context )
+		internal bool ReadShortCode( out byte[] result, string text, uint value, string text2, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -3944,7 +3944,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 57.
 		/// </summary>
-		internal bool TryOp201Handle( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
+		internal bool LoadBufferSource( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4209,7 +4209,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 57.
 		/// </summary>
-		internal bool TryOp214Handle( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
+		internal bool LoadLicenseFileSource( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4378,7 +4378,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; the handle comes back in result.
 		/// </summary>
-		internal bool TryOp222Handle( out IntPtr result, IntPtr handle, IntPtr context )
+		internal bool AcquireTrialSource( out IntPtr result, IntPtr handle, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4472,7 +4472,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, text, context; the handle comes back in result.
 		/// </summary>
-		internal bool TryOp226Handle( out IntPtr result, IntPtr handle, string text, IntPtr context )
+		internal bool LoadCertificateSource( out IntPtr result, IntPtr handle, string text, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4496,7 +4496,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 226.
 		/// </summary>
-		internal bool TryOp227Handle( out IntPtr result, IntPtr handle, string text, IntPtr context )
+		internal bool AcquireCertificateSource( out IntPtr result, IntPtr handle, string text, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -4764,7 +4764,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; a string on success, otherwise null.
 		/// </summary>
-		internal bool TryOp241String( IntPtr handle, out string result, IntPtr context )
+		internal bool GetLicenseSourceInstance( IntPtr handle, out string result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -4835,7 +4835,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Single-byte boolean reply.
 		/// </summary>
-		internal bool GetOp245Bool( IntPtr handle )
+		internal bool IsLicenseMetered( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -5006,7 +5006,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout and ref behaviour as opcode 33.
 		/// </summary>
-		internal bool TryOp254Handle( IntPtr handle, ref IntPtr target, IntPtr context )
+		internal bool ReleaseLicense( IntPtr handle, ref IntPtr target, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -5029,7 +5029,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Single-byte boolean reply.
 		/// </summary>
-		internal bool GetOp255Bool( IntPtr handle )
+		internal bool IsLicenseReusable( IntPtr handle )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -5172,7 +5172,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Three handles, a UInt16 code, then the context.
 		/// </summary>
-		internal bool CheckOp261( IntPtr handle, IntPtr handle2, IntPtr handle3, ushort code, IntPtr context )
+		internal bool SetLicenseSourceOption( IntPtr handle, IntPtr handle2, IntPtr handle3, ushort code, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{
@@ -5210,7 +5210,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 57.
 		/// </summary>
-		internal bool TryOp263Handle( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
+		internal bool AcquireLicenseFileSource( out IntPtr result, IntPtr handle, byte[] data, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -5563,7 +5563,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle, Int32, context; the handle comes back in result.
 		/// </summary>
-		internal bool TryOp280Handle( out IntPtr result, IntPtr handle, int number, IntPtr context )
+		internal bool LoadServerSource( out IntPtr result, IntPtr handle, int number, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -5587,7 +5587,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Same layout as opcode 280.
 		/// </summary>
-		internal bool TryOp281Handle( out IntPtr result, IntPtr handle, int number, IntPtr context )
+		internal bool AcquireServerSource( out IntPtr result, IntPtr handle, int number, IntPtr context )
 		{
 			result = IntPtr.Zero;
 			using ( var request = new TlvWriter() )
@@ -5611,7 +5611,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Handle and context; an Int32 on success.
 		/// </summary>
-		internal bool TryOp282Int( IntPtr handle, out int result, IntPtr context )
+		internal bool GetLicenseSourceServerInstance( IntPtr handle, out int result, IntPtr context )
 		{
 			result = 0;
 			using ( var request = new TlvWriter() )
@@ -5660,7 +5660,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Two handles, an Int32, then the context; a byte array on success.
 		/// </summary>
-		internal bool TryOp284Bytes( IntPtr handle, IntPtr handle2, int number, out byte[] result, IntPtr context )
+		internal bool GetServerInstanceUuid( IntPtr handle, IntPtr handle2, int number, out byte[] result, IntPtr context )
 		{
 			result = null;
 			using ( var request = new TlvWriter() )
@@ -6106,7 +6106,7 @@ namespace App.Licensing.Core
 		/// 4 raw bytes, then Int32, UInt32, Int32. Every read below must keep this exact order and
 		/// width.
 		/// </summary>
-		internal bool TryOp308Parameters( IntPtr handle, IntPtr handle2, byte mode,
+		internal bool GetFeatureDetails( IntPtr handle, IntPtr handle2, byte mode,
 			out string text1, out string text2, out string text3, out string text4, out string text5, out string text6,
 			out int number1, out int number2, out int number3,
 			out uint value1, out uint value2, out uint value3, out uint value4, out uint value5,
@@ -6247,107 +6247,19 @@ namespace App.Licensing.Core
 		internal bool DictionaryRemoveIndex( IntPtr handle, uint value, IntPtr context ) => CheckOp114( handle, value, context );
 		internal bool DictionaryAddInt( IntPtr handle, string text, int number, IntPtr context ) => CheckOp109( handle, text, number, context );
 		internal bool SetFeatureEnabled( IntPtr handle, bool flag, IntPtr context ) => CheckOp190( handle, flag, context );
-		internal bool b( IntPtr handle, out uint result, IntPtr context ) => TryOp27UInt( handle, out result, context );
-		internal bool B( IntPtr handle, out IntPtr result, uint value, IntPtr context ) => TryOp28Handle( handle, out result, value, context );
-		internal string aa( IntPtr handle ) => GetHostIdString( handle );
-		internal uint aA( IntPtr handle ) => GetHostIdType( handle );
 		internal bool DeleteTrials( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp106( handle, handle2, context );
-		internal bool d( ref IntPtr handle, IntPtr context ) => TryOp26Handle( ref handle, context );
-		internal int m( IntPtr handle ) => GetOp91Int( handle );
-		internal bool ai( IntPtr handle ) => GetOp245Bool( handle );
-		internal bool aI( IntPtr handle ) => GetOp255Bool( handle );
-		internal uint aj( IntPtr handle ) => GetOp135UInt( handle );
 		internal bool aK( IntPtr handle ) => GetOp269Bool( handle );
-		internal bool a( IntPtr handle, ref IntPtr target, IntPtr context ) => TryOp33Handle( handle, ref target, context );
-		internal bool A( IntPtr handle, ref IntPtr target, IntPtr context ) => TryOp34Handle( handle, ref target, context );
-		internal bool c( IntPtr handle, ref IntPtr target, IntPtr context ) => TryOp254Handle( handle, ref target, context );
-		internal bool F( IntPtr handle, out uint result, IntPtr context ) => TryOp68UInt( handle, out result, context );
-		internal bool A( IntPtr handle, out IntPtr result, IntPtr handle2, string text, string text2, int number, string text3, string text4, IntPtr context ) => TryOp32Handle( handle, out result, handle2, text, text2, number, text3, text4, context );
-		internal bool A( IntPtr handle, IntPtr handle2, byte mode, out string text1, out string text2, out string text3, out string text4, out string text5, out string text6, out int number1, out int number2, out int number3, out uint value1, out uint value2, out uint value3, out uint value4, out uint value5, out uint value6, out uint value7, out uint value8, out uint value9, out uint value10, out uint value11, out uint value12, out uint value13, out uint value14, out uint value15, out uint value16, out uint value17, out uint value18, out uint value19, out uint value20, out uint value21, out uint value22, out uint value23, out uint value24, out uint value25, out uint value26, out uint value27, out uint value28, out uint value29, out uint value30, out int number4, out int number5, out byte byte1, out byte byte2, out byte byte3, out byte byte4, out int number6, out uint value31, out int number7, IntPtr context ) => TryOp308Parameters( handle, handle2, mode, out text1, out text2, out text3, out text4, out text5, out text6, out number1, out number2, out number3, out value1, out value2, out value3, out value4, out value5, out value6, out value7, out value8, out value9, out value10, out value11, out value12, out value13, out value14, out value15, out value16, out value17, out value18, out value19, out value20, out value21, out value22, out value23, out value24, out value25, out value26, out value27, out value28, out value29, out value30, out number4, out number5, out byte1, out byte2, out byte3, out byte4, out number6, out value31, out number7, context );
 		internal bool SetRightsIdEnabled( IntPtr handle, bool flag, IntPtr context ) => CheckOp192( handle, flag, context );
 		internal bool FreeActivationRequest( ref IntPtr handle, IntPtr context ) => TryOp108Handle( ref handle, context );
 		internal bool A( IntPtr handle, IntPtr handle2, byte[] data, out bool result, out uint result2, IntPtr context ) => TryOp45( handle, handle2, data, out result, out result2, context );
-		internal bool A( IntPtr handle, IntPtr handle2, string text, string text2, out int result, IntPtr context ) => TryOp51Int( handle, handle2, text, text2, out result, context );
 		internal bool A( IntPtr handle, IntPtr handle2, byte[] data, IntPtr handle3, IntPtr context ) => CheckOp46( handle, handle2, data, handle3, context );
-		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, ushort code, IntPtr context ) => CheckOp261( handle, handle2, handle3, code, context );
-		internal bool g( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp110( handle, handle2, context );
-		internal bool A( IntPtr handle, IntPtr handle2, int number, out byte[] result, IntPtr context ) => TryOp284Bytes( handle, handle2, number, out result, context );
-		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, out uint result, IntPtr context ) => TryOp52UInt( handle, handle2, handle3, out result, context );
-		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, out int result, IntPtr context ) => TryOp53Int( handle, handle2, handle3, out result, context );
-		internal bool A( IntPtr handle, IntPtr handle2, out byte[] result, IntPtr context ) => TryOp56Bytes( handle, handle2, out result, context );
-		internal bool a( IntPtr handle, string text, IntPtr context ) => CheckOp35String( handle, text, context );
-		internal bool A( IntPtr handle, string text, IntPtr context ) => CheckOp36String( handle, text, context );
-		internal bool F( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp18( handle, handle2, context );
-		internal bool G( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp112( handle, handle2, context );
-		internal string J( IntPtr handle ) => GetOp20String( handle );
-		internal string j( IntPtr handle ) => GetOp21String( handle );
-		internal bool c( ref IntPtr handle, IntPtr context ) => TryOp17Handle( ref handle, context );
-		internal bool C( out IntPtr result, IntPtr context ) => TryOp16Handle( out result, context );
-		internal bool A( out byte[] result, string text, uint value, string text2, IntPtr context ) => TryOp200Bytes( out result, text, value, text2, context );
-		internal bool A( out byte[] result, IntPtr handle, string text, IntPtr context ) => TryOp199Bytes( out result, handle, text, context );
-		internal bool b( IntPtr handle, string text, IntPtr context ) => CheckOp198( handle, text, context );
-		internal bool a( out IntPtr result, string text, uint value, IntPtr context ) => TryOp193Handle( out result, text, value, context );
-		internal bool K( ref IntPtr handle, IntPtr context ) => TryOp145Handle( ref handle, context );
-		internal bool A( out byte[] result, string text, uint value, byte[] data, IntPtr context ) => TryOp195Bytes( out result, text, value, data, context );
-		internal bool A( out IntPtr result, string text, uint value, IntPtr context ) => TryOp196Handle( out result, text, value, context );
-		internal bool j( ref IntPtr handle, IntPtr context ) => TryOp157Handle( ref handle, context );
-		internal bool b( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp57Handle( out result, handle, data, context );
-		internal bool k( ref IntPtr handle, IntPtr context ) => TryOp160Handle( ref handle, context );
-		internal int ac( IntPtr handle ) => GetOp74Int( handle );
-		internal bool b( IntPtr handle, uint value, IntPtr context ) => CheckOp115( handle, value, context );
-		internal bool A( IntPtr handle, uint value, out bool result, IntPtr context ) => TryOp152Bool( handle, value, out result, context );
-		internal IntPtr aD( IntPtr handle ) => GetOp23Handle( handle );
+		internal bool StoreServerRecord( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp110( handle, handle2, context );
+		internal bool ApplyHostLicenseSources( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp112( handle, handle2, context );
+		internal bool ReleaseLicenseBufferReader( ref IntPtr handle, IntPtr context ) => TryOp157Handle( ref handle, context );
+		internal bool DeletePrivateDataItem( IntPtr handle, uint value, IntPtr context ) => CheckOp115( handle, value, context );
 		internal IntPtr ad( IntPtr handle ) => GetOp73Handle( handle );
-		internal bool A( IntPtr handle, uint value, out byte[] result, IntPtr context ) => TryOp150Bytes( handle, value, out result, context );
-		internal IntPtr aE( IntPtr handle ) => GetOp90Handle( handle );
-		internal uint ae( IntPtr handle ) => GetOp63UInt( handle );
-		internal bool a( IntPtr handle, uint value, byte[] data, IntPtr context ) => CheckOp146( handle, value, data, context );
-		internal bool A( IntPtr handle, uint value, byte[] data, IntPtr context ) => CheckOp147( handle, value, data, context );
-		internal bool A( IntPtr handle, out uint result, out uint result2, IntPtr context ) => TryOp148UInts( handle, out result, out result2, context );
-		internal bool d( IntPtr handle, out uint result, IntPtr context ) => TryOp80UInt( handle, out result, context );
-		internal bool D( IntPtr handle, out uint result, IntPtr context ) => TryOp98UInt( handle, out result, context );
-		internal bool g( ref IntPtr handle, IntPtr context ) => TryOp189Handle( ref handle, context );
-		internal bool b( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp59Handle( out result, handle, context );
-		internal bool a( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp95Handle( out result, handle, data, context );
-		internal bool A( out IntPtr result, IntPtr handle, string text, IntPtr context ) => TryOp226Handle( out result, handle, text, context );
-		internal bool a( out IntPtr result, IntPtr handle, string text, IntPtr context ) => TryOp227Handle( out result, handle, text, context );
-		internal bool D( ref IntPtr handle, IntPtr context ) => TryOp60Handle( ref handle, context );
-		internal bool B( IntPtr handle, out uint result, IntPtr context ) => TryOp153UInt( handle, out result, context );
-		internal bool A( IntPtr handle, IntPtr handle2, IntPtr context ) => CheckOp47( handle, handle2, context );
-		internal bool a( out IntPtr result, IntPtr context ) => TryOp29Handle( out result, context );
-		internal bool B( ref IntPtr handle, IntPtr context ) => TryOp30Handle( ref handle, context );
-		internal uint K( IntPtr handle ) => GetOp134UInt( handle );
-		internal IntPtr aB( IntPtr handle ) => GetOp93Handle( handle );
-		internal bool b( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp50Handle( handle, out result, context );
-		internal bool a( IntPtr handle, out string result, IntPtr context ) => TryOp65String( handle, out result, context );
-		internal bool B( IntPtr handle, out int result, IntPtr context ) => TryOp282Int( handle, out result, context );
-		internal bool A( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp201Handle( out result, handle, data, context );
-		internal string L( IntPtr handle ) => GetOp22String( handle );
-		internal string l( IntPtr handle ) => GetOp24String( handle );
-		internal IntPtr f( IntPtr handle ) => GetOp97Handle( handle );
 		internal IntPtr M( IntPtr handle ) => GetOp99Handle( handle );
-		internal string k( IntPtr handle ) => GetOp25String( handle );
-		internal string G( IntPtr handle ) => GetOp54String( handle );
-		internal string g( IntPtr handle ) => GetOp55String( handle );
-		internal string H( IntPtr handle ) => GetOp70String( handle );
-		internal IntPtr h( IntPtr handle ) => GetOp174Handle( handle );
-		internal string I( IntPtr handle ) => GetOp71String( handle );
-		internal string i( IntPtr handle ) => GetOp72String( handle );
 		internal bool a( IntPtr handle, out uint result, out uint result2, IntPtr context ) => TryOp268UInts( handle, out result, out result2, context );
-		internal bool A( IntPtr handle, IntPtr handle2, IntPtr handle3, IntPtr handle4, IntPtr context ) => ProcessCapabilityResponse( handle, handle2, handle3, handle4, context );
-		internal bool D( IntPtr handle, out IntPtr result, IntPtr context ) => TryOp61Handle( handle, out result, context );
-		internal bool D( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp214Handle( out result, handle, data, context );
-		internal bool c( out IntPtr result, IntPtr handle, byte[] data, IntPtr context ) => TryOp263Handle( out result, handle, data, context );
-		internal bool A( IntPtr handle, out string result, out string result2, IntPtr context ) => TryOp66Strings( handle, out result, out result2, context );
-		internal bool A( IntPtr handle, out byte[] result, IntPtr context ) => TryOp67Bytes( handle, out result, context );
-		internal bool a( IntPtr handle, out uint result, IntPtr context ) => TryOp154UInt( handle, out result, context );
-		internal bool A( out IntPtr result, IntPtr handle, int number, IntPtr context ) => TryOp280Handle( out result, handle, number, context );
-		internal bool a( out IntPtr result, IntPtr handle, int number, IntPtr context ) => TryOp281Handle( out result, handle, number, context );
-		internal bool A( IntPtr handle, out string result, IntPtr context ) => TryOp241String( handle, out result, context );
-		internal bool C( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp62Handle( out result, handle, context );
-		internal bool c( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp132Handle( out result, handle, context );
-		internal bool a( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp144Handle( out result, handle, context );
-		internal bool D( out IntPtr result, IntPtr handle, IntPtr context ) => TryOp222Handle( out result, handle, context );
 		#endregion
 
 		/// <summary>

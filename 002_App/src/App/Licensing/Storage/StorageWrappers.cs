@@ -26,19 +26,19 @@ namespace App.Licensing.Storage {
                                          // add call rather than the write call, so callers never
                                          // need to check Exists before assigning.
                                          set { if (value == null) this.Delete(index); else if (!this.Exists(index)) this.Add(index, value); else this.Write(index, value); } }
-        public bool Delete(uint index) { return this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().b((IntPtr)this.GetHandle(), index, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
-        public bool Exists(uint index) { bool exists = false; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), index, out exists, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return exists; }
-        private byte[] Read(uint index) { byte[] buffer = null; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), index, out buffer, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return buffer; }
-        private void Write(uint index, byte[] buffer) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().a((IntPtr)this.GetHandle(), index, buffer, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
+        public bool Delete(uint index) { return this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().DeletePrivateDataItem((IntPtr)this.GetHandle(), index, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
+        public bool Exists(uint index) { bool exists = false; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().PrivateDataItemExists((IntPtr)this.GetHandle(), index, out exists, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return exists; }
+        private byte[] Read(uint index) { byte[] buffer = null; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().ReadPrivateDataItem((IntPtr)this.GetHandle(), index, out buffer, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return buffer; }
+        private void Write(uint index, byte[] buffer) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().WritePrivateDataItem((IntPtr)this.GetHandle(), index, buffer, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
 
-        public void Add(uint index, byte[] data) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), index, data, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
+        public void Add(uint index, byte[] data) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().AddPrivateDataItem((IntPtr)this.GetHandle(), index, data, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
         /// <summary>
         /// The native call fills the second half of the pair first; the pair is then turned into a
         /// DateTime from Unix time.
         /// </summary>
-        public DateTime CreationTime { get { UintPair timestamp = default(UintPair); this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), out timestamp.second, out timestamp.first, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return UnixTimeConverter.ToDateTime(timestamp); } }
-        public uint MaxItemSize { get { uint size = 0; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().d((IntPtr)this.GetHandle(), out size, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return size; } }
-        public uint MaxItemCount { get { uint count = 0; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().D((IntPtr)this.GetHandle(), out count, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return count; } }
+        public DateTime CreationTime { get { UintPair timestamp = default(UintPair); this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetPrivateDataCreationTime((IntPtr)this.GetHandle(), out timestamp.second, out timestamp.first, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return UnixTimeConverter.ToDateTime(timestamp); } }
+        public uint MaxItemSize { get { uint size = 0; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetPrivateDataMaxItemSize((IntPtr)this.GetHandle(), out size, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return size; } }
+        public uint MaxItemCount { get { uint count = 0; this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetPrivateDataMaxItemCount((IntPtr)this.GetHandle(), out count, (IntPtr)this.GetDispatcher().GetErrorReport())), this); return count; } }
         /// <summary>
         /// Deletes slot by slot, because the store has no bulk clear; each index costs an Exists
         /// call and, when used, a Delete call.
@@ -78,11 +78,11 @@ namespace App.Licensing.Storage {
             if (this.isDisposed) return;
             // The error report is passed only on an explicit dispose; from the finalizer a zero
             // pointer is sent, since the managed report object may already be gone.
-            if (!this.IsInvalid && !this.IsClosed) base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().g(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
+            if (!this.IsInvalid && !this.IsClosed) base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().ReleasePrivateDataStore(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
             base.Dispose(disposing); }
 
         private bool Create() {
-            return this.GetStore().b(out this.handle, (IntPtr)base.GetServices().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
+            return this.GetStore().CreatePrivateDataStore(out this.handle, (IntPtr)base.GetServices().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
     }
 
     /// <summary>
@@ -109,7 +109,7 @@ namespace App.Licensing.Storage {
         /// local time plus the remaining life in seconds, e.g. 3600 left gives now plus one hour.
         /// </summary>
         internal bool LoadTrial(byte[] buffer, out DateTime stopDate) { if (buffer == null || buffer.Length == 0) throw new InvalidParameterException(String.Format(Localizer.Localize("Invalid trial buffer provided to {0}"), "TrialIsLoaded")); bool trial_class_type = false; uint life_remaining = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), buffer, out trial_class_type, out life_remaining, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime stop = DateTime.Now; stop = stop.AddSeconds(life_remaining); stopDate = stop.ToLocalTime(); return trial_class_type; }
-        internal IFeatureInformation GetFeatureInformation(string guid, string code) { string name; int vendor_id = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetLicenseContext().GetHandle(), guid, code, out vendor_id, (IntPtr)base.GetDispatcher().GetErrorReport())), this); name = guid; return new FeatureInformationBase(name, code, vendor_id); }
+        internal IFeatureInformation GetFeatureInformation(string guid, string code) { string name; int vendor_id = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetFeatureVendorId((IntPtr)this.GetHandle(), (IntPtr)base.GetLicenseContext().GetHandle(), guid, code, out vendor_id, (IntPtr)base.GetDispatcher().GetErrorReport())), this); name = guid; return new FeatureInformationBase(name, code, vendor_id); }
         /// <summary>
         /// Needs an existing trials license source and locks its raw value, so native updates to
         /// that source are not run at the same time from several threads.
@@ -119,19 +119,19 @@ namespace App.Licensing.Storage {
         /// Days are cast to ushort, so values outside 0 to 65535 wrap silently instead of raising
         /// an error.
         /// </summary>
-        internal void SetLicenseOption(LicenseSource ts, int days) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), (ushort)days, (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
+        internal void SetLicenseOption(LicenseSource ts, int days) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().SetLicenseSourceOption((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), (ushort)days, (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         /// <summary>
         /// Nothing happens when no trusted storage source exists; the sources are only applied
         /// while that source is locked.
         /// </summary>
         internal void ProcessTrustedStorage() { LicenseSource ts; if ((ts = base.GetLicenseContext().FindSource(LicenseSourceOption.TrustedStorage)) != null) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(this.ApplyLicenseSources), this); } } }
-        internal void StoreRecord(ServerLicenseSource fp) { lock (fp.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().g((IntPtr)this.GetHandle(), (IntPtr)fp.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
+        internal void StoreRecord(ServerLicenseSource fp) { lock (fp.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().StoreServerRecord((IntPtr)this.GetHandle(), (IntPtr)fp.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         
         internal byte[] GetServerInstanceUuid(LicenseServerInstance instance) {
             byte[] buffer = null;
             // Both a failed call and an empty buffer give null, so callers cannot tell "no
             // response" apart from an error that the dispatcher did not throw.
-            if (base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (int)instance, out buffer, (IntPtr)base.GetDispatcher().GetErrorReport())), this)) return (buffer != null && buffer.Length > 0) ? buffer : null;
+            if (base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetServerInstanceUuid((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (int)instance, out buffer, (IntPtr)base.GetDispatcher().GetErrorReport())), this)) return (buffer != null && buffer.Length > 0) ? buffer : null;
             return null;
         }
 
@@ -139,29 +139,29 @@ namespace App.Licensing.Storage {
         /// Here the native seconds are counted back from now, so the result lies in the past.
         /// Convert.ToInt32 throws when the value is above int.MaxValue, roughly 68 years.
         /// </summary>
-        internal DateTime GetLastServerUpdate(LicenseSource ts) { uint seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now; TimeSpan diff = new TimeSpan(0, 0, System.Convert.ToInt32(seconds)); return now.Subtract(diff); }
+        internal DateTime GetLastServerUpdate(LicenseSource ts) { uint seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetSecondsSinceServerUpdate((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now; TimeSpan diff = new TimeSpan(0, 0, System.Convert.ToInt32(seconds)); return now.Subtract(diff); }
         /// <summary>
         /// A signed offset: 0 or more moves forward from now, a negative value moves back, e.g. -60
         /// gives one minute ago.
         /// </summary>
-        internal DateTime GetNextServerUpdate(LicenseSource ts) { int seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now;  if (seconds >= 0) return now.AddSeconds(seconds);
+        internal DateTime GetNextServerUpdate(LicenseSource ts) { int seconds = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetSecondsToServerUpdate((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), out seconds, (IntPtr)base.GetDispatcher().GetErrorReport())), this); DateTime now = DateTime.Now;  if (seconds >= 0) return now.AddSeconds(seconds);
                                                                                                                                                          TimeSpan diff = new TimeSpan(0, 0, System.Math.Abs(seconds)); return now.Subtract(diff); }
 
         internal byte[] GetUuid() {
             byte[] buffer = null;
-            if (base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), out buffer, (IntPtr)base.GetDispatcher().GetErrorReport())), this)) return (buffer != null && buffer.Length > 0) ? buffer : null;
+            if (base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().GetHostUuid((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), out buffer, (IntPtr)base.GetDispatcher().GetErrorReport())), this)) return (buffer != null && buffer.Length > 0) ? buffer : null;
             return null;
         }
    
         internal String GetHostName() { return base.GetDispatcher().Invoke(new ErrorDispatcher.StringCall(this.ReadHostName), this); }
-        internal void SetHostName(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().a((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
+        internal void SetHostName(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().SetHostName((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
         internal String GetHostType() { return base.GetDispatcher().Invoke(new ErrorDispatcher.StringCall(this.ReadHostType), this); }
-        internal void SetHostType(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
+        internal void SetHostType(String s) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().SetHostType((IntPtr)this.GetHandle(), s, (IntPtr)base.GetDispatcher().GetErrorReport())), this); }
 
-        private bool ApplyServices() { return this.GetStore().F((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
-        private bool ApplyLicenseSources() { return this.GetStore().G((IntPtr)this.GetHandle(), (IntPtr)base.GetContext().GetLicenseSources().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
-        private String ReadHostName() { return this.GetStore().J((IntPtr)this.GetHandle()); }
-        private String ReadHostType() { return this.GetStore().j((IntPtr)this.GetHandle()); }
+        private bool ApplyServices() { return this.GetStore().ApplyHostServices((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
+        private bool ApplyLicenseSources() { return this.GetStore().ApplyHostLicenseSources((IntPtr)this.GetHandle(), (IntPtr)base.GetContext().GetLicenseSources().GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport()); }
+        private String ReadHostName() { return this.GetStore().GetHostName((IntPtr)this.GetHandle()); }
+        private String ReadHostType() { return this.GetStore().GetHostType((IntPtr)this.GetHandle()); }
     }
 
     internal sealed class SessionHandle : SafeContextHandle {
@@ -170,11 +170,11 @@ namespace App.Licensing.Storage {
 
         protected override void Dispose(bool disposing) {
             if (this.isDisposed) return;
-            if (!this.IsInvalid && !this.IsClosed) base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().c(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
+            if (!this.IsInvalid && !this.IsClosed) base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().ReleaseSession(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
             base.Dispose(disposing); }
 
         private bool Open() {
-            return this.GetStore().C(out this.handle, (IntPtr)base.GetDispatcher().GetErrorReport()); }
+            return this.GetStore().CreateSession(out this.handle, (IntPtr)base.GetDispatcher().GetErrorReport()); }
     }
 
     /// <summary>
@@ -192,18 +192,18 @@ namespace App.Licensing.Storage {
         /// A static variant that needs no instance handle; it uses the library state dispatcher
         /// with no owner and returns null on failure.
         /// </summary>
-        public static byte[] ReadShortCode(IProductContext lib, string license_server, int port, String code) { byte[] result = null; return lib.GetState().Invoke(new ErrorDispatcher.BoolCall(() => lib.GetCache().A(out result, license_server, (uint)port, code, (IntPtr)lib.GetState().GetErrorReport())), null) ? result : null; }
-        public byte[] DecodeShortCode(String code) { byte[] response = null; return this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A(out response, (IntPtr)this.GetHandle(), code, (IntPtr)this.GetDispatcher().GetErrorReport())), this) ? response : null; }
-        public bool ValidateShortCode(String s) { return this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().b((IntPtr)this.GetHandle(), s, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
+        public static byte[] ReadShortCode(IProductContext lib, string license_server, int port, String code) { byte[] result = null; return lib.GetState().Invoke(new ErrorDispatcher.BoolCall(() => lib.GetCache().ReadShortCode(out result, license_server, (uint)port, code, (IntPtr)lib.GetState().GetErrorReport())), null) ? result : null; }
+        public byte[] DecodeShortCode(String code) { byte[] response = null; return this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().DecodeShortCode(out response, (IntPtr)this.GetHandle(), code, (IntPtr)this.GetDispatcher().GetErrorReport())), this) ? response : null; }
+        public bool ValidateShortCode(String s) { return this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().ValidateShortCode((IntPtr)this.GetHandle(), s, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
     }
 
     internal sealed class ShortCodeHandle : SafeContextHandle {
         internal ShortCodeHandle(IProductContext lib, string license_server, int port) : base(lib) { this.Open(license_server, port); }
-        private void Open(string license_server, int port) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().a(out this.handle, license_server, (uint)port, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
+        private void Open(string license_server, int port) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().CreateShortCodeDecoder(out this.handle, license_server, (uint)port, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
 
         protected override void Dispose(bool disposing) {
             if (this.isDisposed) return;
-            if (!this.IsInvalid && !this.IsClosed) this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().K(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
+            if (!this.IsInvalid && !this.IsClosed) this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().ReleaseShortCodeDecoder(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
             base.Dispose(disposing); }
     }
 
@@ -219,16 +219,16 @@ namespace App.Licensing.Storage {
         /// The buffer set up front is replaced by the out parameter of the native call, so its
         /// 65535 size does not cap the response length.
         /// </summary>
-        public static byte[] ReadBuffer(IProductContext lib, string license_server, int port, byte[] message) { byte[] response = new byte[65535]; if (lib.GetState().Invoke(new ErrorDispatcher.BoolCall(() => lib.GetCache().A(out response, license_server, (uint)port, message, (IntPtr)lib.GetState().GetErrorReport())), null)) return response; return null; }
+        public static byte[] ReadBuffer(IProductContext lib, string license_server, int port, byte[] message) { byte[] response = new byte[65535]; if (lib.GetState().Invoke(new ErrorDispatcher.BoolCall(() => lib.GetCache().ReadLicenseBuffer(out response, license_server, (uint)port, message, (IntPtr)lib.GetState().GetErrorReport())), null)) return response; return null; }
     }
 
     internal sealed class NameHandle : SafeContextHandle {
         internal NameHandle(IProductContext lib, string license_server, int port) : base(lib) { this.Open(license_server, port); }
-        private void Open(string license_server, int port) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A(out this.handle, license_server, (UInt32)port, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
+        private void Open(string license_server, int port) { this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().CreateLicenseBufferReader(out this.handle, license_server, (UInt32)port, (IntPtr)this.GetDispatcher().GetErrorReport())), this); }
 
         protected override void Dispose(bool disposing) {
             if (this.isDisposed) return;
-            if (!this.IsInvalid && !this.IsClosed) this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().j(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
+            if (!this.IsInvalid && !this.IsClosed) this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().ReleaseLicenseBufferReader(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero)), this);
             base.Dispose(disposing); }
     }
 
@@ -256,12 +256,12 @@ namespace App.Licensing.Storage {
         /// A failed load marks the handle invalid instead of throwing, so the owner must check
         /// IsInvalid before use.
         /// </summary>
-        private void Load(byte[] buffer) { this.GetDispatcher().Invoke(new ErrorDispatcher.VoidCall(() => {    if (!this.GetStore().b(out this.handle, (IntPtr)this.GetServices().GetHandle(), buffer, (IntPtr)this.GetDispatcher().GetErrorReport())) this.SetHandleAsInvalid();  }), this); }
+        private void Load(byte[] buffer) { this.GetDispatcher().Invoke(new ErrorDispatcher.VoidCall(() => {    if (!this.GetStore().LoadTemplate(out this.handle, (IntPtr)this.GetServices().GetHandle(), buffer, (IntPtr)this.GetDispatcher().GetErrorReport())) this.SetHandleAsInvalid();  }), this); }
 
         protected override void Dispose(bool disposing) {
             // The handle is marked invalid only after a successful native release, which keeps the
             // base dispose from releasing it a second time.
-            if (this.isDisposed) return; if (!this.IsInvalid && !this.IsClosed) this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { bool rc = this.GetStore().k(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero); if (rc) this.SetHandleAsInvalid(); return rc; }), this);
+            if (this.isDisposed) return; if (!this.IsInvalid && !this.IsClosed) this.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => { bool rc = this.GetStore().ReleaseTemplate(ref this.handle, disposing ? this.GetDispatcher().GetErrorReport().DangerousGetHandle() : IntPtr.Zero); if (rc) this.SetHandleAsInvalid(); return rc; }), this);
             base.Dispose(disposing); }
     }
 
@@ -276,7 +276,7 @@ namespace App.Licensing.Storage {
         private void Load(byte[] buffer) { base.SetHandle(new TemplateHandle(base.GetContext(), buffer)); }
         protected override void DisposeCore(bool disposing) { base.DisposeCore(disposing); }
 
-        public int    Id                { get { int l = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.IntCall(() => l = this.GetStore().ac((IntPtr)this.GetHandle())), this); return l; } }
+        public int    Id                { get { int l = 0; base.GetDispatcher().Invoke(new ErrorDispatcher.IntCall(() => l = this.GetStore().GetTemplateId((IntPtr)this.GetHandle())), this); return l; } }
         /// <summary>
         /// The features come from a new native list on every read; the enumerable is disposed once
         /// the list has been copied into managed feature objects.
@@ -298,14 +298,14 @@ namespace App.Licensing.Storage {
                                                            if (aa.IsInvalid) return new ReadOnlyDictionary(null); using (DictionaryWrapper ro_aa = new DictionaryWrapper(base.GetContext(), aa)) { return ro_aa.ToReadOnlyDictionary(); } } }
         public MachineTypeEnum MachineType { get { return (MachineTypeEnum)(int)base.GetDispatcher().Invoke(new ErrorDispatcher.UIntCall(this.ReadMachineType), this); } }
         public byte[] TemplateBuffer { get { return this.tb; } }
-        private IntPtr GetFeaturesHandle() { return this.GetStore().aD((IntPtr)this.GetHandle()); }
+        private IntPtr GetFeaturesHandle() { return this.GetStore().GetTemplateFeatures((IntPtr)this.GetHandle()); }
         private DateTime? ReadExpiration() { return this.GetStore().ParseDateFromHandle(this.GetStore().ad((IntPtr)this.GetHandle())); }
         /// <summary>
         /// A license counts as perpetual only when the native stop date is present and equal to the
         /// minimum date sentinel; a missing date is treated as not perpetual.
         /// </summary>
         private bool IsNeverExpiring() { DateTime? stop = this.GetStore().ParseDateFromHandle(this.GetStore().ad((IntPtr)this.GetHandle())); DateTime NEVER_STOP = ActivationChannel.MinimumDate; return !stop.HasValue ? false : (!stop.HasValue || stop.GetValueOrDefault() == NEVER_STOP); }
-        private IntPtr GetAttributesHandle() { return this.GetStore().aE((IntPtr)this.GetHandle()); }
-        private uint ReadMachineType() { return this.GetStore().ae((IntPtr)this.GetHandle()); }
+        private IntPtr GetAttributesHandle() { return this.GetStore().GetTemplateAttributes((IntPtr)this.GetHandle()); }
+        private uint ReadMachineType() { return this.GetStore().GetTemplateMachineType((IntPtr)this.GetHandle()); }
     }
 }
