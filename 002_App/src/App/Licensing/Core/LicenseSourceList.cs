@@ -1,0 +1,6 @@
+namespace App.Licensing.Core
+{
+	internal class LicenseSourceList : System.Collections.Generic.List<App.Licensing.LicenseSource>
+	{
+	}
+}
