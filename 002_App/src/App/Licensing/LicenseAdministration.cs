@@ -87,12 +87,12 @@ namespace App.Licensing {
             var source = context.GetLicenseSources().FindSource(VelriVia.LicenseSourceOption.ShortCode);
 
             // A temporary short-code source is created only when none is registered, and it is
-            // disposed as soon as the option is set.
+            // disposed as soon as the template is deleted.
             if (source is null) {
                 using var shortcode = new ShortCodeLicenseSource(context);
-                context.GetHostContext().SetLicenseOption(shortcode, templateId);
+                context.GetHostContext().DeleteShortCodeTemplate(shortcode, templateId);
             } else {
-                context.GetHostContext().SetLicenseOption(source, templateId);
+                context.GetHostContext().DeleteShortCodeTemplate(source, templateId);
             }
 
             context.GetSettings().ReturnInvalidLicenses();

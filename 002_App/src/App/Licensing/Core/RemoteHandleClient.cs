@@ -5172,7 +5172,7 @@ namespace App.Licensing.Core
 		/// <summary>
 		/// Three handles, a UInt16 code, then the context.
 		/// </summary>
-		internal bool SetLicenseSourceOption( IntPtr handle, IntPtr handle2, IntPtr handle3, ushort code, IntPtr context )
+		internal bool DeleteShortCodeTemplate( IntPtr handle, IntPtr handle2, IntPtr handle3, ushort code, IntPtr context )
 		{
 			using ( var request = new TlvWriter() )
 			{

@@ -116,10 +116,10 @@ namespace App.Licensing.Storage {
         /// </summary>
         internal void ProcessTrial(byte[] buffer) { if (buffer == null || buffer.Length == 0) throw new InvalidParameterException(String.Format(Localizer.Localize("Invalid trial buffer provided to {0}"), "ProcessTrial")); LicenseSource trials_source; if ((trials_source = base.GetLicenseContext().FindSource(LicenseSourceOption.Trials)) == null) throw new UsageException(Localizer.Localize("No trials license source currently exists")); lock (trials_source.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().A((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), buffer, (IntPtr)trials_source.GetHandle(), (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         /// <summary>
-        /// Days are cast to ushort, so values outside 0 to 65535 wrap silently instead of raising
-        /// an error.
+        /// The template id is cast to ushort, so values outside 0 to 65535 wrap silently instead
+        /// of raising an error.
         /// </summary>
-        internal void SetLicenseOption(LicenseSource ts, int days) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().SetLicenseSourceOption((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), (ushort)days, (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
+        internal void DeleteShortCodeTemplate(LicenseSource ts, int templateId) { lock (ts.GetRawValue()) { base.GetDispatcher().Invoke(new ErrorDispatcher.BoolCall(() => this.GetStore().DeleteShortCodeTemplate((IntPtr)this.GetHandle(), (IntPtr)base.GetServices().GetHandle(), (IntPtr)ts.GetHandle(), (ushort)templateId, (IntPtr)base.GetDispatcher().GetErrorReport())), this); } }
         /// <summary>
         /// Nothing happens when no trusted storage source exists; the sources are only applied
         /// while that source is locked.
